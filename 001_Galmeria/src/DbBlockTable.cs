@@ -1,0 +1,35 @@
+using System;
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.Entries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries;
+
+sealed class DbBlockTable : DbSymbolTable, IDbBlockTableInternal
+{
+	private DbBlockTableEntryFactory m_blockTableEntryFactory;
+
+	private IDbBlockTableEntryFactoryProvider m_blockTableEntryFactoryProvider;
+
+	public CadDbEntryBase<T> NewBlockTableEntry<T>() where T : class, IDbBlockTableRecord
+	{
+		if (m_blockTableEntryFactory == null)
+		{
+			m_blockTableEntryFactory = m_blockTableEntryFactoryProvider.Provide();
+		}
+		return m_blockTableEntryFactory.Create<T>(this);
+	}
+
+	/// <summary>
+	/// This override releases only the block table factory; base.Close then releases the symbol
+	/// table factory held by DbSymbolTable.
+	/// </summary>
+	public sealed override void Close()
+	{
+		DbBlockTableEntryFactory blockTableEntryFactory = m_blockTableEntryFactory;
+		if (blockTableEntryFactory != null)
+		{
+			((IDisposable)blockTableEntryFactory).Dispose();
+			m_blockTableEntryFactory = null;
+		}
+		base.Close();
+	}
+}

@@ -1,0 +1,8 @@
+using Galmeria.CadInterop.Objects.Primitives;
+
+/// <summary>
+/// Adds no members of its own; its behaviour comes from DbEntity.
+/// </summary>
+sealed class DbFace : DbEntity, IDbFaceInternal
+{
+}

@@ -1,0 +1,12 @@
+using Galmeria.CadInterop.Objects.Primitives;
+
+/// <summary>
+/// Close only defers to DbObject and adds no steps of its own.
+/// </summary>
+class DbSymbolTableRecord : DbObject, IDbSymbolTableRecord
+{
+	public override void Close()
+	{
+		base.Close();
+	}
+}

@@ -1,0 +1,31 @@
+using Galmeria.CadInterop.Reactors.ApplicationReactors;
+using Galmeria.Scaffolding;
+
+namespace Galmeria.CadInterop
+{
+    internal sealed unsafe class QuitReactorController : Disposable, IQuitReactorControllerInternal
+    {
+        private Native.IQuitReactor* m_reactor;
+
+        internal QuitReactorController(Native.IQuitReactor* reactor)
+        {
+            m_reactor = reactor;
+            bool constructorSucceeded = false;
+            try
+            {
+                // On a null reactor the object disposes itself before the exception leaves the
+                // constructor.
+                Guard.ThrowIf.Argument.IsNullPointer(reactor, nameof(reactor));
+                constructorSucceeded = true;
+            }
+            finally
+            {
+                if (constructorSucceeded == false)
+                {
+                    Dispose();
+                }
+            }
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Selection set managers are obtained per native document pointer.
+/// </summary>
+internal interface ISelectionSetManagerFactory
+{
+    unsafe Galmeria.CadInterop.Objects.Primitives.ISelectionSetManager Get(Galmeria.CadInterop.Native.ICadDocument* document);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Raw pointers are not tracked by the garbage collector, so native lifetime is separate from this
+/// object's.
+/// </summary>
+internal sealed class QuitReactorRegistratorInternal : Galmeria.Scaffolding.Disposable
+{
+    private unsafe Galmeria.CadInterop.Native.IQuitReactor* m_nativeQuitReactor;
+    private unsafe Galmeria.CadInterop.CLI.IQuitReactor* m_cliQuitReactor;
+}

@@ -1,0 +1,16 @@
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.Entries;
+using static Galmeria.CadInterop.Asserts;
+
+namespace Galmeria.CadInterop.CLI.Db;
+
+/// <summary>
+///     Represents a two-dimensional polyline.
+/// </summary>
+internal sealed unsafe class Db2DPolyline : DbCurve, IDb2DPolylineInternal
+{
+    /// <summary>
+    /// Pointer to the native two-dimensional polyline; calls on this wrapper go through it.
+    /// </summary>
+    private Native.IDb2DPolyline* m_polyline;
+}

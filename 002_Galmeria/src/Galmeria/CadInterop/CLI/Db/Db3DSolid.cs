@@ -1,0 +1,16 @@
+using Galmeria.CadInterop.Objects;
+using Galmeria.CadInterop.Objects.Primitives;
+using static Galmeria.CadInterop.Asserts;
+
+namespace Galmeria.CadInterop.CLI.Db;
+
+/// <summary>
+///     Represents a 3D solid.
+/// </summary>
+internal sealed unsafe class Db3DSolid : DbEntity, IDb3DSolidInternal
+{
+    /// <summary>
+    /// Pointer to the native 3D solid that this wrapper operates on.
+    /// </summary>
+    private Native.IDb3DSolid* m_solid;
+}

@@ -1,0 +1,17 @@
+using Galmeria.CadInterop.Objects.Primitives;
+using System.Diagnostics.CodeAnalysis;
+using static Galmeria.CadInterop.Asserts;
+
+namespace Galmeria.CadInterop.CLI.Db;
+
+/// <summary>
+///     Represents a polyline.
+/// </summary>
+internal sealed unsafe class DbPolyline : DbCurve, IDbPolylineInternal
+{
+    /// <summary>
+    /// Pointer to the native polyline this wrapper forwards its calls to; it is not a managed
+    /// reference.
+    /// </summary>
+    private Native.IDbPolyline* m_polyline;
+}

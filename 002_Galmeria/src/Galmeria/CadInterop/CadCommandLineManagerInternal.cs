@@ -1,0 +1,38 @@
+using CLI;
+
+using Galmeria.CadInterop.Services;
+using Prisarix.Scaffolding;
+
+namespace Galmeria.CadInterop
+{
+
+    /// <summary>
+    /// Combines the native document manager with the dispatcher; both are required.
+    /// </summary>
+    internal sealed unsafe class CadCommandLineManagerInternal : Disposable, ICadCommandLineManagerInternal
+    {
+        private Native.IDocManager* m_nativeDocManager;
+        private IGalmeriaDispatcher m_dispatcher;
+
+
+        internal CadCommandLineManagerInternal(Native.IDocManager* nativeDocManager,
+            IGalmeriaDispatcher dispatcher)
+        {
+            m_nativeDocManager = nativeDocManager;
+            m_dispatcher = dispatcher;
+
+            try
+            {
+                // Pointer and reference are checked separately; the first failing guard decides
+                // the exception.
+                Guard.ThrowIf.Argument.IsNullPointer(nativeDocManager, nameof(nativeDocManager));
+                Guard.ThrowIf.Argument.IsNull(dispatcher, nameof(dispatcher));
+            }
+            catch
+            {
+                Dispose(true);
+                throw;
+            }
+        }
+    }
+}

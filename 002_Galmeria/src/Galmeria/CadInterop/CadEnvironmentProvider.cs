@@ -1,0 +1,782 @@
+using System;
+using Galmeria.CadInterop.CadPalettes;
+using Galmeria.CadInterop.Commands;
+using Galmeria.CadInterop.Context;
+using Galmeria.CadInterop.Database;
+using Galmeria.CadInterop.Entities.Primitives;
+using Galmeria.CadInterop.Entities.Primitives.EntityReactors.Factories;
+using Galmeria.CadInterop.Exceptions;
+using Galmeria.CadInterop.GraphicsInterface;
+using Galmeria.CadInterop.GraphicsInterface.Jigs;
+using Galmeria.CadInterop.GraphicsInterface.OsnapCallback;
+using Galmeria.CadInterop.Objects.Primitives.Entries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.Db3DPolylineEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableRecordEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbPolygonMeshEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries;
+using Galmeria.CadInterop.Plotting;
+using Galmeria.CadInterop.Reactors;
+using Galmeria.CadInterop.Reactors.ApplicationReactors;
+using Galmeria.CadInterop.Reactors.ViewReactor;
+using Galmeria.CadInterop.Ribbon;
+using Galmeria.CadInterop.Ribbon.RibbonItemAddInterface;
+using Galmeria.CadInterop.Ribbon.Services;
+using Galmeria.CadInterop.Services;
+using Galmeria.CadInterop.Windows;
+
+namespace Galmeria.CadInterop;
+
+/// <summary>
+/// Holds every host-facing service, factory and reactor for one plug-in session. Disposing it tears
+/// them all down in one fixed order, so it must be disposed once, after the host no longer calls
+/// into any of them.
+/// </summary>
+internal sealed class CadEnvironmentProviderHolder : IDisposable
+{
+    private Galmeria.CadInterop.GraphicsInterface.MTextCreatorInternal m_mTextCreator;
+
+    private Galmeria.CadInterop.CadEnvironmentInternalProvider m_environmentProvider;
+
+    private Galmeria.CadInterop.CadObjectDescriptorKeeper m_cadObjectDescriptorKeeper;
+
+    private Galmeria.CadInterop.Services.DbObjectDeserializationReactorManagerInternal m_deserializationReactorManager;
+
+    private InputPointManagerFactory m_inputPointManagerFactory;
+
+    private InputPointManagerCachingFactory m_inputPointManagerCachingFactory;
+
+    private CadDatabaseFactory m_cadDatabaseFactory;
+
+    private CadDatabaseCachingFactory m_cadDatabaseCachingFactory;
+
+    private SelectionSetManagerFactory m_selectionSetManagerFactory;
+
+    private CadDocumentFactory m_cadDocumentFactory;
+
+    private CadDocumentCachingFactory m_cadDocumentCachingFactory;
+
+    private Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal m_editorReactorInternal;
+
+    private EditorReactorRegistratorInternal m_editorReactorRegistrator;
+
+    private Galmeria.CadInterop.Reactors.ApplicationReactors.OnIdleReactorInternal m_onIdleReactorInternal;
+
+    private OnIdleReactorRegistratorInternal m_onIdleReactorRegistrator;
+
+    private DocManagerReactorControllerFactory m_docManagerReactorControllerFactory;
+
+    private Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal m_docManagerReactorInternal;
+
+    private DocManagerReactorRegistratorInternal m_docManagerReactorRegistrator;
+
+    private GiGlyphFactory m_giGlyphFactory;
+
+    private CustomOsnapInfoFactory m_customOsnapInfoFactory;
+
+    private CustomOsnapModeFactory m_customOsnapModeFactory;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries.DbDictionaryEntryFactoryProvider
+        m_dbDictionaryEntryFactoryProvider;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableRecordEntries.DbBlockTableRecordEntryFactoryProvider
+        m_blockTableRecordEntryFactoryProvider;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries.DbSymbolTableEntryFactoryProvider
+        m_symbolTableEntryFactoryProvider;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries.DbBlockTableEntryFactoryProvider
+        m_blockTableEntryFactoryProvider;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.Db3DPolylineEntries.Db3DPolylineEntryFactoryProvider
+        m_db3DPolylineEntryFactoryProvider;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries.DbPolyFaceMeshEntryFactoryProvider
+        m_dbPolyFaceMeshEntryFactoryProvider;
+
+    private Galmeria.CadInterop.Objects.Primitives.Entries.DbPolygonMeshEntries.DbPolygonMeshEntryFactoryProvider
+        m_polygonMeshEntryFactoryProvider;
+
+    private ObjectMapping m_objectMapping;
+
+    private OpenCadObjectServiceInternal m_openCadObjectService;
+
+    private DocManagerInternal m_docManager;
+
+    private Mc3DPartsManipulatorInternal m_mc3DPartsManipulator;
+
+    private Galmeria.CadInterop.Services.CadDatabaseProviderInternal m_cadDatabaseProvider;
+
+    private CliMcFlattenService m_cliMcFlattenService;
+
+    private CadPrimitivesFactoryInternal m_cadPrimitivesFactoryInternal;
+
+    private DatabaseReactorFactory m_databaseReactorFactory;
+
+    private CadDbObjectInheritorRegisterInternal m_cadDbObjectInheritorRegister;
+
+    private ContextMenuFactoryInternal m_contextMenuFactory;
+
+    private InputManagerInternal m_inputManager;
+
+    private Galmeria.CadInterop.Commands.CadCommandExecutor m_commandExecutor;
+
+    private CadCommandManagerInternal m_cadCommandManager;
+
+    private EditorUIContextMenuManagerInternal m_editorUIContextMenuManager;
+
+    private CadWindowManagerInternal m_cadWindowManager;
+
+    private JigFactoryInternal m_jigFactory;
+
+    private CadPaletteSetFactoryInternal m_cadPaletteSetFactory;
+
+    private Galmeria.CadInterop.CadPalettes.CadPaletteManagerInternal m_cadPaletteManager;
+
+    private CustomOsnapManagerInternal m_customOsnapManager;
+
+    private CustomOsnapActivatorInternal m_customOsnapActivator;
+
+    private Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal m_viewReactorInternal;
+
+    private ViewReactorManagerInternal m_viewReactorManager;
+
+    private CurrentDocumentSwitcherInternal m_currentDocumentSwitcher;
+
+    private Galmeria.CadInterop.Context.DispatcherCadContextExecutor m_dispatcherCadContextExecutor;
+
+    private Galmeria.CadInterop.Context.OnIdleCadContextExecutor m_onIdleCadContextExecutor;
+
+    private unsafe DbObjectLifetimeReactor* m_dbObjectLifetimeReactor;
+
+    private unsafe CadDatabaseLifetimeReactor* m_cadDatabaseLifetimeReactor;
+
+    private CliDbObjectReactorFactory m_cliDbObjectReactorFactory;
+
+    private ManagedDbObjectReactorFactory m_managedDbObjectReactorFactory;
+
+    private DbObjectReactorRegisterInternal m_dbObjectReactorRegister;
+
+    private CadCommandLineManagerInternal m_cadCommandLineManagerInternal;
+
+    private Galmeria.CadInterop.Services.CadCommandLineManager m_cadCommandLineManager;
+
+    private QuitReactorControllerFactory m_quitReactorControllerFactory;
+
+    private Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal m_quitReactorInternal;
+
+    private QuitReactorRegistratorInternal m_quitReactorRegistrator;
+
+    private EntityToMeshConverterInternal m_entityToMeshConverter;
+
+    private ProtectionManagerInternal m_protectionManager;
+
+    private EnvironmentVariablesManagerInternal m_environmentVariablesManager;
+
+    private Galmeria.CadInterop.Services.WindowUpdater m_mainWindowUpdater;
+
+    /// <summary>
+    /// Releases members roughly in reverse of their declaration order, so later services go before
+    /// the earlier ones they were built on. A null field is skipped, so a partly built holder can
+    /// still be torn down. A dispose that throws stops the sequence and leaves every later member
+    /// alive.
+    /// </summary>
+    private unsafe void ReleaseResources()
+    {
+        DbObjectLifetimeReactor* dbObjectLifetimeReactor;
+        CadDatabaseLifetimeReactor* cadDatabaseLifetimeReactor;
+        CadWindowManagerInternal cadWindowManager;
+        MTextCreatorInternal mTextCreator;
+        Galmeria.CadInterop.CadEnvironmentInternalProvider environmentProvider;
+        Galmeria.CadInterop.CadObjectDescriptorKeeper cadObjectDescriptorKeeper;
+        Galmeria.CadInterop.Services.DbObjectDeserializationReactorManagerInternal deserializationReactorManager;
+        InputPointManagerFactory inputPointManagerFactory;
+        InputPointManagerCachingFactory inputPointManagerCachingFactory;
+        CadDatabaseFactory cadDatabaseFactory;
+        CadDatabaseCachingFactory cadDatabaseCachingFactory;
+        SelectionSetManagerFactory selectionSetManagerFactory;
+        CadDocumentFactory cadDocumentFactory;
+        CadDocumentCachingFactory cadDocumentCachingFactory;
+        Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal editorReactorInternal;
+        EditorReactorRegistratorInternal editorReactorRegistrator;
+        Galmeria.CadInterop.Context.DispatcherCadContextExecutor dispatcherCadContextExecutor;
+        Galmeria.CadInterop.Context.OnIdleCadContextExecutor onIdleCadContextExecutor;
+        Galmeria.CadInterop.Reactors.ApplicationReactors.OnIdleReactorInternal onIdleReactorInternal;
+        OnIdleReactorRegistratorInternal onIdleReactorRegistrator;
+        DocManagerReactorControllerFactory docManagerReactorControllerFactory;
+        Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal docManagerReactorInternal;
+        DocManagerReactorRegistratorInternal docManagerReactorRegistrator;
+        GiGlyphFactory giGlyphFactory;
+        CustomOsnapInfoFactory customOsnapInfoFactory;
+        CustomOsnapModeFactory customOsnapModeFactory;
+        Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries.DbDictionaryEntryFactoryProvider dbDictionaryEntryFactoryProvider;
+        Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableRecordEntries.DbBlockTableRecordEntryFactoryProvider blockTableRecordEntryFactoryProvider;
+        Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries.DbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider;
+        Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries.DbBlockTableEntryFactoryProvider blockTableEntryFactoryProvider;
+        Galmeria.CadInterop.Objects.Primitives.Entries.Db3DPolylineEntries.Db3DPolylineEntryFactoryProvider db3DPolylineEntryFactoryProvider;
+        Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries.DbPolyFaceMeshEntryFactoryProvider dbPolyFaceMeshEntryFactoryProvider;
+        Galmeria.CadInterop.Objects.Primitives.Entries.DbPolygonMeshEntries.DbPolygonMeshEntryFactoryProvider polygonMeshEntryFactoryProvider;
+        ObjectMapping objectMapping;
+        OpenCadObjectServiceInternal openCadObjectService;
+        DocManagerInternal docManager;
+        Mc3DPartsManipulatorInternal mc3DPartsManipulator;
+        Galmeria.CadInterop.Services.CadDatabaseProviderInternal cadDatabaseProvider;
+        CliMcFlattenService cliMcFlattenService;
+        CadPrimitivesFactoryInternal cadPrimitivesFactoryInternal;
+        DatabaseReactorFactory databaseReactorFactory;
+        CadDbObjectInheritorRegisterInternal cadDbObjectInheritorRegister;
+        ContextMenuFactoryInternal contextMenuFactory;
+        InputManagerInternal inputManager;
+        Galmeria.CadInterop.Commands.CadCommandExecutor commandExecutor;
+        CadCommandManagerInternal cadCommandManager;
+        EditorUIContextMenuManagerInternal editorUIContextMenuManager;
+        JigFactoryInternal jigFactory;
+        CadPaletteSetFactoryInternal cadPaletteSetFactory;
+        Galmeria.CadInterop.CadPalettes.CadPaletteManagerInternal cadPaletteManager;
+        CustomOsnapManagerInternal customOsnapManager;
+        CustomOsnapActivatorInternal customOsnapActivator;
+        Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal viewReactorInternal;
+        ViewReactorManagerInternal viewReactorManager;
+        CurrentDocumentSwitcherInternal currentDocumentSwitcher;
+        ManagedDbObjectReactorFactory managedDbObjectReactorFactory;
+        CliDbObjectReactorFactory cliDbObjectReactorFactory;
+        DbObjectReactorRegisterInternal dbObjectReactorRegister;
+        CadCommandLineManagerInternal cadCommandLineManagerInternal;
+        Galmeria.CadInterop.Services.CadCommandLineManager cadCommandLineManager;
+        QuitReactorControllerFactory quitReactorControllerFactory;
+        Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal quitReactorInternal;
+        QuitReactorRegistratorInternal quitReactorRegistrator;
+        EntityToMeshConverterInternal entityToMeshConverter;
+        ProtectionManagerInternal protectionManager;
+        // The environment variables and protection managers come first, before the command,
+        // reactor and database services they sit above.
+        EnvironmentVariablesManagerInternal environmentVariablesManager = m_environmentVariablesManager;
+        if ((object?)environmentVariablesManager != null)
+        {
+            ((IDisposable)environmentVariablesManager).Dispose();
+        }
+
+        protectionManager = m_protectionManager;
+        if ((object?)protectionManager != null)
+        {
+            ((IDisposable)protectionManager).Dispose();
+        }
+
+        entityToMeshConverter = m_entityToMeshConverter;
+        if ((object?)entityToMeshConverter != null)
+        {
+            ((IDisposable)entityToMeshConverter).Dispose();
+        }
+
+        // Each reactor family goes registrator first, then the reactor, then its controller
+        // factory, so the host stops calling the reactor before the reactor is destroyed.
+        quitReactorRegistrator = m_quitReactorRegistrator;
+        if ((object?)quitReactorRegistrator != null)
+        {
+            ((IDisposable)quitReactorRegistrator).Dispose();
+        }
+
+        quitReactorInternal = m_quitReactorInternal;
+        if ((object?)quitReactorInternal != null)
+        {
+            ((IDisposable)quitReactorInternal).Dispose();
+        }
+
+        quitReactorControllerFactory = m_quitReactorControllerFactory;
+        if ((object?)quitReactorControllerFactory != null)
+        {
+            ((IDisposable)quitReactorControllerFactory).Dispose();
+        }
+
+        // The public command line manager is disposed before the internal one, which it appears to
+        // build on.
+        cadCommandLineManager = m_cadCommandLineManager;
+        if ((object?)cadCommandLineManager != null)
+        {
+            ((IDisposable)cadCommandLineManager).Dispose();
+        }
+
+        cadCommandLineManagerInternal = m_cadCommandLineManagerInternal;
+        if ((object?)cadCommandLineManagerInternal != null)
+        {
+            ((IDisposable)cadCommandLineManagerInternal).Dispose();
+        }
+
+        // The reactor register is released before the two reactor factories it draws from.
+        dbObjectReactorRegister = m_dbObjectReactorRegister;
+        if ((object?)dbObjectReactorRegister != null)
+        {
+            ((IDisposable)dbObjectReactorRegister).Dispose();
+        }
+
+        cliDbObjectReactorFactory = m_cliDbObjectReactorFactory;
+        if ((object?)cliDbObjectReactorFactory != null)
+        {
+            ((IDisposable)cliDbObjectReactorFactory).Dispose();
+        }
+
+        managedDbObjectReactorFactory = m_managedDbObjectReactorFactory;
+        if ((object?)managedDbObjectReactorFactory != null)
+        {
+            ((IDisposable)managedDbObjectReactorFactory).Dispose();
+        }
+
+        // These two lifetime reactors are native objects, not managed ones. Each is first detached
+        // through its Destroy call and only then freed. The second argument is the byte size
+        // passed to the native delete, 40 bytes here (8 times 5) and 32 below (8 times 4). Neither
+        // pointer is cleared afterwards, so a second pass would free them again.
+        cadDatabaseLifetimeReactor = m_cadDatabaseLifetimeReactor;
+        if (cadDatabaseLifetimeReactor != null)
+        {
+            Module1.DestroyCadDatabaseLifetimeReactor(cadDatabaseLifetimeReactor);
+            Module1.delete((void*)cadDatabaseLifetimeReactor, 8uL * 5uL);
+        }
+
+        // The object lifetime reactor goes after the database lifetime reactor. Both go after the
+        // managed reactor factories and before the document, view and database services they
+        // watch.
+        dbObjectLifetimeReactor = m_dbObjectLifetimeReactor;
+        if (dbObjectLifetimeReactor != null)
+        {
+            Module1.DestroyDbObjectLifetimeReactor(dbObjectLifetimeReactor);
+            Module1.delete((void*)dbObjectLifetimeReactor, 8uL * 4uL);
+        }
+
+        currentDocumentSwitcher = m_currentDocumentSwitcher;
+        if ((object?)currentDocumentSwitcher != null)
+        {
+            ((IDisposable)currentDocumentSwitcher).Dispose();
+        }
+
+        viewReactorManager = m_viewReactorManager;
+        if ((object?)viewReactorManager != null)
+        {
+            ((IDisposable)viewReactorManager).Dispose();
+        }
+
+        viewReactorInternal = m_viewReactorInternal;
+        if ((object?)viewReactorInternal != null)
+        {
+            ((IDisposable)viewReactorInternal).Dispose();
+        }
+
+        customOsnapActivator = m_customOsnapActivator;
+        if ((object?)customOsnapActivator != null)
+        {
+            ((IDisposable)customOsnapActivator).Dispose();
+        }
+
+        customOsnapManager = m_customOsnapManager;
+        if ((object?)customOsnapManager != null)
+        {
+            ((IDisposable)customOsnapManager).Dispose();
+        }
+
+        // The palette manager is disposed before the palette set factory that creates the sets it
+        // tracks.
+        cadPaletteManager = m_cadPaletteManager;
+        if ((object?)cadPaletteManager != null)
+        {
+            ((IDisposable)cadPaletteManager).Dispose();
+        }
+
+        cadPaletteSetFactory = m_cadPaletteSetFactory;
+        if ((object?)cadPaletteSetFactory != null)
+        {
+            ((IDisposable)cadPaletteSetFactory).Dispose();
+        }
+
+        jigFactory = m_jigFactory;
+        if ((object?)jigFactory != null)
+        {
+            ((IDisposable)jigFactory).Dispose();
+        }
+
+        editorUIContextMenuManager = m_editorUIContextMenuManager;
+        if ((object?)editorUIContextMenuManager != null)
+        {
+            ((IDisposable)editorUIContextMenuManager).Dispose();
+        }
+
+        // The command manager is released before the executor that runs its commands.
+        cadCommandManager = m_cadCommandManager;
+        if ((object?)cadCommandManager != null)
+        {
+            ((IDisposable)cadCommandManager).Dispose();
+        }
+
+        commandExecutor = m_commandExecutor;
+        if ((object?)commandExecutor != null)
+        {
+            ((IDisposable)commandExecutor).Dispose();
+        }
+
+        inputManager = m_inputManager;
+        if ((object?)inputManager != null)
+        {
+            ((IDisposable)inputManager).Dispose();
+        }
+
+        contextMenuFactory = m_contextMenuFactory;
+        if ((object?)contextMenuFactory != null)
+        {
+            ((IDisposable)contextMenuFactory).Dispose();
+        }
+
+        cadDbObjectInheritorRegister = m_cadDbObjectInheritorRegister;
+        if ((object?)cadDbObjectInheritorRegister != null)
+        {
+            ((IDisposable)cadDbObjectInheritorRegister).Dispose();
+        }
+
+        databaseReactorFactory = m_databaseReactorFactory;
+        if ((object?)databaseReactorFactory != null)
+        {
+            ((IDisposable)databaseReactorFactory).Dispose();
+        }
+
+        cadPrimitivesFactoryInternal = m_cadPrimitivesFactoryInternal;
+        if ((object?)cadPrimitivesFactoryInternal != null)
+        {
+            ((IDisposable)cadPrimitivesFactoryInternal).Dispose();
+        }
+
+        cliMcFlattenService = m_cliMcFlattenService;
+        if ((object?)cliMcFlattenService != null)
+        {
+            ((IDisposable)cliMcFlattenService).Dispose();
+        }
+
+        cadDatabaseProvider = m_cadDatabaseProvider;
+        if ((object?)cadDatabaseProvider != null)
+        {
+            ((IDisposable)cadDatabaseProvider).Dispose();
+        }
+
+        mc3DPartsManipulator = m_mc3DPartsManipulator;
+        if ((object?)mc3DPartsManipulator != null)
+        {
+            ((IDisposable)mc3DPartsManipulator).Dispose();
+        }
+
+        docManager = m_docManager;
+        if ((object?)docManager != null)
+        {
+            ((IDisposable)docManager).Dispose();
+        }
+
+        openCadObjectService = m_openCadObjectService;
+        if ((object?)openCadObjectService != null)
+        {
+            ((IDisposable)openCadObjectService).Dispose();
+        }
+
+        // The object mapping outlives every service above it that may still look objects up during
+        // its own teardown.
+        objectMapping = m_objectMapping;
+        if ((object?)objectMapping != null)
+        {
+            ((IDisposable)objectMapping).Dispose();
+        }
+
+        // The entry factory providers are released in reverse of their declaration order, with the
+        // dictionary provider last.
+        polygonMeshEntryFactoryProvider = m_polygonMeshEntryFactoryProvider;
+        if ((object?)polygonMeshEntryFactoryProvider != null)
+        {
+            ((IDisposable)polygonMeshEntryFactoryProvider).Dispose();
+        }
+
+        dbPolyFaceMeshEntryFactoryProvider = m_dbPolyFaceMeshEntryFactoryProvider;
+        if ((object?)dbPolyFaceMeshEntryFactoryProvider != null)
+        {
+            ((IDisposable)dbPolyFaceMeshEntryFactoryProvider).Dispose();
+        }
+
+        db3DPolylineEntryFactoryProvider = m_db3DPolylineEntryFactoryProvider;
+        if ((object?)db3DPolylineEntryFactoryProvider != null)
+        {
+            ((IDisposable)db3DPolylineEntryFactoryProvider).Dispose();
+        }
+
+        blockTableEntryFactoryProvider = m_blockTableEntryFactoryProvider;
+        if ((object?)blockTableEntryFactoryProvider != null)
+        {
+            ((IDisposable)blockTableEntryFactoryProvider).Dispose();
+        }
+
+        symbolTableEntryFactoryProvider = m_symbolTableEntryFactoryProvider;
+        if ((object?)symbolTableEntryFactoryProvider != null)
+        {
+            ((IDisposable)symbolTableEntryFactoryProvider).Dispose();
+        }
+
+        blockTableRecordEntryFactoryProvider = m_blockTableRecordEntryFactoryProvider;
+        if ((object?)blockTableRecordEntryFactoryProvider != null)
+        {
+            ((IDisposable)blockTableRecordEntryFactoryProvider).Dispose();
+        }
+
+        dbDictionaryEntryFactoryProvider = m_dbDictionaryEntryFactoryProvider;
+        if ((object?)dbDictionaryEntryFactoryProvider != null)
+        {
+            ((IDisposable)dbDictionaryEntryFactoryProvider).Dispose();
+        }
+
+        customOsnapModeFactory = m_customOsnapModeFactory;
+        if ((object?)customOsnapModeFactory != null)
+        {
+            ((IDisposable)customOsnapModeFactory).Dispose();
+        }
+
+        customOsnapInfoFactory = m_customOsnapInfoFactory;
+        if ((object?)customOsnapInfoFactory != null)
+        {
+            ((IDisposable)customOsnapInfoFactory).Dispose();
+        }
+
+        giGlyphFactory = m_giGlyphFactory;
+        if ((object?)giGlyphFactory != null)
+        {
+            ((IDisposable)giGlyphFactory).Dispose();
+        }
+
+        docManagerReactorRegistrator = m_docManagerReactorRegistrator;
+        if ((object?)docManagerReactorRegistrator != null)
+        {
+            ((IDisposable)docManagerReactorRegistrator).Dispose();
+        }
+
+        docManagerReactorInternal = m_docManagerReactorInternal;
+        if ((object?)docManagerReactorInternal != null)
+        {
+            ((IDisposable)docManagerReactorInternal).Dispose();
+        }
+
+        docManagerReactorControllerFactory = m_docManagerReactorControllerFactory;
+        if ((object?)docManagerReactorControllerFactory != null)
+        {
+            ((IDisposable)docManagerReactorControllerFactory).Dispose();
+        }
+
+        onIdleReactorRegistrator = m_onIdleReactorRegistrator;
+        if ((object?)onIdleReactorRegistrator != null)
+        {
+            ((IDisposable)onIdleReactorRegistrator).Dispose();
+        }
+
+        onIdleReactorInternal = m_onIdleReactorInternal;
+        if ((object?)onIdleReactorInternal != null)
+        {
+            ((IDisposable)onIdleReactorInternal).Dispose();
+        }
+
+        // The idle and dispatcher context executors are disposed before the editor reactor pair,
+        // which is still live at that point.
+        onIdleCadContextExecutor = m_onIdleCadContextExecutor;
+        if ((object?)onIdleCadContextExecutor != null)
+        {
+            ((IDisposable)onIdleCadContextExecutor).Dispose();
+        }
+
+        dispatcherCadContextExecutor = m_dispatcherCadContextExecutor;
+        if ((object?)dispatcherCadContextExecutor != null)
+        {
+            ((IDisposable)dispatcherCadContextExecutor).Dispose();
+        }
+
+        editorReactorRegistrator = m_editorReactorRegistrator;
+        if ((object?)editorReactorRegistrator != null)
+        {
+            ((IDisposable)editorReactorRegistrator).Dispose();
+        }
+
+        editorReactorInternal = m_editorReactorInternal;
+        if ((object?)editorReactorInternal != null)
+        {
+            ((IDisposable)editorReactorInternal).Dispose();
+        }
+
+        // Each caching factory is disposed before the plain factory it wraps.
+        cadDocumentCachingFactory = m_cadDocumentCachingFactory;
+        if ((object?)cadDocumentCachingFactory != null)
+        {
+            ((IDisposable)cadDocumentCachingFactory).Dispose();
+        }
+
+        cadDocumentFactory = m_cadDocumentFactory;
+        if ((object?)cadDocumentFactory != null)
+        {
+            ((IDisposable)cadDocumentFactory).Dispose();
+        }
+
+        selectionSetManagerFactory = m_selectionSetManagerFactory;
+        if ((object?)selectionSetManagerFactory != null)
+        {
+            ((IDisposable)selectionSetManagerFactory).Dispose();
+        }
+
+        cadDatabaseCachingFactory = m_cadDatabaseCachingFactory;
+        if ((object?)cadDatabaseCachingFactory != null)
+        {
+            ((IDisposable)cadDatabaseCachingFactory).Dispose();
+        }
+
+        cadDatabaseFactory = m_cadDatabaseFactory;
+        if ((object?)cadDatabaseFactory != null)
+        {
+            ((IDisposable)cadDatabaseFactory).Dispose();
+        }
+
+        inputPointManagerCachingFactory = m_inputPointManagerCachingFactory;
+        if ((object?)inputPointManagerCachingFactory != null)
+        {
+            ((IDisposable)inputPointManagerCachingFactory).Dispose();
+        }
+
+        inputPointManagerFactory = m_inputPointManagerFactory;
+        if ((object?)inputPointManagerFactory != null)
+        {
+            ((IDisposable)inputPointManagerFactory).Dispose();
+        }
+
+        // The deserialization manager, descriptor keeper and environment provider are among the
+        // last to go. That is because nearly every service above may reach them while disposing.
+        deserializationReactorManager = m_deserializationReactorManager;
+        if ((object?)deserializationReactorManager != null)
+        {
+            ((IDisposable)deserializationReactorManager).Dispose();
+        }
+
+        cadObjectDescriptorKeeper = m_cadObjectDescriptorKeeper;
+        if ((object?)cadObjectDescriptorKeeper != null)
+        {
+            ((IDisposable)cadObjectDescriptorKeeper).Dispose();
+        }
+
+        environmentProvider = m_environmentProvider;
+        if ((object?)environmentProvider != null)
+        {
+            ((IDisposable)environmentProvider).Dispose();
+        }
+
+        mTextCreator = m_mTextCreator;
+        if ((object?)mTextCreator != null)
+        {
+            ((IDisposable)mTextCreator).Dispose();
+        }
+
+        // The window manager is declared near the middle but released last of all, after
+        // everything that may still touch host windows.
+        cadWindowManager = m_cadWindowManager;
+        if ((object?)cadWindowManager != null)
+        {
+            ((IDisposable)cadWindowManager).Dispose();
+        }
+
+        // Keeps this holder reachable until every field read above is finished, so a finalizer
+        // cannot run partway through.
+        GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Returns null once the holder has been built without an environment provider. The object it
+    /// returns is still disposed with the holder, so callers must not use it after disposal.
+    /// </summary>
+    internal Galmeria.CadInterop.CadEnvironmentInternalProvider GetCadEnvironmentProvider()
+    {
+        return m_environmentProvider;
+    }
+
+    /// <summary>
+    /// Only an explicit call releases anything. From a finalizer path, the managed members may
+    /// already have been collected.
+    /// </summary>
+    private void Dispose(bool explicitCall)
+    {
+        if (explicitCall)
+        {
+            ReleaseResources();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(explicitCall: true);
+        GC.SuppressFinalize(this);
+    }
+}
+
+/// <summary>
+/// Wraps a host palette and a native monitor that reports whether the host has since closed it.
+/// </summary>
+internal sealed class CadPaletteInternal : ICadPalette, ICadPaletteStateMonitorWatcher
+{
+    public PaletteId Id => m_paletteId;
+
+    /// <summary>
+    /// Asks the native monitor every time instead of caching, because the host can close the
+    /// palette at any moment.
+    /// </summary>
+    public unsafe bool IsAlive
+    {
+        get
+        {
+            var isMonitorAlive = Module1.IsPaletteStateMonitorAlive(m_monitor);
+            GC.KeepAlive(this);
+            return isMonitorAlive;
+        }
+    }
+
+    public void OnSizeChanged(int width, int height)
+    {
+        // The event argument takes height before width, the reverse of this method's parameter
+        // order.
+        var argument = new CadPaletteDimensions(height, width);
+    
+        raise_SizeChanged(this, new CadPaletteDimensionsEventArgs(argument));
+    }
+    
+    public event EventHandler<CadPaletteDimensionsEventArgs>? SizeChanged;
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected void raise_SizeChanged(
+        object? value0,
+        CadPaletteDimensionsEventArgs value1)
+    {
+        // The handler is copied first, so an unsubscribe on another thread between the check and
+        // the call cannot leave a null to invoke.
+        var handler = this.SizeChanged;
+        if (handler is not null)
+            handler(value0, value1);
+    }
+
+    /// <summary>
+    /// Hand out the native pointer only while the host still has the palette open. After that, the
+    /// pointer must not be dereferenced.
+    /// </summary>
+    internal unsafe Native.ICadPalette* GetObject()
+    {
+        ThrowIfDead();
+        return m_cadPalette;
+    }
+
+    private unsafe void ThrowIfDead()
+    {
+        if (!Module1.IsPaletteStateMonitorAlive(m_monitor))
+        {
+            throw new InvalidOperationException("Palette was closed by CAD system");
+        }
+        // Keeps the wrapper, and with it the monitor pointer, reachable until the native check has
+        // returned.
+        GC.KeepAlive(this);
+    }
+
+    private unsafe Native.ICadPalette* m_cadPalette;
+
+    private PaletteId m_paletteId;
+
+    private unsafe CadPaletteStateMonitor* m_monitor;
+}
