@@ -341,7 +341,7 @@ sealed partial class CadEnvironmentProviderHolder : IDisposable
     }
 
     
-    internal CadEnvironmentProvider GetCadEnvironmentProvider()
+    internal CadEnvironmentInternalProvider GetCadEnvironmentProvider()
     {
         return m_environmentProvider;
     }
@@ -370,7 +370,7 @@ sealed partial class CadEnvironmentProviderHolder : IDisposable
     }
 
     private MTextCreatorInternal m_mTextCreator;
-    private CadEnvironmentProvider m_environmentProvider;
+    private CadEnvironmentInternalProvider m_environmentProvider;
     private CadObjectDescriptorKeeper m_cadObjectDescriptorKeeper;
     private DbObjectDeserializationReactorManagerInternal m_deserializationReactorManager;
     private InputPointManagerFactory m_inputPointManagerFactory;

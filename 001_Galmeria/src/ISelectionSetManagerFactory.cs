@@ -3,5 +3,5 @@
 /// </summary>
 internal interface ISelectionSetManagerFactory
 {
-    unsafe Galmeria.CadInterop.Objects.Primitives.ISelectionSetManager Get(Galmeria.CadInterop.Native.ICadDocument* document);
+    unsafe Galmeria.CadInterop.Objects.Primitives.ISelectionSetManager Get(Native.ICadDocument* document);
 }

@@ -4,7 +4,7 @@
 /// </summary>
 internal interface IInputPointManagerCachingFactory
 {
-    unsafe Galmeria.CadInterop.Objects.Primitives.IInputPointManager Get(Galmeria.CadInterop.Native.IInputPointManager* manager);
+    unsafe Galmeria.CadInterop.Objects.Primitives.IInputPointManager Get(Native.IInputPointManager* manager);
 }
 
 /// <summary>
@@ -12,5 +12,5 @@ internal interface IInputPointManagerCachingFactory
 /// </summary>
 internal interface IInputPointManagerFactory
 {
-    unsafe Galmeria.CadInterop.Objects.Primitives.IInputPointManager Create(Galmeria.CadInterop.Native.IInputPointManager* manager);
+    unsafe Galmeria.CadInterop.Objects.Primitives.IInputPointManager Create(Native.IInputPointManager* manager);
 }

@@ -4,6 +4,6 @@
 /// </summary>
 internal sealed class QuitReactorRegistratorInternal : Galmeria.Scaffolding.Disposable
 {
-    private unsafe Galmeria.CadInterop.Native.IQuitReactor* m_nativeQuitReactor;
+    private unsafe Native.IQuitReactor* m_nativeQuitReactor;
     private unsafe Galmeria.CadInterop.CLI.IQuitReactor* m_cliQuitReactor;
 }

@@ -1,5 +1,6 @@
 using Galmeria.CadInterop.Exceptions;
 using NativeAPI = Native;
+using KeyNotFoundException = Galmeria.CadInterop.Exceptions.KeyNotFoundException;
 
 internal static class Throw
 {

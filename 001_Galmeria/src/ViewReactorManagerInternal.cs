@@ -4,7 +4,7 @@ internal sealed class ViewReactorManagerInternal : Galmeria.Scaffolding.Disposab
     /// Raw pointers here are not tracked by the garbage collector; only the managed reactor field
     /// is.
     /// </summary>
-    private unsafe Galmeria.CadInterop.Native.IViewReactorManager* m_viewReactorManager;
+    private unsafe Native.IViewReactorManager* m_viewReactorManager;
     private Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal m_managedViewReactor;
     private unsafe Galmeria.CadInterop.CLI.IViewReactor* m_cliViewReactor;
 }

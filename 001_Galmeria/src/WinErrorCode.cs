@@ -17,6 +17,14 @@ internal static partial class WinErrorCode
         throw new WinAPIException(ToString(error));
     }
 
+    /// <summary>
+    /// The system's text for an error code.
+    /// </summary>
+    internal static string ToString(uint error)
+    {
+        return Marshal.GetPInvokeErrorMessage((int)error);
+    }
+
     internal static void ThrowLastError()
     {
         throw new WinAPIException(ToStringLastError());

@@ -38,7 +38,7 @@ internal class DbAbstractViewTableRecord : DbSymbolTableRecord, Galmeria.CadInte
 internal class DbViewportTableRecord : DbAbstractViewTableRecord, Galmeria.CadInterop.Objects.Primitives.IDbViewportTableRecordInternal {
     private unsafe Native.IDbViewportTableRecord* m_viewportTableRecord;
 }
-internal sealed class MTextInternal : Nanosoft.Scaffolding.Disposable, Galmeria.CadInterop.Objects.Primitives.MText.IMTextInternal {
+internal sealed class MTextInternal : Galmeria.Scaffolding.Disposable, Galmeria.CadInterop.Objects.Primitives.MText.IMTextInternal {
     private unsafe Native.IDbMTextCookie* m_mTextCookie;
     private unsafe Native.IDbMTextCookieFactory* m_dbMTextCookieFactory;
     internal unsafe MTextInternal(Native.IDbMTextCookie* mTextCookie, Native.IDbMTextCookieFactory* dbMTextCookieFactory) {

@@ -1,7 +1,7 @@
 using Galmeria.CadInterop.Reactors.MouseClickReactor;
 using Galmeria.CadInterop.Services;
 
-using Nanosoft.Scaffolding;
+using Galmeria.Scaffolding;
 
 internal sealed class MouseClickReactorRegistrator : Disposable, IMouseClickReactorRegistrator
 {

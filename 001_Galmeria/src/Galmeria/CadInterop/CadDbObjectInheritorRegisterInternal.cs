@@ -3,7 +3,6 @@ using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Scaffolding;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

@@ -2,7 +2,6 @@ using Galmeria.CadInterop.CadPalettes;
 using Galmeria.Scaffolding;
 using System;
 using System.Collections.Generic;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

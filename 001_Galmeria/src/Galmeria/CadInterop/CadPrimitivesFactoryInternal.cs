@@ -1,5 +1,4 @@
 using System;
-using Native = Galmeria.CadInterop.Internal;
 using Galmeria.Scaffolding;
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects.Primitives;

@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Services;
 using Galmeria.Scaffolding;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.CustomOsnapMode;
 using Galmeria.Scaffolding;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

@@ -1,6 +1,5 @@
 using Galmeria.Common.Logging;
 using Galmeria.Scaffolding;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {
@@ -11,7 +10,7 @@ namespace Galmeria.CadInterop
     internal sealed class CustomOsnapInfoFactory :
         Disposable
     {
-        internal unsafe CustomOsnapInfoFactory(Native.ICustomOsnapInfoFactory* customOsnapInfoFactory, CadEnvironmentProvider environmentProvider, ILogger logger)
+        internal unsafe CustomOsnapInfoFactory(Native.ICustomOsnapInfoFactory* customOsnapInfoFactory, CadEnvironmentInternalProvider environmentProvider, ILogger logger)
         {
             m_customOsnapInfoFactory = customOsnapInfoFactory;
             m_environmentProvider = environmentProvider;
@@ -34,7 +33,7 @@ namespace Galmeria.CadInterop
         }
 
         private unsafe Native.ICustomOsnapInfoFactory* m_customOsnapInfoFactory;
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
         private ILogger m_logger;
     }
 
@@ -45,7 +44,7 @@ namespace Galmeria.CadInterop
     internal sealed class GiGlyphFactory :
         Disposable
     {
-        internal unsafe GiGlyphFactory(Native.IGiGlyphFactory* glyphFactory, CadEnvironmentProvider environmentProvider, ILogger logger)
+        internal unsafe GiGlyphFactory(Native.IGiGlyphFactory* glyphFactory, CadEnvironmentInternalProvider environmentProvider, ILogger logger)
         {
             m_glyphFactory = glyphFactory;
             m_environmentProvider = environmentProvider;
@@ -70,7 +69,7 @@ namespace Galmeria.CadInterop
         }
 
         private unsafe Native.IGiGlyphFactory* m_glyphFactory;
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
         private ILogger m_logger;
     }
 

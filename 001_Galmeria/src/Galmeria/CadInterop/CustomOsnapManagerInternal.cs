@@ -2,7 +2,6 @@ using Galmeria.CadInterop.CustomOsnapMode;
 using Galmeria.CadInterop.Exceptions;
 using Galmeria.Scaffolding;
 using System.Collections.Generic;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

@@ -3,7 +3,6 @@ using Galmeria.CadInterop.Exceptions;
 using Galmeria.Scaffolding;
 using System;
 using System.Collections.Generic;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {
@@ -18,9 +17,9 @@ namespace Galmeria.CadInterop
         private Dictionary<MenuDescriptor, CadObjectDescriptor> m_menus;
         private unsafe Native.IEditorUIContextMenuAttacher* m_editorUIContextMenuAttacher;
         private unsafe Native.IEditorUIContextMenuFactory* m_editorUIContextMenuFactory;
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
         private Common.Logging.ILogger m_logger;
-        internal unsafe EditorUIContextMenuManagerInternal(Native.IEditorUIContextMenuAttacher* editorUIContextMenuAttacher, Native.IEditorUIContextMenuFactory* editorUIContextMenuFactory, CadEnvironmentProvider environmentProvider, Common.Logging.ILogger logger)
+        internal unsafe EditorUIContextMenuManagerInternal(Native.IEditorUIContextMenuAttacher* editorUIContextMenuAttacher, Native.IEditorUIContextMenuFactory* editorUIContextMenuFactory, CadEnvironmentInternalProvider environmentProvider, Common.Logging.ILogger logger)
         {
             m_editorUIContextMenuAttacher = editorUIContextMenuAttacher;
             m_editorUIContextMenuFactory = editorUIContextMenuFactory;

@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
 using Galmeria.Scaffolding;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

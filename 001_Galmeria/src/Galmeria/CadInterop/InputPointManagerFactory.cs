@@ -11,7 +11,7 @@ namespace Galmeria.CadInterop
         Disposable,
         IInputPointManagerFactory
     {
-        internal InputPointManagerFactory(CadEnvironmentProvider environmentProvider, ILogger logger)
+        internal InputPointManagerFactory(CadEnvironmentInternalProvider environmentProvider, ILogger logger)
         {
             m_environmentProvider = environmentProvider;
             m_logger = logger;
@@ -42,7 +42,7 @@ namespace Galmeria.CadInterop
         }
 
         private ICadDocumentCachingFactory? m_cadDocumentCachingFactory;
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
         private ILogger m_logger;
     }
 }

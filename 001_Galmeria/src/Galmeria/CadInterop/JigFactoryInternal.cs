@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Jiging;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Scaffolding;
-using Native = Galmeria.CadInterop.Internal;
 
 namespace Galmeria.CadInterop
 {

@@ -1,7 +1,7 @@
 using CLI;
 
 using Galmeria.CadInterop.Reactors.ObjectReactors;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 using System.Runtime.InteropServices;
 
 namespace Galmeria.CadInterop

@@ -1,7 +1,7 @@
 using CLI;
 
 using Galmeria.CadInterop.Services;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

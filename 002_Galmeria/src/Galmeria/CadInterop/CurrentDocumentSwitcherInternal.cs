@@ -1,6 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

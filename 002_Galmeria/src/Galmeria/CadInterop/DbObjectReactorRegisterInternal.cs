@@ -3,7 +3,7 @@ using CLI;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.CadInterop.Services;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -3,8 +3,8 @@ using CLI;
 using Galmeria.CadInterop.Meshes;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Services;
-using Prisarix.Common.Logging;
-using Prisarix.Scaffolding;
+using Galmeria.Common.Logging;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

@@ -1,4 +1,4 @@
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Reactors.InputContextReactors;
 using Galmeria.CadInterop.Reactors.InputPointFiltering;

@@ -2,7 +2,7 @@ using CLI;
 
 using Galmeria.CadInterop.Jiging;
 using Galmeria.CadInterop.Objects.Primitives;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

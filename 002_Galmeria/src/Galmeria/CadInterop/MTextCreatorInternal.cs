@@ -2,7 +2,7 @@ using CLI;
 
 using Galmeria.CadInterop.Mtexts;
 using Galmeria.CadInterop.Objects.Primitives.MText;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

@@ -1,6 +1,6 @@
 using Galmeria.CadInterop.Reactors.ObjectReactors;
-using Prisarix.Common.Logging;
-using Prisarix.Scaffolding;
+using Galmeria.Common.Logging;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

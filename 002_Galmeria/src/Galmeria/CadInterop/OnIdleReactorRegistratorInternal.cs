@@ -2,7 +2,7 @@ using CLI;
 
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.CadInterop.Services;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 using System.Runtime.InteropServices;
 
 namespace Galmeria.CadInterop

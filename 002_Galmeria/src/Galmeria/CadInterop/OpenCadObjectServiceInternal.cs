@@ -3,7 +3,7 @@ using CLI;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

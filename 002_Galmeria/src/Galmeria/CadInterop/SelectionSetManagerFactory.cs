@@ -1,5 +1,5 @@
-using Prisarix.Common.Logging;
-using Prisarix.Scaffolding;
+using Galmeria.Common.Logging;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
 {

@@ -8,7 +8,7 @@ namespace Galmeria.CadInterop.Internal
     {
         #region Constructor
 
-        internal CliDbObjectReactorFactory(CadEnvironmentProvider environmentProvider,
+        internal CliDbObjectReactorFactory(CadEnvironmentInternalProvider environmentProvider,
                                            ManagedDbObjectReactorFactory managedDbObjectReactorFactory,
                                            IObjectMapping objectMapping)
         {
@@ -82,7 +82,7 @@ namespace Galmeria.CadInterop.Internal
 
         #region Fields
 
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
 
         private ManagedDbObjectReactorFactory m_managedDbObjectReactorFactory;
 

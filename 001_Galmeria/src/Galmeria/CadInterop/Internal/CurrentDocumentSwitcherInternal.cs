@@ -1,5 +1,4 @@
 using Galmeria.CadInterop.Services;
-using Galmeria.CLI.Application.DocManagers;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Common;
 

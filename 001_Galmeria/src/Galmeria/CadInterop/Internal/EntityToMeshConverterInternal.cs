@@ -11,7 +11,7 @@ namespace Galmeria.CadInterop.Internal
     /// </summary>
     internal unsafe sealed class EntityToMeshConverterInternal : Scaffolding.Disposable, IEntityToMeshConverter
     {
-        internal EntityToMeshConverterInternal(CadEnvironmentProvider environmentProvider,
+        internal EntityToMeshConverterInternal(CadEnvironmentInternalProvider environmentProvider,
                                                ILogger logger,
                                                Native.IEntityToMeshConverter* entityToMeshConverter)
         {
@@ -33,7 +33,7 @@ namespace Galmeria.CadInterop.Internal
             }
         }
 
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
 
         private ILogger m_logger;
 

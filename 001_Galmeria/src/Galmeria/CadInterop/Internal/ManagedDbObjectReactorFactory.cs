@@ -10,7 +10,7 @@ namespace Galmeria.CadInterop.Internal
     /// </summary>
     internal sealed class ManagedDbObjectReactorFactory : Galmeria.Scaffolding.Disposable
     {
-        internal ManagedDbObjectReactorFactory(CadEnvironmentProvider environmentProvider, ILogger logger)
+        internal ManagedDbObjectReactorFactory(CadEnvironmentInternalProvider environmentProvider, ILogger logger)
         {
             this.m_environmentProvider = environmentProvider;
             this.m_logger = logger;
@@ -44,7 +44,7 @@ namespace Galmeria.CadInterop.Internal
                 ((IDisposable)dbObjectReactorInternal).Dispose();
         }
 
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
 
         private ILogger m_logger;
     }

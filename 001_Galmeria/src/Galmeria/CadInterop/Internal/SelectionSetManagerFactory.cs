@@ -13,7 +13,7 @@ namespace Galmeria.CadInterop.Internal
     /// </summary>
     internal sealed class SelectionSetManagerFactory : Galmeria.Scaffolding.Disposable, ISelectionSetManagerFactory
     {
-        internal SelectionSetManagerFactory(CadEnvironmentProvider environmentProvider, ILogger logger, ICadDatabaseCachingFactory cadDatabaseCachingFactory)
+        internal SelectionSetManagerFactory(CadEnvironmentInternalProvider environmentProvider, ILogger logger, ICadDatabaseCachingFactory cadDatabaseCachingFactory)
         {
             this.m_environmentProvider = environmentProvider;
             this.m_logger = logger;
@@ -32,7 +32,7 @@ namespace Galmeria.CadInterop.Internal
             } 
         }
 
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
 
         private ILogger m_logger;
 

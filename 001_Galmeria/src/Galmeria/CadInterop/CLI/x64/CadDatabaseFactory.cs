@@ -33,10 +33,10 @@ namespace Galmeria.CadInterop.CLI.x64
     internal class CadDatabaseFactory : Disposable, ICadDatabaseFactory
     {
         private DatabaseReactorFactory m_databaseReactorFactory;
-        private CadEnvironmentProvider m_environmentProvider;
+        private CadEnvironmentInternalProvider m_environmentProvider;
         private ILogger m_logger;
 
-        internal CadDatabaseFactory(CadEnvironmentProvider environmentProvider, ILogger logger)
+        internal CadDatabaseFactory(CadEnvironmentInternalProvider environmentProvider, ILogger logger)
         {
             m_environmentProvider = environmentProvider;
             m_logger = logger;

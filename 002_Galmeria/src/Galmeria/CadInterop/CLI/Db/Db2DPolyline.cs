@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Entries;
-using static Galmeria.CadInterop.Asserts;
 
 namespace Galmeria.CadInterop.CLI.Db;
 

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Entries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.Db3DPolylineEntries;
-using static Galmeria.CadInterop.Asserts;
 
 namespace Galmeria.CadInterop.CLI.Db;
 

@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
-using static Galmeria.CadInterop.Asserts;
 
 namespace Galmeria.CadInterop.CLI.Db;
 

@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Entries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries;
-using static Galmeria.CadInterop.Asserts;
 
 namespace Galmeria.CadInterop.CLI.Db;
 

@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using System.Diagnostics.CodeAnalysis;
-using static Galmeria.CadInterop.Asserts;
 
 namespace Galmeria.CadInterop.CLI.Db;
 

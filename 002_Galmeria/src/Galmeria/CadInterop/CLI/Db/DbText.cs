@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Field;
-using static Galmeria.CadInterop.Asserts;
 
 namespace Galmeria.CadInterop.CLI.Db;
 

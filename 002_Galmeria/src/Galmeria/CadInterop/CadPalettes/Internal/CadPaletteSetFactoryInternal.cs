@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galmeria.CadInterop;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.CadPalettes.Internal
 {

@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
-using Prisarix.Common.Collections;
-using Prisarix.Common.Logging;
-using Prisarix.Scaffolding;
+using Galmeria.Common.Logging;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.CustomOsnapMode.Internal
 {

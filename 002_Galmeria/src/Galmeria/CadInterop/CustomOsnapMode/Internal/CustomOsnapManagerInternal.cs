@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Galmeria.CadInterop.Objects.Primitives;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.CustomOsnapMode.Internal
 {

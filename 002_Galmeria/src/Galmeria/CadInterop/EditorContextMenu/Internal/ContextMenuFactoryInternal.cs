@@ -1,4 +1,4 @@
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.EditorContextMenu.Internal
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Prisarix.Common.Logging;
-using Prisarix.Scaffolding;
+using Galmeria.Common.Logging;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.EditorContextMenu.Internal
 {

@@ -1,5 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.Services.Internal
 {

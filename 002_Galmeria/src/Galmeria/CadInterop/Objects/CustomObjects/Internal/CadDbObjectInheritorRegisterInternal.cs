@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableRecordEntries;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.CustomObjects.Internal
 {

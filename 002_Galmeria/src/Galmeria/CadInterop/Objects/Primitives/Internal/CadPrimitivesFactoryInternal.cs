@@ -10,7 +10,7 @@ using Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries;
 using Galmeria.CadInterop.Objects.Primitives.MText;
 using Galmeria.CadInterop.ParametricModeling;
 using Galmeria.CadInterop.Services;
-using Prisarix.Scaffolding;
+using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.Objects.Primitives.Internal
 {
