@@ -86,6 +86,18 @@ internal sealed class CadDocument : Disposable, ICadDocument
         }
     }
 
+    public unsafe ICadDatabase Database => m_cadDatabaseCachingFactory.Get(NativeInstance()->vtbl->Database(m_document));
+
+    public unsafe IInputPointManager InputPointManager => m_inputPointManagerCachingFactory.Get(NativeInstance()->vtbl->InputPointManager(m_document));
+
+    /// <summary>
+    /// Asks the host to make this document current.
+    /// </summary>
+    internal unsafe void MakeCurrent(bool activate)
+    {
+        Throw.IfFail(NativeInstance()->vtbl->MakeCurrent(m_document, activate ? (byte)1 : (byte)0));
+    }
+
     /// <summary>
     /// Called when the native side closes the drawing. From then on, members that reach the native
     /// pointer throw DocumentWasClosedException.

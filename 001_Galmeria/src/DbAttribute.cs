@@ -1,3 +1,4 @@
+using Galmeria.CadInterop.CLI.Db;
 using Galmeria.CadInterop.Objects.Primitives;
 
 /// <summary>
@@ -5,4 +6,9 @@ using Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 sealed class DbAttribute : DbText, IDbAttributeInternal
 {
+    internal unsafe DbAttribute(Native.IDbText* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base(nativeObject, databaseFactory)
+    {
+    }
+
 }

@@ -2,9 +2,16 @@ using System;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Entries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries;
 
 sealed class DbBlockTable : DbSymbolTable, IDbBlockTableInternal
 {
+	internal unsafe DbBlockTable(Native.ICadDbObject* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider, IDbBlockTableEntryFactoryProvider blockTableEntryFactoryProvider)
+		: base(nativeObject, databaseFactory, symbolTableEntryFactoryProvider)
+	{
+		m_blockTableEntryFactoryProvider = blockTableEntryFactoryProvider;
+	}
+
 	private DbBlockTableEntryFactory m_blockTableEntryFactory;
 
 	private IDbBlockTableEntryFactoryProvider m_blockTableEntryFactoryProvider;

@@ -1,4 +1,5 @@
 using System;
+using Galmeria.CadInterop;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Entries;

@@ -6,6 +6,12 @@ using Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries;
 
 sealed class DbDictionary : DbObject, IDbDictionaryInternal
 {
+	internal unsafe DbDictionary(Native.ICadDbObject* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbDictionaryEntryFactoryProvider dbDictionaryEntryFactoryProvider)
+		: base(nativeObject, databaseFactory)
+	{
+		m_dbDictionaryEntryFactoryProvider = dbDictionaryEntryFactoryProvider;
+	}
+
 	private DbDictionaryEntryFactory m_dbDictionaryEntryFactory;
 
 	private IDbDictionaryEntryFactoryProvider m_dbDictionaryEntryFactoryProvider;

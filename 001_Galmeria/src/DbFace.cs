@@ -5,4 +5,9 @@ using Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 sealed class DbFace : DbEntity, IDbFaceInternal
 {
+    internal unsafe DbFace(Native.ICadDbEntity* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base(nativeObject, databaseFactory)
+    {
+    }
+
 }

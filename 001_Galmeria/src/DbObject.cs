@@ -1,3 +1,4 @@
+using Galmeria.CadInterop.CLI.x64;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;

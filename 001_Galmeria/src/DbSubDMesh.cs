@@ -5,4 +5,9 @@ using Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 class DbSubDMesh : DbEntity, IDbSubDMeshInternal
 {
+    internal unsafe DbSubDMesh(Native.ICadDbEntity* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base(nativeObject, databaseFactory)
+    {
+    }
+
 }

@@ -5,6 +5,12 @@ using Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries;
 
 class DbSymbolTable : DbObject, IDbSymbolTableInternal
 {
+	internal unsafe DbSymbolTable(Native.ICadDbObject* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider)
+		: base(nativeObject, databaseFactory)
+	{
+		m_symbolTableEntryFactoryProvider = symbolTableEntryFactoryProvider;
+	}
+
 	private DbSymbolTableEntryFactory m_symbolTableEntryFactory;
 
 	private IDbSymbolTableEntryFactoryProvider m_symbolTableEntryFactoryProvider;

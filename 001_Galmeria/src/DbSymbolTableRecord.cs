@@ -5,6 +5,11 @@ using Galmeria.CadInterop.Objects.Primitives;
 /// </summary>
 class DbSymbolTableRecord : DbObject, IDbSymbolTableRecord
 {
+	internal unsafe DbSymbolTableRecord(Native.ICadDbObject* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+		: base(nativeObject, databaseFactory)
+	{
+	}
+
 	public override void Close()
 	{
 		base.Close();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Galmeria.CadInterop;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
 using Galmeria.Scaffolding;

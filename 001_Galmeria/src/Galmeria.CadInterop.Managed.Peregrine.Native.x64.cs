@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Galmeria.CadInterop;
+using Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries;
 
 /// <summary>
 /// These delegates pass raw native pointers to iterators and carry no ownership information. An
@@ -33,26 +35,62 @@ internal sealed class ContextMenu : Galmeria.Scaffolding.Disposable, Galmeria.Ca
 /// </summary>
 internal class DbImage : DbEntity, Galmeria.CadInterop.Objects.Primitives.Images.IDbImageInternal
 {
+    internal unsafe DbImage(Native.IDbImage* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_dbImage = nativeObject;
+    }
+
     private unsafe Native.IDbImage* m_dbImage;
 }
 internal sealed class DbLayerTable : DbSymbolTable, Galmeria.CadInterop.Objects.Primitives.IDbLayerTableInternal
 {
+    internal unsafe DbLayerTable(Native.IDbLayerTable* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider)
+        : base((Native.ICadDbObject*)nativeObject, databaseFactory, symbolTableEntryFactoryProvider)
+    {
+        m_dbLayerTable = nativeObject;
+    }
+
     private unsafe Native.IDbLayerTable* m_dbLayerTable;
 }
 internal sealed class DbLineTypeTable : DbSymbolTable, Galmeria.CadInterop.Objects.Primitives.IDbLineTypeTableInternal
 {
+    internal unsafe DbLineTypeTable(Native.IDbLineTypeTable* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider)
+        : base((Native.ICadDbObject*)nativeObject, databaseFactory, symbolTableEntryFactoryProvider)
+    {
+        m_lineTypeTable = nativeObject;
+    }
+
     private unsafe Native.IDbLineTypeTable* m_lineTypeTable;
 }
 internal sealed class DbTextStyleTable : DbSymbolTable, Galmeria.CadInterop.Objects.Primitives.IDbTextStyleTableInternal
 {
+    internal unsafe DbTextStyleTable(Native.IDbTextStyleTable* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider)
+        : base((Native.ICadDbObject*)nativeObject, databaseFactory, symbolTableEntryFactoryProvider)
+    {
+        m_dbTextStyleTable = nativeObject;
+    }
+
     private unsafe Native.IDbTextStyleTable* m_dbTextStyleTable;
 }
 internal class DbVertex : DbEntity, Galmeria.CadInterop.Objects.Primitives.IDbVertex
 {
+    internal unsafe DbVertex(Native.IDbVertex* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_dbVertex = nativeObject;
+    }
+
     private unsafe Native.IDbVertex* m_dbVertex;
 }
 internal sealed class DbWipeout : DbRasterImage, Galmeria.CadInterop.Objects.Primitives.Images.IDbWipeoutInternal
 {
+    internal unsafe DbWipeout(Native.IDbWipeout* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.IDbRasterImage*)nativeObject, databaseFactory)
+    {
+        m_dbWipeout = nativeObject;
+    }
+
     private unsafe Native.IDbWipeout* m_dbWipeout;
 }
 /// <summary>
@@ -89,6 +127,12 @@ internal interface ICadPaletteStateMonitorWatcher
 }
 internal sealed class DummyDbEntity : DbEntity, Galmeria.CadInterop.Objects.Primitives.IDummyDbEntity
 {
+    internal unsafe DummyDbEntity(Native.IDummyDbEntity* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_entity = nativeObject;
+    }
+
     private unsafe Native.IDummyDbEntity* m_entity;
 }
 /// <summary>
@@ -104,6 +148,12 @@ internal sealed class DocManagerReactorRegistratorInternal : Galmeria.Scaffoldin
 }
 internal sealed class DummyDbObject : DbObject, Galmeria.CadInterop.Objects.Primitives.IDummyDbObject
 {
+    internal unsafe DummyDbObject(Native.IDummyDbObject* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbObject*)nativeObject, databaseFactory)
+    {
+        m_object = nativeObject;
+    }
+
     private unsafe Native.IDummyDbObject* m_object;
 }
 /// <summary>
@@ -117,10 +167,22 @@ internal sealed class EditorReactorRegistratorInternal : Galmeria.Scaffolding.Di
 }
 internal sealed class GiViewportGeometry : GiGeometry, Galmeria.CadInterop.Objects.Primitives.IGiViewportGeometry
 {
+    internal unsafe GiViewportGeometry(Native.IGiViewportGeometry* geometry)
+        : base((Native.IGiGeometry*)geometry)
+    {
+        m_geometry = geometry;
+    }
+
     private unsafe Native.IGiViewportGeometry* m_geometry;
 }
 internal sealed class GiWorldGeometry : GiGeometry, Galmeria.CadInterop.Objects.Primitives.IGiWorldGeometry
 {
+    internal unsafe GiWorldGeometry(Native.IGiWorldGeometry* geometry)
+        : base((Native.IGiGeometry*)geometry)
+    {
+        m_geometry = geometry;
+    }
+
     private unsafe Native.IGiWorldGeometry* m_geometry;
 }
 /// <summary>

@@ -859,21 +859,7 @@ internal partial class Module1
         var handle = (GCHandle)ptr;
         return (ICadDatabaseCachingFactory)handle.Target;
     }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeDatabaseCachingFactoryHandle(pl* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        // The slot is zeroed after Free. A stale copy of the integer would otherwise still look
-        // like a live handle.
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe pl* AllocDatabaseCachingFactoryHandle(pl* @h, ICadDatabaseCachingFactory t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (pl*)@h;
-    }
     [SecuritySafeCritical]
     internal static unsafe Galmeria.CadInterop.Services.ICadDatabaseProviderInternal GetDatabaseProvider(pm* @h) {
         var ptr = new IntPtr(*(long*)@h);
@@ -988,14 +974,6 @@ internal partial class Module1
         if ((flags & 1) != 0)
             delete((void*)@h, 32);
         return (void*)@h;
-    }
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static unsafe void FreeObjectMappingHandle(pw* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
     }
     internal static unsafe void* @new(ulong size, void* _Where, az.__clr_placement_new_t tag) { return _Where; }
     [SecurityCritical]
@@ -1164,29 +1142,13 @@ internal partial class Module1
         return (IObjectMapping)handle.Target;
     }
 
-    internal static unsafe pw* AllocObjectMappingHandle(pw* @h, IObjectMapping t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (pw*)@h;
-    }
     [SecuritySafeCritical]
     internal static unsafe Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal GetDatabaseReactor(qq* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal)handle.Target;
     }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeDatabaseReactorHandle(qq* @h) {
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe qq* AllocDatabaseReactorHandle(qq* @h, Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qq*)@h;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, eh.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, cl.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, af.__clr_placement_new_t tag) { return _Where; }

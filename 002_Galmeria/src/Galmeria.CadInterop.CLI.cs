@@ -1,4 +1,3 @@
-using Galmeria.CadInterop.Tools;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.CustomObjects;
 using Galmeria.CadInterop.Objects.Primitives;
@@ -6,12 +5,30 @@ using Galmeria.CadInterop.Objects.Primitives.Images;
 using Galmeria.CadInterop.Objects.Primitives.MText;
 
 internal sealed class DbSurface : DbEntity, Galmeria.CadInterop.Objects.Primitives.IDbSurfaceInternal {
+    internal unsafe DbSurface(Native.IDbSurface* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_surface = nativeObject;
+    }
+
     private unsafe Native.IDbSurface* m_surface;
 }
 internal class DbRasterImage : DbImage, Galmeria.CadInterop.Objects.Primitives.Images.IDbRasterImageInternal {
+    internal unsafe DbRasterImage(Native.IDbRasterImage* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.IDbImage*)nativeObject, databaseFactory)
+    {
+        m_dbRasterImage = nativeObject;
+    }
+
     private unsafe Native.IDbRasterImage* m_dbRasterImage;
 }
 internal sealed class DbFaceRecord : DbEntity, Galmeria.CadInterop.Objects.Primitives.IDbFaceRecordInternal {
+    internal unsafe DbFaceRecord(Native.IDbFaceRecord* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_faceRecord = nativeObject;
+    }
+
     private unsafe Native.IDbFaceRecord* m_faceRecord;
     /// <summary>
     /// Returns the stored native pointer itself, with no check and no added reference.
@@ -21,21 +38,45 @@ internal sealed class DbFaceRecord : DbEntity, Galmeria.CadInterop.Objects.Primi
     }
 }
 internal sealed class DbPolyFaceMeshVertex : DbVertex, Galmeria.CadInterop.Objects.Primitives.IDbPolyFaceMeshVertexInternal {
+    internal unsafe DbPolyFaceMeshVertex(Native.IDbPolyFaceMeshVertex* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.IDbVertex*)nativeObject, databaseFactory)
+    {
+        m_vertex = nativeObject;
+    }
+
     private unsafe Native.IDbPolyFaceMeshVertex* m_vertex;
     internal unsafe Native.IDbPolyFaceMeshVertex* NativeVertex() {
         return m_vertex;
     }
 }
 internal sealed class DbPolygonMeshVertex : DbVertex, Galmeria.CadInterop.Objects.Primitives.IDbPolygonMeshVertexInternal {
+    internal unsafe DbPolygonMeshVertex(Native.IDbPolygonMeshVertex* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.IDbVertex*)nativeObject, databaseFactory)
+    {
+        m_vertex = nativeObject;
+    }
+
     private unsafe Native.IDbPolygonMeshVertex* m_vertex;
     internal unsafe Native.IDbPolygonMeshVertex* NativeVertex() {
         return m_vertex;
     }
 }
 internal class DbAbstractViewTableRecord : DbSymbolTableRecord, Galmeria.CadInterop.Objects.Primitives.IDbAbstractViewTableRecordInternal {
+    internal unsafe DbAbstractViewTableRecord(Native.IDbAbstractViewTableRecord* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbObject*)nativeObject, databaseFactory)
+    {
+        m_abstractViewTableRecord = nativeObject;
+    }
+
     private unsafe Native.IDbAbstractViewTableRecord* m_abstractViewTableRecord;
 }
 internal class DbViewportTableRecord : DbAbstractViewTableRecord, Galmeria.CadInterop.Objects.Primitives.IDbViewportTableRecordInternal {
+    internal unsafe DbViewportTableRecord(Native.IDbViewportTableRecord* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.IDbAbstractViewTableRecord*)nativeObject, databaseFactory)
+    {
+        m_viewportTableRecord = nativeObject;
+    }
+
     private unsafe Native.IDbViewportTableRecord* m_viewportTableRecord;
 }
 internal sealed class MTextInternal : Galmeria.Scaffolding.Disposable, Galmeria.CadInterop.Objects.Primitives.MText.IMTextInternal {
@@ -98,6 +139,12 @@ internal sealed class CadDbEntityRegisterHelper<T> where T : Galmeria.CadInterop
     private ICadPrimitivesFactoryInternal m_cadPrimitivesFactoryInternal;
     public CadDbEntityRegisterHelper(ICadPrimitivesFactoryInternal cadPrimitivesFactoryInternal) {
         m_cadPrimitivesFactoryInternal = cadPrimitivesFactoryInternal;
+    }
+    /// <summary>
+    /// The entity counterpart of CreateCadDbObject: a new managed T, handed back as its native entity.
+    /// </summary>
+    public unsafe Native.ICadDbEntity* CreateCadDbEntity() {
+        return (Native.ICadDbEntity*)(m_cadPrimitivesFactoryInternal.CreateEntity<T>()).ToCadDbObject();
     }
 }
 internal sealed class CadDbObjectRegisterHelper<T> where T : Galmeria.CadInterop.Objects.CustomObjects.CadDbObjectBase {

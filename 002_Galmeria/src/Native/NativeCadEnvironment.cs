@@ -20,7 +20,26 @@ namespace Native
         public long Handle;
     }
 
-    internal struct ICadDbObjectInheritorRegister
+    internal unsafe struct ICadDbObjectInheritorRegister
     {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            /// <summary>
+            /// Registers a class by name with the callback that makes one of its objects; the host
+            /// answers the class's descriptor.
+            /// </summary>
+            public delegate* unmanaged[Cdecl]<ICadDbObjectInheritorRegister*, char*, nint, CadObjectDescriptor*, ErrorStatus> Register;
+        }
+    }
+
+    /// <summary>
+    /// The host's handle of a registered class.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    internal unsafe struct CadObjectDescriptor
+    {
+        public void* Handle;
     }
 }

@@ -1,6 +1,5 @@
 using CLI;
 
-using Galmeria.CadInterop.Mtexts;
 using Galmeria.CadInterop.Objects.Primitives.MText;
 using Galmeria.Scaffolding;
 

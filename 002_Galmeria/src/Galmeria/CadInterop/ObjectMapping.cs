@@ -2,6 +2,7 @@ using CLI;
 
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Objects.Primitives.Internal;
 using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop

@@ -1,3 +1,5 @@
+using Galmeria.CadInterop.Input.SelectionSets;
+using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Common.Logging;
 using Galmeria.Scaffolding;
 
@@ -41,6 +43,12 @@ namespace Galmeria.CadInterop
                 Dispose(true);
                 throw;
             }
+        }
+
+        public unsafe ISelectionSetManager Get(Native.ICadDocument* document)
+        {
+            ThrowIfDisposed();
+            return new SelectionSetManagerInternal(document);
         }
     }
 }

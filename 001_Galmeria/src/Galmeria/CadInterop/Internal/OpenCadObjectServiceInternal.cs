@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using System.Runtime.InteropServices;
 using Galmeria.CadInterop.Objects;
-using Galmeria.CadInterop.Internal.Exceptions;
 using Galmeria.CadInterop.Services;
 using Galmeria.Common;
 
@@ -52,7 +51,7 @@ namespace Galmeria.CadInterop.Internal
             Native.ICadDbObject* nativeOpenedObject = null;
             // A failing native result throws before any mapping, so no managed wrapper exists for
             // a failed open.
-            int res = OpenNative(id, mode, openErasedOne, ref nativeOpenedObject);
+            var res = OpenNative(id, mode, openErasedOne, ref nativeOpenedObject);
             Throw.IfFail(res);
             mappedObject = this.m_objectMapping.Map<T>(nativeOpenedObject);
             // Every object returned from Open is marked as opened; this requires the mapped object

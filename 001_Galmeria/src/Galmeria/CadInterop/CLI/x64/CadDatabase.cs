@@ -25,6 +25,31 @@ namespace Galmeria.CadInterop.CLI.x64
         private unsafe Native.ICadDatabase* m_database;
         private DatabaseReactorFactory m_databaseReactorFactory;
 
+        /// <summary>
+        /// Takes the host's id of the database and registers the database's reactor with the host.
+        /// </summary>
+        internal unsafe CadDatabase(Native.ICadDatabase* database, DatabaseReactorFactory databaseReactorFactory)
+        {
+            m_database = database;
+            m_databaseReactorFactory = databaseReactorFactory;
+
+            try
+            {
+                Guard.ThrowIf.Argument.IsNullPointer(database, nameof(database));
+                Guard.ThrowIf.Argument.IsNull(databaseReactorFactory, nameof(databaseReactorFactory));
+
+                m_id = new CadDatabaseId(database->vtbl->Id(database));
+                m_managedDatabaseReactor = new DatabaseReactorInternal();
+                m_cliDatabaseReactor = databaseReactorFactory.Create(m_managedDatabaseReactor);
+                Throw.IfFail(database->vtbl->AddReactor(database, m_cliDatabaseReactor));
+            }
+            catch
+            {
+                Dispose(true);
+                throw;
+            }
+        }
+
         protected sealed override unsafe void FreeUnmanagedResources()
         {
             // The managed reactor is released first, then the native forwarder is deleted through
@@ -43,6 +68,7 @@ namespace Galmeria.CadInterop.CLI.x64
 
             if (cliDatabaseReactor != null)
             {
+                m_database->vtbl->RemoveReactor(m_database, cliDatabaseReactor);
                 m_databaseReactorFactory.Delete(cliDatabaseReactor);
                 m_cliDatabaseReactor = null;
             }

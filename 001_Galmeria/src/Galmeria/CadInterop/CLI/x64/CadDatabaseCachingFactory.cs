@@ -9,6 +9,7 @@ namespace Galmeria.CadInterop.CLI.x64
     internal class CadDatabaseCachingFactory : Disposable, ICadDatabaseCachingFactory
     {
         private ICadDatabaseFactory m_cadDatabaseFactory;
+        private readonly ConcurrentDictionary<nint, ICadDatabase> m_databases = new ConcurrentDictionary<nint, ICadDatabase>();
 
         internal CadDatabaseCachingFactory(ICadDatabaseFactory cadDatabaseFactory)
         {
@@ -32,6 +33,23 @@ namespace Galmeria.CadInterop.CLI.x64
                     this.Dispose();
                 }
             }
+        }
+
+        /// <summary>
+        /// One database wrapper per native database: the first call creates it, later calls find it.
+        /// </summary>
+        public unsafe ICadDatabase Get(Native.ICadDatabase* database)
+        {
+            this.ThrowIfDisposed();
+
+            var nativeDatabase = (nint)database;
+            return m_databases.GetOrAdd(nativeDatabase, _ => m_cadDatabaseFactory.Create((Native.ICadDatabase*)nativeDatabase));
+        }
+
+        protected override void FreeManagedResources()
+        {
+            foreach (var database in m_databases.Values)
+                ((IDisposable)database).Dispose();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
+using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Common.Logging;
 using Galmeria.Scaffolding;
 
@@ -66,6 +67,12 @@ namespace Galmeria.CadInterop.CLI.x64
         {
             Guard.ThrowIf.Argument.IsNull(databaseReactorFactory, nameof(databaseReactorFactory));
             m_databaseReactorFactory = databaseReactorFactory;
+        }
+
+        public unsafe ICadDatabase Create(Native.ICadDatabase* database)
+        {
+            this.ThrowIfDisposed();
+            return new CadDatabase(database, m_databaseReactorFactory);
         }
     }
 }

@@ -7,6 +7,7 @@ namespace Galmeria.CadInterop.CLI.x64
     internal class CadDocumentCachingFactory : Disposable, ICadDocumentCachingFactory
     {
         private ICadDocumentFactory m_cadDocumentFactory;
+        private readonly Dictionary<nint, CadDocument> m_documents = new Dictionary<nint, CadDocument>();
 
         internal CadDocumentCachingFactory(ICadDocumentFactory cadDocumentFactory)
         {
@@ -30,6 +31,27 @@ namespace Galmeria.CadInterop.CLI.x64
                     this.Dispose();
                 }
             }
+        }
+
+        /// <summary>
+        /// One document wrapper per native document: the first call creates it, later calls find it.
+        /// </summary>
+        public unsafe CadDocument Get(Native.ICadDocument* nativeDocument)
+        {
+            this.ThrowIfDisposed();
+
+            if (!m_documents.TryGetValue((nint)nativeDocument, out var document))
+            {
+                document = m_cadDocumentFactory.Create(nativeDocument);
+                m_documents.Add((nint)nativeDocument, document);
+            }
+            return document;
+        }
+
+        protected override void FreeManagedResources()
+        {
+            foreach (var document in m_documents.Values)
+                document.Dispose();
         }
     }
 }

@@ -51,5 +51,11 @@ namespace Galmeria.CadInterop.CLI.x64
                 }
             }
         }
+
+        public unsafe CadDocument Create(Native.ICadDocument* nativeDocument)
+        {
+            this.ThrowIfDisposed();
+            return new CadDocument(nativeDocument, m_inputPointManagerCachingFactory, m_cadDatabaseCachingFactory, m_selectionSetManagerFactory);
+        }
     }
 }

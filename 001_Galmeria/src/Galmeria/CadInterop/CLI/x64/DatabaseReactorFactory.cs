@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 using Galmeria.CadInterop.Reactors.DatabaseReactors;
 using Galmeria.Scaffolding;
@@ -60,7 +61,7 @@ namespace Galmeria.CadInterop.CLI.x64
 
             // The 32 bytes must match the native size of DatabaseReactor; the constructor call
             // below initialises this raw block in place.
-            DatabaseReactor* databaseReactor = (DatabaseReactor*)Memory.Allocator.Malloc(32);
+            DatabaseReactor* databaseReactor = (DatabaseReactor*)NativeMemory.Alloc(32);
 
             Boolean success = false;
 
@@ -85,9 +86,37 @@ namespace Galmeria.CadInterop.CLI.x64
                 {
                     // Reached only if the native constructor throws, so the block is freed exactly
                     // once and never after a pointer has been returned.
-                    Memory.Allocator.Free(databaseReactor);
+                    NativeMemory.Free(databaseReactor);
                 }
             }
+        }
+
+        /// <summary>
+        /// Releases a reactor made by <c>Create</c>: its handles to the managed parts, then its memory.
+        /// </summary>
+        internal unsafe void Delete(global::CLI.IDatabaseReactor* databaseReactor)
+        {
+            Guard.ThrowIf.Argument.IsNullPointer(databaseReactor, nameof(databaseReactor));
+
+            var slots = (long*)databaseReactor;
+            Module1.FreeDatabaseReactorHandle((qq*)(slots + 1));
+            Module1.FreeDatabaseCachingFactoryHandle((pl*)(slots + 2));
+            Module1.FreeObjectMappingHandle((pw*)(slots + 3));
+            NativeMemory.Free(databaseReactor);
+        }
+
+        /// <summary>
+        /// Builds the reactor in place: the host's view of it first (an interface with no slots), then
+        /// the handles of the managed reactor, the database caching factory and the object mapping.
+        /// </summary>
+        private static unsafe DatabaseReactor* DatabaseReactor_ctor(DatabaseReactor* databaseReactor, DatabaseReactorInternal databaseReactorInternal, ICadDatabaseCachingFactory cadDatabaseCachingFactory, IObjectMapping objectMapping)
+        {
+            var slots = (long*)databaseReactor;
+            slots[0] = 0;
+            Module1.AllocDatabaseReactorHandle((qq*)(slots + 1), databaseReactorInternal);
+            Module1.AllocDatabaseCachingFactoryHandle((pl*)(slots + 2), cadDatabaseCachingFactory);
+            Module1.AllocObjectMappingHandle((pw*)(slots + 3), objectMapping);
+            return databaseReactor;
         }
     }
 }

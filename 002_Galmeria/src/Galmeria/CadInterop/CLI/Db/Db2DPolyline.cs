@@ -8,6 +8,12 @@ namespace Galmeria.CadInterop.CLI.Db;
 /// </summary>
 internal sealed unsafe class Db2DPolyline : DbCurve, IDb2DPolylineInternal
 {
+    internal unsafe Db2DPolyline(Native.IDb2DPolyline* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_polyline = nativeObject;
+    }
+
     /// <summary>
     /// Pointer to the native two-dimensional polyline; calls on this wrapper go through it.
     /// </summary>

@@ -10,6 +10,13 @@ namespace Galmeria.CadInterop.CLI.Db;
 /// </summary>
 internal sealed unsafe class Db3DPolyline : DbCurve, IDb3DPolylineInternal
 {
+    internal unsafe Db3DPolyline(Native.IDb3DPolyline* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDb3DPolylineEntryFactoryProvider polylineEntryFactoryProvider)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_polyline = nativeObject;
+        m_polylineEntryFactoryProvider = polylineEntryFactoryProvider;
+    }
+
     private Native.IDb3DPolyline* m_polyline;
 
     private Db3DPolylineEntryFactory? m_polylineEntryFactory;

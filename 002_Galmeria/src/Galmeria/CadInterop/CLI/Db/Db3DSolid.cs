@@ -8,6 +8,12 @@ namespace Galmeria.CadInterop.CLI.Db;
 /// </summary>
 internal sealed unsafe class Db3DSolid : DbEntity, IDb3DSolidInternal
 {
+    internal unsafe Db3DSolid(Native.IDb3DSolid* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_solid = nativeObject;
+    }
+
     /// <summary>
     /// Pointer to the native 3D solid that this wrapper operates on.
     /// </summary>

@@ -9,6 +9,13 @@ namespace Galmeria.CadInterop.CLI.Db;
 /// </summary>
 internal sealed unsafe class DbPolyFaceMesh : DbEntity, IDbPolyFaceMeshInternal
 {
+    internal unsafe DbPolyFaceMesh(Native.IDbPolyFaceMesh* nativeObject, ICadDatabaseCachingFactory databaseFactory, IDbPolyFaceMeshEntryFactoryProvider polyFaceMeshEntryFactoryProvider)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_polyFaceMesh = nativeObject;
+        m_polyFaceMeshEntryFactoryProvider = polyFaceMeshEntryFactoryProvider;
+    }
+
     private Native.IDbPolyFaceMesh* m_polyFaceMesh;
 
     private DbPolyFaceMeshVertexEntryFactory? m_vertexEntryFactory;

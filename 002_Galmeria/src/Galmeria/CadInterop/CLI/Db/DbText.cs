@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.CadInterop.Objects.Primitives.Field;
 
 namespace Galmeria.CadInterop.CLI.Db;
 
@@ -9,6 +8,12 @@ namespace Galmeria.CadInterop.CLI.Db;
 /// </summary>
 internal unsafe class DbText : DbEntity, IDbTextInternal
 {
+    internal unsafe DbText(Native.IDbText* nativeObject, ICadDatabaseCachingFactory databaseFactory)
+        : base((Native.ICadDbEntity*)nativeObject, databaseFactory)
+    {
+        m_text = nativeObject;
+    }
+
     /// <summary>
     /// Pointer to the native text entity that this wrapper operates on.
     /// </summary>

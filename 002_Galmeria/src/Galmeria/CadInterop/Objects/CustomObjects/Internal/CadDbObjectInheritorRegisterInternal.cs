@@ -87,5 +87,44 @@ namespace Galmeria.CadInterop.Objects.CustomObjects.Internal
         }
 
         #endregion
+
+        #region ICadDbObjectInheritorRegister
+
+        /// <summary>
+        /// Registers an add-in's object class with the host, which makes its objects through the
+        /// kept creation delegate.
+        /// </summary>
+        public unsafe void RegisterObject<T>() where T : CadDbObjectBase
+        {
+            ThrowIfDisposed();
+
+            var createDelegate = new CreateCadDbObjectDelegate(new global::CadDbObjectRegisterHelper<T>(m_cadPrimitivesFactoryInternal).CreateCadDbObject);
+            m_createCadDbObjectDelegates.Add(createDelegate);
+            Register(typeof(T), Marshal.GetFunctionPointerForDelegate(createDelegate));
+        }
+
+        public unsafe void RegisterEntity<T>() where T : CadDbEntityBase
+        {
+            ThrowIfDisposed();
+
+            var createDelegate = new CreateCadDbEntityDelegate(new global::CadDbEntityRegisterHelper<T>(m_cadPrimitivesFactoryInternal).CreateCadDbEntity);
+            m_createCadDbEntityDelegates.Add(createDelegate);
+            Register(typeof(T), Marshal.GetFunctionPointerForDelegate(createDelegate));
+        }
+
+        /// <summary>
+        /// The class is registered under its full name; the host's descriptor of it is kept.
+        /// </summary>
+        private unsafe void Register(Type type, nint createCallback)
+        {
+            Native.CadObjectDescriptor descriptor;
+            fixed (char* className = type.FullName)
+            {
+                Throw.IfFail(m_inheritorRegister->vtbl->Register(m_inheritorRegister, className, createCallback, &descriptor));
+            }
+            m_cadObjectDescriptorKeeper.Keep(type, descriptor);
+        }
+
+        #endregion
     }
 }

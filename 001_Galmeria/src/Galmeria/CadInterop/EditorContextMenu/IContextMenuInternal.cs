@@ -1,0 +1,6 @@
+namespace Galmeria.CadInterop.EditorContextMenu
+{
+    public interface IContextMenuInternal
+    {
+    }
+}

@@ -1,0 +1,56 @@
+namespace Native
+{
+    internal unsafe struct IDocManager
+    {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<IDocManager*, ICadDocument**, ErrorStatus> CurDocument;
+            public delegate* unmanaged[Cdecl]<IDocManager*, ObjectId, ICadDocument**, ErrorStatus> GetDocument;
+            public delegate* unmanaged[Cdecl]<IDocManager*, IDocumentIterator*> NewDocumentIterator;
+            public delegate* unmanaged[Cdecl]<IDocManager*, IDocumentIterator*, void> DeleteDocumentIterator;
+        }
+    }
+
+    internal unsafe struct IDocumentIterator
+    {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<IDocumentIterator*, void> Start;
+            public delegate* unmanaged[Cdecl]<IDocumentIterator*, byte> Done;
+            public delegate* unmanaged[Cdecl]<IDocumentIterator*, void> Step;
+            public delegate* unmanaged[Cdecl]<IDocumentIterator*, ICadDocument*> Document;
+        }
+    }
+
+    internal unsafe struct ICadDocument
+    {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<ICadDocument*, ICadDatabase*> Database;
+            public delegate* unmanaged[Cdecl]<ICadDocument*, IInputPointManager*> InputPointManager;
+            public delegate* unmanaged[Cdecl]<ICadDocument*, byte, ErrorStatus> MakeCurrent;
+        }
+    }
+
+    internal unsafe struct ICadDatabase
+    {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<ICadDatabase*, long> Id;
+            public delegate* unmanaged[Cdecl]<ICadDatabase*, CLI.IDatabaseReactor*, ErrorStatus> AddReactor;
+            public delegate* unmanaged[Cdecl]<ICadDatabase*, CLI.IDatabaseReactor*, ErrorStatus> RemoveReactor;
+        }
+    }
+
+    internal struct IInputPointManager
+    {
+    }
+}
