@@ -18,7 +18,7 @@ using StandInCad;
 /// <summary>
 /// The layer's services joined over the stand-in host as the holder joins them.
 /// </summary>
-internal sealed unsafe class Layer : IDisposable
+internal sealed unsafe partial class Layer : IDisposable
 {
     public readonly Cad Cad = new();
     public readonly TestLogger Logger = new();
@@ -57,7 +57,15 @@ internal sealed unsafe class Layer : IDisposable
             new CliMcFlattenService(Cad.FlattenService));
         ObjectMapping.SetCadPrimitivesFactory(PrimitivesFactory);
         InheritorRegister = new CadDbObjectInheritorRegisterInternal(Cad.InheritorRegister, PrimitivesFactory, Descriptors);
+        CreateCommandServices();
+        CreateUserInterfaceServices();
+        CreateReactorServices();
     }
+
+    // Each area's services are joined in a file of its own.
+    partial void CreateCommandServices();
+    partial void CreateUserInterfaceServices();
+    partial void CreateReactorServices();
 
     public CadDocument Document(Document document) => DocumentCachingFactory.Get(document.Native);
 

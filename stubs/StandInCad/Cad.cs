@@ -34,7 +34,15 @@ internal sealed unsafe partial class Cad : IDisposable
         }, this));
         OpenService = Keep(HostObject.Create<Native.IOpenCadObjectService, Native.IOpenCadObjectService.Vtbl>(new() { Open = &Open }, this));
         CreateCustomObjectHost();
+        CreateCommandHost();
+        CreateUserInterfaceHost();
+        CreateReactorHost();
     }
+
+    // Each area of the host makes its interfaces in a file of its own.
+    partial void CreateCommandHost();
+    partial void CreateUserInterfaceHost();
+    partial void CreateReactorHost();
 
     public Document AddDocument()
     {
