@@ -1,3 +1,4 @@
+using Galmeria.CadInterop.CLI.x64;
 using Galmeria.CadInterop.Commands;
 using Galmeria.CadInterop.Services;
 using Galmeria.Scaffolding;

@@ -127,6 +127,15 @@ internal sealed class SendStringToExecuteDelegateHelper {
         Guard.ThrowIf.Argument.IsNullPointer(nativeDocManager, nameof(nativeDocManager));
         Guard.ThrowIf.Argument.IsNull(@string, nameof(@string));
     }
+    /// <summary>
+    /// Asks the host's document manager to execute the string; runs on the dispatcher.
+    /// </summary>
+    public unsafe void Invoke() {
+        fixed (char* @string = m_string) {
+            m_result = m_nativeDocManager->vtbl->SendStringToExecute(m_nativeDocManager, @string, m_activate ? (byte)1 : (byte)0,
+                m_wrapUpInactiveDoc ? (byte)1 : (byte)0, m_echoString ? (byte)1 : (byte)0) != 0;
+        }
+    }
     public bool GetResult() {
         return m_result;
     }

@@ -31,6 +31,7 @@ internal sealed unsafe partial class Cad : IDisposable
             GetDocument = &GetDocument,
             NewDocumentIterator = &NewDocumentIterator,
             DeleteDocumentIterator = &DeleteDocumentIterator,
+            SendStringToExecute = &SendStringToExecute,
         }, this));
         OpenService = Keep(HostObject.Create<Native.IOpenCadObjectService, Native.IOpenCadObjectService.Vtbl>(new() { Open = &Open }, this));
         CreateCustomObjectHost();

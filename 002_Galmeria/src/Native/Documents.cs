@@ -10,6 +10,11 @@ namespace Native
             public delegate* unmanaged[Cdecl]<IDocManager*, ObjectId, ICadDocument**, ErrorStatus> GetDocument;
             public delegate* unmanaged[Cdecl]<IDocManager*, IDocumentIterator*> NewDocumentIterator;
             public delegate* unmanaged[Cdecl]<IDocManager*, IDocumentIterator*, void> DeleteDocumentIterator;
+            /// <summary>
+            /// Executes the string as typed on the command line: activate, wrap up inactive document,
+            /// echo the string; answers whether the host took it.
+            /// </summary>
+            public delegate* unmanaged[Cdecl]<IDocManager*, char*, byte, byte, byte, byte> SendStringToExecute;
         }
     }
 

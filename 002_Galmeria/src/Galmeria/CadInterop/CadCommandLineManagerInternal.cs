@@ -34,5 +34,20 @@ namespace Galmeria.CadInterop
                 throw;
             }
         }
+
+        /// <summary>
+        /// Posts the string to the dispatcher, which has the host execute it; answers the host's result.
+        /// </summary>
+        public Task<bool> SendStringToExecuteAsync(string command, bool activate, bool wrapUpInactiveDoc, bool echoString)
+        {
+            ThrowIfDisposed();
+
+            var helper = new global::SendStringToExecuteDelegateHelper(m_nativeDocManager, command, activate, wrapUpInactiveDoc, echoString);
+            return m_dispatcher.InvokeAsync(helper.Invoke).ContinueWith(invoked =>
+            {
+                invoked.GetAwaiter().GetResult();
+                return helper.GetResult();
+            }, TaskContinuationOptions.ExecuteSynchronously);
+        }
     }
 }
