@@ -45,7 +45,7 @@ internal sealed unsafe partial class Layer : IDisposable
         var polyFaceMesh = new DbPolyFaceMeshEntryFactoryProvider();
         ObjectMapping = new ObjectMapping(DatabaseCachingFactory, symbolTable, blockTable, blockTableRecord, dictionary, polyline, polyFaceMesh);
         databaseFactory.SetDatabaseReactorFactory(new DatabaseReactorFactory(DatabaseCachingFactory, ObjectMapping));
-        DocumentCachingFactory = new CadDocumentCachingFactory(new CadDocumentFactory(new NoInputPoints(),
+        DocumentCachingFactory = new CadDocumentCachingFactory(new CadDocumentFactory(CreateInputPointManagers(),
             DatabaseCachingFactory, new SelectionSetManagerFactory(Environment, Logger, DatabaseCachingFactory)));
         DocManager = new DocManagerInternal(Cad.DocManager, DocumentCachingFactory, DatabaseCachingFactory);
         Switcher = new CurrentDocumentSwitcherInternal(DocManager);
@@ -74,11 +74,6 @@ internal sealed unsafe partial class Layer : IDisposable
         DocumentCachingFactory.Dispose();
         DatabaseCachingFactory.Dispose();
         Cad.Dispose();
-    }
-
-    private sealed class NoInputPoints : IInputPointManagerCachingFactory
-    {
-        public IInputPointManager Get(Native.IInputPointManager* manager) => null;
     }
 }
 

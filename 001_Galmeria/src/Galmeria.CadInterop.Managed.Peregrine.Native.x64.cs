@@ -140,7 +140,7 @@ internal sealed class DummyDbEntity : DbEntity, Galmeria.CadInterop.Objects.Prim
 /// adapter. Dispose must release both pointers, and the managed reactor must stay reachable for as
 /// long as the native side can still call into it.
 /// </summary>
-internal sealed class DocManagerReactorRegistratorInternal : Galmeria.Scaffolding.Disposable
+internal sealed partial class DocManagerReactorRegistratorInternal : Galmeria.Scaffolding.Disposable
 {
     private Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal m_managedDocManagerReactor;
     private unsafe Native.IDocManagerReactor* m_nativeDocManagerReactor;
@@ -159,7 +159,7 @@ internal sealed class DummyDbObject : DbObject, Galmeria.CadInterop.Objects.Prim
 /// <summary>
 /// Same three-part binding as the document-manager registrator, for editor events.
 /// </summary>
-internal sealed class EditorReactorRegistratorInternal : Galmeria.Scaffolding.Disposable
+internal sealed partial class EditorReactorRegistratorInternal : Galmeria.Scaffolding.Disposable
 {
     private Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal m_managedEditorReactor;
     private unsafe Native.IEditorReactor* m_nativeEditorReactor;
@@ -660,7 +660,7 @@ internal struct DbObjectLifetimeReactor
 }
 [StructLayout(LayoutKind.Sequential, Size = 32)]
 [NativeCppClass]
-internal struct DbObjectReactor
+internal partial struct DbObjectReactor
 {
     private long m_data;
 }

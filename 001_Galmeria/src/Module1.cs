@@ -1208,58 +1208,12 @@ internal partial class Module1
 
     internal static unsafe void ObjectReactorDatabaseToBeDestroyed(DbObjectLifetimeReactor* @h, Native.ICadDatabase* database) { }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal GetObjectReactor(qu* @h) {
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        return (Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal)handle.Target;
-    }
-    [SecuritySafeCritical]
     internal static unsafe Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal GetObjectReactorConst(qu* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal)handle.Target;
     }
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static unsafe qu* SetObjectReactor(qu* @h, Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal t) {
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Target = t;
-        return (qu*)@h;
-    }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeObjectReactorHandle(qu* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static unsafe qu* AllocObjectReactorHandle(qu* @h) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(null);
-        return (qu*)@h;
-    }
-    [SecuritySafeCritical]
-    internal static unsafe ManagedDbObjectReactorFactory GetObjectReactorFactory(qv* @h) {
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        return (ManagedDbObjectReactorFactory)handle.Target;
-    }
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static unsafe void FreeObjectReactorFactoryHandle(qv* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe qv* AllocObjectReactorFactoryHandle(qv* @h, ManagedDbObjectReactorFactory t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qv*)@h;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, ac.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, da.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, el.__clr_placement_new_t tag) { return _Where; }
@@ -1305,19 +1259,7 @@ internal partial class Module1
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal)handle.Target;
     }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeDocManagerReactorHandle(qx* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe qx* AllocDocManagerReactorHandle(qx* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qx*)@h;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, br.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, cr.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, dh.__clr_placement_new_t tag) { return _Where; }
@@ -1337,19 +1279,7 @@ internal partial class Module1
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal)handle.Target;
     }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeEditorReactorHandle(qy* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe qy* AllocEditorReactorHandle(qy* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qy*)@h;
-    }
     [SecuritySafeCritical]
     internal static unsafe Galmeria.Common.Logging.ILogger GetLogger(qz* @h) {
         var ptr = new IntPtr(*(long*)@h);
@@ -1655,29 +1585,9 @@ internal partial class Module1
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal)handle.Target;
     }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeInputContextReactorHandle(rg* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe rg* AllocInputContextReactorHandle(rg* @h, Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (rg*)@h;
-    }
     internal static double QuietNaN() { return BitConverter.Int64BitsToDouble(9221120237041090560L); }
     internal static unsafe void* @new(ulong size, void* _Where, r.__clr_placement_new_t tag) { return _Where; }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeInputPointMonitorHandle(rh* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, cz.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, ay.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, ao.__clr_placement_new_t tag) { return _Where; }
@@ -1689,10 +1599,6 @@ internal partial class Module1
         return (Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal)handle.Target;
     }
 
-    internal static unsafe rh* AllocInputPointMonitorHandle(rh* @h, Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (rh*)@h;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, q.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, dq.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, dt.__clr_placement_new_t tag) { return _Where; }
@@ -1750,19 +1656,7 @@ internal partial class Module1
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal)handle.Target;
     }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeQuitReactorHandle(ri* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
 
-    internal static unsafe ri* AllocQuitReactorHandle(ri* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (ri*)@h;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, be.__clr_placement_new_t tag) { return _Where; }
 
     internal static unsafe void ObjectIdVectorPushBack(std.pa* @h, Native.ObjectId* _Val) { eam((std.pa*)@h, _Val); }
@@ -2402,18 +2296,6 @@ internal partial class Module1
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal)handle.Target;
-    }
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeViewReactorHandle(acy* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
-    internal static unsafe acy* AllocViewReactorHandle(acy* @h, Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (acy*)@h;
     }
     internal static unsafe void* @new(ulong size, void* _Where, em.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, aw.__clr_placement_new_t tag) { return _Where; }

@@ -1,4 +1,4 @@
-internal sealed class ViewReactorManagerInternal : Galmeria.Scaffolding.Disposable
+internal sealed partial class ViewReactorManagerInternal : Galmeria.Scaffolding.Disposable
 {
     /// <summary>
     /// Raw pointers here are not tracked by the garbage collector; only the managed reactor field

@@ -60,7 +60,7 @@ internal sealed unsafe partial class Cad : IDisposable
             InputPointManager = &DocumentInputPointManager,
             MakeCurrent = &MakeCurrent,
         }, document));
-        document.InputPointManager = Keep(HostObject.Create<Native.IInputPointManager>(document));
+        document.InputPointManager = NewInputPointManager();
         Documents.Add(document);
         Current ??= document;
         return document;

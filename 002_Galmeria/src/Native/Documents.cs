@@ -50,7 +50,21 @@ namespace Native
         }
     }
 
-    internal struct IInputPointManager
+    /// <summary>
+    /// Keeps a document's input context reactors, input point monitors and input point filter.
+    /// </summary>
+    internal unsafe struct IInputPointManager
     {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<IInputPointManager*, InputContextReactor*, ErrorStatus> AddInputContextReactor;
+            public delegate* unmanaged[Cdecl]<IInputPointManager*, InputContextReactor*, ErrorStatus> RemoveInputContextReactor;
+            public delegate* unmanaged[Cdecl]<IInputPointManager*, InputPointMonitor*, ErrorStatus> AddInputPointMonitor;
+            public delegate* unmanaged[Cdecl]<IInputPointManager*, InputPointMonitor*, ErrorStatus> RemoveInputPointMonitor;
+            public delegate* unmanaged[Cdecl]<IInputPointManager*, InputPointFilter*, ErrorStatus> SetInputPointFilter;
+            public delegate* unmanaged[Cdecl]<IInputPointManager*, InputPointFilter*, ErrorStatus> RemoveInputPointFilter;
+        }
     }
 }

@@ -106,8 +106,28 @@ namespace Native
 {
     internal struct IDbMTextCookie { }
     internal struct IDbMTextCookieFactory { }
-    internal struct IDocManagerReactor { }
-    internal struct IEditorReactor { }
+
+    internal unsafe struct IDocManagerReactor
+    {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<IDocManagerReactor*, CLI.IDocManagerReactor*, ErrorStatus> AddReactor;
+            public delegate* unmanaged[Cdecl]<IDocManagerReactor*, CLI.IDocManagerReactor*, ErrorStatus> RemoveReactor;
+        }
+    }
+
+    internal unsafe struct IEditorReactor
+    {
+        public Vtbl* vtbl;
+
+        public struct Vtbl
+        {
+            public delegate* unmanaged[Cdecl]<IEditorReactor*, CLI.IEditorReactor*, ErrorStatus> AddReactor;
+            public delegate* unmanaged[Cdecl]<IEditorReactor*, CLI.IEditorReactor*, ErrorStatus> RemoveReactor;
+        }
+    }
 }
 
 namespace Native

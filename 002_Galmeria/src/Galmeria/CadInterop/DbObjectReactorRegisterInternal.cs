@@ -14,7 +14,7 @@ namespace Galmeria.CadInterop
     /// <summary>
     /// Tracks one native reactor per database object, plus the delete callback delegate for each.
     /// </summary>
-    internal sealed unsafe class DbObjectReactorRegisterInternal : Disposable, IDbObjectReactorRegister
+    internal sealed unsafe partial class DbObjectReactorRegisterInternal : Disposable, IDbObjectReactorRegister
     {
         /// <summary>
         /// Cdecl matches how the native side calls this delegate back through a function pointer.

@@ -10,7 +10,7 @@ namespace Galmeria.CadInterop
     /// Each listener kind pairs a managed bridge with a native pointer; the pointers start null,
     /// and every public call goes through the managed bridge.
     /// </summary>
-    internal sealed unsafe class InputPointManager : Disposable, IInputPointManager
+    internal sealed unsafe partial class InputPointManager : Disposable, IInputPointManager
     {
         #region Fields
 

@@ -45,5 +45,13 @@ namespace Galmeria.CadInterop
             ThrowIfDisposed();
             m_cadDocumentCachingFactory = cadDocumentCachingFactory;
         }
+
+
+        public unsafe Galmeria.CadInterop.Objects.Primitives.IInputPointManager Create(Native.IInputPointManager* manager)
+        {
+            ThrowIfDisposed();
+
+            return new InputPointManager(manager);
+        }
     }
 }

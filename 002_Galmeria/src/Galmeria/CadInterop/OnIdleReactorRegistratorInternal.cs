@@ -10,7 +10,7 @@ namespace Galmeria.CadInterop
     /// <summary>
     /// <see cref="IOnIdleReactorRegistrator"/> на платформе Common Libary
     /// </summary>
-    internal sealed unsafe class OnIdleReactorRegistratorInternal : Disposable, IOnIdleReactorRegistrator
+    internal sealed unsafe partial class OnIdleReactorRegistratorInternal : Disposable, IOnIdleReactorRegistrator
     {
         private Native.IOnIdleReactor* m_nativeOnIdleReactor;
         private OnIdleReactorInternal m_onIdleReactorInternal;

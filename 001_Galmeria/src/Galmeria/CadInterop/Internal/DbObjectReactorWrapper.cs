@@ -2,10 +2,6 @@ using Galmeria.Common;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects;
-using Galmeria.CLI.Primitives;
-using Galmeria.CLI.Reactors.ObjectReactors;
-using Galmeria.CLI.NativeImp;
-using static Galmeria.CLI.NativeImp.CliDbObjectReactorFactory;
 
 namespace Galmeria.CadInterop.Internal
 {

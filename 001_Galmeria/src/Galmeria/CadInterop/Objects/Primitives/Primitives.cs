@@ -40,6 +40,17 @@ namespace Galmeria.CadInterop.Objects.Primitives
 
     public interface IInputPointManager
     {
+        void AddInputContextReactor(Reactors.InputContextReactors.IInputContextReactor reactor);
+
+        void RemoveInputContextReactor(Reactors.InputContextReactors.IInputContextReactor reactor);
+
+        void AddInputPointMonitor(Reactors.InputPointMonitoring.IInputPointMonitor inputPointMonitor);
+
+        void RemoveInputPointMonitor(Reactors.InputPointMonitoring.IInputPointMonitor inputPointMonitor);
+
+        void SetInputPointFilter(Reactors.InputPointFiltering.IInputPointFilter inputPointfilter);
+
+        void RemoveInputPointFilter();
     }
 
     public interface IDbObjectEnumerable : IEnumerable<ObjectId>

@@ -1,3 +1,4 @@
+using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.InputPointManagers.Internal
@@ -11,6 +12,7 @@ namespace Galmeria.CadInterop.InputPointManagers.Internal
         #region Private fields
 
         private IInputPointManagerFactory m_inputPointManagerFactory;
+        private readonly Dictionary<nint, IInputPointManager> m_inputPointManagers = new Dictionary<nint, IInputPointManager>();
 
         /// <summary>
         /// Конструктор
@@ -38,5 +40,26 @@ namespace Galmeria.CadInterop.InputPointManagers.Internal
         }
 
         #endregion
+
+        /// <summary>
+        /// One manager per native input point manager: the first call creates it, later calls find it.
+        /// </summary>
+        public unsafe IInputPointManager Get(Native.IInputPointManager* manager)
+        {
+            ThrowIfDisposed();
+
+            if (!m_inputPointManagers.TryGetValue((nint)manager, out var inputPointManager))
+            {
+                inputPointManager = m_inputPointManagerFactory.Create(manager);
+                m_inputPointManagers.Add((nint)manager, inputPointManager);
+            }
+            return inputPointManager;
+        }
+
+        protected override void FreeManagedResources()
+        {
+            foreach (var inputPointManager in m_inputPointManagers.Values)
+                ((IDisposable)inputPointManager).Dispose();
+        }
     }
 }

@@ -1,0 +1,151 @@
+using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Reactors.ApplicationReactors;
+using Galmeria.CadInterop.Reactors.InputContextReactors;
+using Galmeria.CadInterop.Reactors.InputPointFiltering;
+using Galmeria.CadInterop.Reactors.InputPointMonitoring;
+using Galmeria.CadInterop.Reactors.ObjectReactors;
+using Xunit;
+
+// J10 object reactors, J11 application reactors and input points.
+public class ReactorTests
+{
+    [Fact]
+    public void ObjectReactorIsHeldByTheHostUntilTheObjectIsErased()
+    {
+        using var layer = new Layer();
+        var text = layer.Cad.AddObject(layer.Cad.AddDocument(), "DbText");
+        var opened = layer.OpenService.Open(text.Id, OpenMode.ForRead, false);
+        var register = layer.DbObjectReactorRegister;
+        var first = new ObjectReactor();
+        var second = new ObjectReactor();
+
+        register.AddReactor(opened, first);
+        register.AddReactor(opened, second);
+        register.RemoveReactor(opened, first);
+        Assert.Single(layer.Cad.Listeners);
+
+        layer.Cad.Erase(text);
+
+        Assert.Empty(layer.Cad.Listeners);
+        Assert.Throws<Exception>(() => register.RemoveReactor(opened, second));
+        register.Dispose();
+    }
+
+    [Fact]
+    public void RegisterRefusesAnUnknownObjectAndDisposalWhileAReactorRemains()
+    {
+        using var layer = new Layer();
+        var text = layer.Cad.AddObject(layer.Cad.AddDocument(), "DbText");
+        var opened = layer.OpenService.Open(text.Id, OpenMode.ForRead, false);
+        var register = layer.DbObjectReactorRegister;
+        var reactor = new ObjectReactor();
+
+        Assert.Throws<Exception>(() => register.RemoveReactor(opened, reactor));
+        Assert.Throws<ArgumentNullException>(() => register.AddReactor(null, reactor));
+        Assert.Throws<ArgumentNullException>(() => register.AddReactor(opened, null));
+        Assert.Empty(layer.Cad.Listeners);
+
+        register.AddReactor(opened, reactor);
+        register.RemoveReactor(opened, reactor);
+
+        Assert.Throws<InvalidOperationException>(() => register.Dispose());
+    }
+
+    [Fact]
+    public void ApplicationReactorsAreRegisteredWithTheHostUntilDisposed()
+    {
+        using var layer = new Layer();
+        var cad = layer.Cad;
+        var registered = new[] { cad.IdleReactors, cad.DocManagerReactors, cad.EditorReactors, cad.QuitReactors, cad.ViewReactors };
+        Assert.All(registered, reactors => Assert.Single(reactors));
+        Assert.NotSame(layer.QuitReactorControllerFactory.Create(), layer.QuitReactorControllerFactory.Create());
+        Assert.NotSame(layer.DocManagerReactorControllerFactory.Create(), layer.DocManagerReactorControllerFactory.Create());
+
+        layer.OnIdleReactorRegistrator.Dispose();
+        layer.DocManagerReactorRegistrator.Dispose();
+        layer.EditorReactorRegistrator.Dispose();
+        layer.QuitReactorRegistrator.Dispose();
+        layer.ViewReactorManager.Dispose();
+        layer.QuitReactorControllerFactory.Dispose();
+
+        Assert.All(registered, Assert.Empty);
+        Assert.Throws<ObjectDisposedException>(() => layer.QuitReactorControllerFactory.Create());
+    }
+
+    [Fact]
+    public void OnIdleReactorIsInitializedAndResetUntilDisposed()
+    {
+        using var layer = new Layer();
+        var registrator = layer.OnIdleReactorRegistrator;
+
+        registrator.InitializeReactor(new IdleReactor());
+        registrator.ResetReactor();
+        Assert.Throws<ArgumentNullException>(() => registrator.InitializeReactor(null));
+        registrator.Dispose();
+
+        Assert.Throws<ObjectDisposedException>(() => registrator.InitializeReactor(null));
+        Assert.Throws<ObjectDisposedException>(() => registrator.ResetReactor());
+    }
+
+    [Fact]
+    public void DocumentsInputPointManagerKeepsItsPartsInTheHostUntilDisposed()
+    {
+        using var layer = new Layer();
+        var hostDocument = layer.Cad.AddDocument();
+        var host = layer.Cad.InputPoints(hostDocument);
+        var manager = layer.Document(hostDocument).InputPointManager;
+        var reactor = new ContextReactor();
+        var monitor = new PointMonitor();
+        var filter = new PointFilter();
+
+        Assert.Same(manager, layer.Document(hostDocument).InputPointManager);
+        Assert.NotSame(manager, layer.Document(layer.Cad.AddDocument()).InputPointManager);
+        Assert.Single(host.ContextReactors);
+        Assert.Single(host.Monitors);
+        Assert.NotEqual(0, host.Filter);
+        manager.AddInputContextReactor(reactor);
+        manager.RemoveInputContextReactor(reactor);
+        manager.AddInputPointMonitor(monitor);
+        manager.RemoveInputPointMonitor(monitor);
+        manager.SetInputPointFilter(filter);
+        manager.RemoveInputPointFilter();
+        Assert.All(new Action[]
+        {
+            () => manager.AddInputContextReactor(null), () => manager.RemoveInputContextReactor(null),
+            () => manager.AddInputPointMonitor(null), () => manager.RemoveInputPointMonitor(null),
+            () => manager.SetInputPointFilter(null),
+        }, call => Assert.Throws<ArgumentNullException>(call));
+
+        layer.InputPointManagers.Dispose();
+
+        Assert.Empty(host.ContextReactors);
+        Assert.Empty(host.Monitors);
+        Assert.Equal(0, host.Filter);
+        Assert.All(new Action[]
+        {
+            () => manager.AddInputContextReactor(reactor), () => manager.RemoveInputContextReactor(reactor),
+            () => manager.AddInputPointMonitor(monitor), () => manager.RemoveInputPointMonitor(monitor),
+            () => manager.SetInputPointFilter(filter), () => manager.RemoveInputPointFilter(),
+        }, call => Assert.Throws<ObjectDisposedException>(call));
+    }
+
+    private sealed class ObjectReactor : IDbObjectReactor
+    {
+    }
+
+    private sealed class IdleReactor : IOnIdleReactor
+    {
+    }
+
+    private sealed class ContextReactor : IInputContextReactor
+    {
+    }
+
+    private sealed class PointMonitor : IInputPointMonitor
+    {
+    }
+
+    private sealed class PointFilter : IInputPointFilter
+    {
+    }
+}
