@@ -84,4 +84,19 @@ public class CommandTests
         layer.Dispatcher.RunAll();
         Assert.Equal(2, states.Count);
     }
+
+    [Fact]
+    public void OnIdleExecutorRunsQueuedWorkWhenTheHostIsIdle()
+    {
+        using var layer = new Layer();
+        var document = layer.Document(layer.Cad.AddDocument());
+        var states = new List<ApplicationState>();
+        layer.OnIdleContextExecutor.RunQueuePumping();
+        layer.OnIdleContextExecutor.ExecuteInApplicationContext(states.Add, document);
+        Assert.Empty(states);
+
+        layer.Cad.ReportIdle();
+
+        Assert.Same(document, Assert.Single(states).DocumentCookie.Document);
+    }
 }

@@ -10,6 +10,7 @@ internal sealed unsafe partial class Layer
     public CadCommandManagerInternal CommandManager;
     public CadCommandLineManager CommandLineManager;
     public DispatcherCadContextExecutor ContextExecutor;
+    public OnIdleCadContextExecutor OnIdleContextExecutor;
 
     partial void CreateCommandServices()
     {
@@ -17,5 +18,6 @@ internal sealed unsafe partial class Layer
         CommandManager = new CadCommandManagerInternal(Cad.CommandManager, DocManager, new CadCommandExecutor());
         CommandLineManager = new CadCommandLineManager(new CadCommandLineManagerInternal(Cad.DocManager, Dispatcher));
         ContextExecutor = new DispatcherCadContextExecutor(Dispatcher);
+        OnIdleContextExecutor = new OnIdleCadContextExecutor(OnIdleReactorRegistrator);
     }
 }

@@ -57,9 +57,9 @@ internal sealed unsafe partial class Layer : IDisposable
             new CliMcFlattenService(Cad.FlattenService));
         ObjectMapping.SetCadPrimitivesFactory(PrimitivesFactory);
         InheritorRegister = new CadDbObjectInheritorRegisterInternal(Cad.InheritorRegister, PrimitivesFactory, Descriptors);
+        CreateReactorServices();
         CreateCommandServices();
         CreateUserInterfaceServices();
-        CreateReactorServices();
     }
 
     // Each area's services are joined in a file of its own.

@@ -78,8 +78,12 @@ public class ReactorTests
         using var layer = new Layer();
         var registrator = layer.OnIdleReactorRegistrator;
 
-        registrator.InitializeReactor(new IdleReactor());
+        var reactor = new IdleReactor();
+        registrator.InitializeReactor(reactor);
+        layer.Cad.ReportIdle();
         registrator.ResetReactor();
+        layer.Cad.ReportIdle();
+        Assert.Equal(1, reactor.Idles);
         Assert.Throws<ArgumentNullException>(() => registrator.InitializeReactor(null));
         registrator.Dispose();
 
@@ -135,6 +139,9 @@ public class ReactorTests
 
     private sealed class IdleReactor : IOnIdleReactor
     {
+        public int Idles;
+
+        public void OnIdle() => Idles++;
     }
 
     private sealed class ContextReactor : IInputContextReactor

@@ -16,6 +16,7 @@ internal sealed unsafe partial class Cad
     public readonly List<(CadObject Object, nint Reactor, nint DeleteCallback)> Listeners = new();
 
     public readonly List<nint> IdleReactors = new();
+    private readonly Dictionary<nint, nint> m_idleCallbacks = new();
     public readonly List<nint> DocManagerReactors = new();
     public readonly List<nint> EditorReactors = new();
     public readonly List<nint> QuitReactors = new();
@@ -31,7 +32,7 @@ internal sealed unsafe partial class Cad
     partial void CreateReactorHost()
     {
         ListenerRegister = Keep(HostObject.Create<Native.IDbObjectReactorListenerRegister, Native.IDbObjectReactorListenerRegister.Vtbl>(new() { AddReactor = &AddListener }, this));
-        OnIdleReactor = NewReactorHost<Native.IOnIdleReactor>(IdleReactors);
+        OnIdleReactor = Keep(HostObject.Create<Native.IOnIdleReactor, Native.IOnIdleReactor.Vtbl>(new() { AddReactor = &AddIdleReactor, RemoveReactor = &RemoveIdleReactor }, this));
         DocManagerReactor = NewReactorHost<Native.IDocManagerReactor>(DocManagerReactors);
         EditorReactor = NewReactorHost<Native.IEditorReactor>(EditorReactors);
         QuitReactor = NewReactorHost<Native.IQuitReactor>(QuitReactors);
@@ -50,6 +51,26 @@ internal sealed unsafe partial class Cad
             ((delegate* unmanaged[Cdecl]<nint, void>)listener.DeleteCallback)(listener.Reactor);
         }
     }
+
+    /// <summary>
+    /// The host is idle: it calls each on-idle reactor it keeps.
+    /// </summary>
+    public void ReportIdle()
+    {
+        foreach (var reactor in IdleReactors.ToList())
+            ((delegate* unmanaged[Cdecl]<nint, void>)m_idleCallbacks[reactor])(reactor);
+    }
+
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
+    private static Native.ErrorStatus AddIdleReactor(Native.IOnIdleReactor* self, nint reactor, delegate* unmanaged[Cdecl]<nint, void> onIdle)
+    {
+        var cad = State<Cad>(self);
+        cad.m_idleCallbacks[reactor] = (nint)onIdle;
+        return Add(cad.IdleReactors, reactor);
+    }
+
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
+    private static Native.ErrorStatus RemoveIdleReactor(Native.IOnIdleReactor* self, nint reactor) => Remove(State<Cad>(self).IdleReactors, reactor);
 
     /// <summary>
     /// What the document's input point manager keeps.

@@ -23,7 +23,10 @@ namespace Native
 
         public struct Vtbl
         {
-            public delegate* unmanaged[Cdecl]<IOnIdleReactor*, nint, ErrorStatus> AddReactor;
+            /// <summary>
+            /// Keeps the layer's reactor with the function the host calls with it when it is idle.
+            /// </summary>
+            public delegate* unmanaged[Cdecl]<IOnIdleReactor*, nint, delegate* unmanaged[Cdecl]<nint, void>, ErrorStatus> AddReactor;
             public delegate* unmanaged[Cdecl]<IOnIdleReactor*, nint, ErrorStatus> RemoveReactor;
         }
     }

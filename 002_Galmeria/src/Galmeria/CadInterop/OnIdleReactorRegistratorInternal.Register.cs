@@ -1,4 +1,5 @@
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace Galmeria.CadInterop
@@ -19,13 +20,19 @@ namespace Galmeria.CadInterop
                 Guard.ThrowIf.Argument.IsNull(onIdleReactorInternal, nameof(onIdleReactorInternal));
 
                 m_handle = GCHandle.Alloc(onIdleReactorInternal);
-                Throw.IfFail(nativeOnIdleReactor->vtbl->AddReactor(nativeOnIdleReactor, GCHandle.ToIntPtr(m_handle)));
+                Throw.IfFail(nativeOnIdleReactor->vtbl->AddReactor(nativeOnIdleReactor, GCHandle.ToIntPtr(m_handle), &OnIdle));
             }
             catch
             {
                 Dispose(true);
                 throw;
             }
+        }
+
+        [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
+        private static void OnIdle(nint onIdleReactorInternal)
+        {
+            ((OnIdleReactorInternal)GCHandle.FromIntPtr(onIdleReactorInternal).Target).OnIdle();
         }
 
         protected sealed override void FreeUnmanagedResources()

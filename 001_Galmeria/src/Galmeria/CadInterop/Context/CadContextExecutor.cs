@@ -1,4 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives;
+using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop
@@ -111,6 +112,38 @@ namespace Galmeria.CadInterop.Context
         private protected override void RequestPump()
         {
             m_dispatcher.InvokeAsync(Pump);
+        }
+    }
+
+    /// <summary>
+    /// Pumps the queue when the host reports idle: it is the on-idle reactor of the registrator.
+    /// </summary>
+    internal sealed class OnIdleCadContextExecutor : CadContextExecutor, IOnIdleReactor
+    {
+        internal OnIdleCadContextExecutor(IOnIdleReactorRegistrator onIdleReactorRegistrator)
+        {
+            try
+            {
+                Guard.ThrowIf.Argument.IsNull(onIdleReactorRegistrator, nameof(onIdleReactorRegistrator));
+                onIdleReactorRegistrator.InitializeReactor(this);
+            }
+            catch
+            {
+                Dispose(true);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Nothing to ask for: the host's next idle report pumps.
+        /// </summary>
+        private protected override void RequestPump()
+        {
+        }
+
+        public void OnIdle()
+        {
+            Pump();
         }
     }
 }

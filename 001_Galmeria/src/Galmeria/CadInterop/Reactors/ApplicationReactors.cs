@@ -19,6 +19,7 @@ namespace Galmeria.CadInterop.Reactors.ApplicationReactors
     /// </summary>
     public interface IOnIdleReactor
     {
+        void OnIdle();
     }
 
     /// <summary>
@@ -49,6 +50,14 @@ namespace Galmeria.CadInterop.Reactors.ApplicationReactors
         {
             ThrowIfDisposed();
             m_onIdleReactor = null;
+        }
+
+        /// <summary>
+        /// The host reports idle.
+        /// </summary>
+        internal void OnIdle()
+        {
+            m_onIdleReactor?.OnIdle();
         }
     }
 
