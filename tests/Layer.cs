@@ -53,7 +53,7 @@ internal sealed unsafe partial class Layer : IDisposable
         PrimitivesFactory = new CadPrimitivesFactoryInternal(Cad.PrimitivesFactory, Descriptors, blockTableRecord, dictionary,
             DatabaseCachingFactory, new DbObjectDeserializationReactorManagerInternal(), symbolTable, blockTable, polyline,
             polyFaceMesh, new DbPolygonMeshEntryFactoryProvider(), new Galmeria.CadInterop.MTextCreatorInternal(Cad.PrimitivesFactory, Cad.MTextCookieFactory),
-            OpenService, DocManager, new Mc3DPartsManipulatorInternal(Cad.PartsManipulator), new CadDatabaseProviderInternal(),
+            OpenService, DocManager, new Galmeria.CadInterop.Mc3DPartsManipulatorInternal(Cad.PartsManipulator), new CadDatabaseProviderInternal(),
             new CliMcFlattenService(Cad.FlattenService));
         ObjectMapping.SetCadPrimitivesFactory(PrimitivesFactory);
         InheritorRegister = new CadDbObjectInheritorRegisterInternal(Cad.InheritorRegister, PrimitivesFactory, Descriptors);

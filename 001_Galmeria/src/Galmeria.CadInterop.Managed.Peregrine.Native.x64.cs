@@ -372,7 +372,7 @@ internal struct CadDbObject
 }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 [NativeCppClass]
-internal struct CadPaletteStateMonitor
+internal partial struct CadPaletteStateMonitor
 {
     private long m_data;
 }

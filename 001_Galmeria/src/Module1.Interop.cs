@@ -48,6 +48,28 @@ internal static partial class Module1
         handle.Free();
         *(long*)@h = 0L;
     }
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static unsafe void FreePaletteWatcherHandle(qg* @h) { 
+        var ptr = new IntPtr(*(long*)@h);
+        var handle = (GCHandle)ptr;
+        handle.Free();
+        *(long*)@h = 0L;
+    }
+    [SecuritySafeCritical]
+    internal static unsafe ICadPaletteStateMonitorWatcher GetPaletteWatcher(qg* @h) {
+        var ptr = new IntPtr(*(long*)@h);
+        var handle = (GCHandle)ptr;
+        return (ICadPaletteStateMonitorWatcher)handle.Target;
+    }
+    internal static unsafe qg* AllocPaletteWatcherHandle(qg* @h, ICadPaletteStateMonitorWatcher t) { 
+        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
+        return (qg*)@h;
+    }
+    /// <summary>
+    /// Whether the host's palette that the monitor watches is still open.
+    /// </summary>
+    internal static unsafe bool IsPaletteStateMonitorAlive(CadPaletteStateMonitor* monitor) => CadPaletteStateMonitor.CheckIsAlive(monitor);
 } // Module1
 
 /// <summary>
@@ -59,3 +81,5 @@ internal struct pl { }
 internal struct pw { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct qq { }
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct qg { }

@@ -976,28 +976,10 @@ internal partial class Module1
         return (void*)@h;
     }
     internal static unsafe void* @new(ulong size, void* _Where, az.__clr_placement_new_t tag) { return _Where; }
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static unsafe void FreePaletteWatcherHandle(qg* @h) { 
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        handle.Free();
-        *(long*)@h = 0L;
-    }
     internal static unsafe void* @new(ulong size, void* _Where, bl.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, bc.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, bt.__clr_placement_new_t tag) { return _Where; }
-    [SecuritySafeCritical]
-    internal static unsafe ICadPaletteStateMonitorWatcher GetPaletteWatcher(qg* @h) {
-        var ptr = new IntPtr(*(long*)@h);
-        var handle = (GCHandle)ptr;
-        return (ICadPaletteStateMonitorWatcher)handle.Target;
-    }
 
-    internal static unsafe qg* AllocPaletteWatcherHandle(qg* @h, ICadPaletteStateMonitorWatcher t) { 
-        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qg*)@h;
-    }
     /// <summary>
     /// Points are 24 bytes. Example: position 2 is 48 bytes past the start. There is no bounds
     /// check.

@@ -26,6 +26,15 @@ internal class PaletteSetDeleteHelper
         m_paletteSets = paletteSets;
     }
 
+    /// <summary>
+    /// Deletes the set in the host, then drops it from the map.
+    /// </summary>
+    public unsafe void Delete()
+    {
+        Throw.IfFail(m_factory->vtbl->Delete(m_factory, m_paletteSet));
+        m_paletteSets.Remove((nint)m_paletteSet);
+    }
+
     private unsafe Native.ICadPaletteSet* m_paletteSet;
 
     private unsafe Native.ICadPaletteSetFactory* m_factory;

@@ -1,3 +1,4 @@
+using Galmeria.CadInterop.Meshes;
 using Galmeria.CadInterop.Services;
 using Galmeria.Common.Logging;
 using Galmeria.Common;

@@ -38,6 +38,22 @@ namespace Galmeria.CadInterop.CadPalettes.Internal
             }
         }
 
+        /// <summary>
+        /// Has the host create a palette set and keeps it until it is destroyed.
+        /// </summary>
+        public CadPaletteSet Create()
+        {
+            ThrowIfDisposed();
+
+            Native.ICadPaletteSet* paletteSet = null;
+            Throw.IfFail(m_factory->vtbl->Create(m_factory, &paletteSet));
+
+            var deleteHelper = new PaletteSetDeleteHelper(paletteSet, m_factory, m_paletteSets);
+            var cadPaletteSet = new CadPaletteSet(new CadPaletteSetInternal(paletteSet, deleteHelper.Delete, new PaletteSetId((nint)paletteSet)));
+            m_paletteSets.Add((nint)paletteSet, cadPaletteSet);
+            return cadPaletteSet;
+        }
+
         protected sealed override void FreeUnmanagedResources()
         {
             // A null factory pointer means resources were already freed, so a repeated call does

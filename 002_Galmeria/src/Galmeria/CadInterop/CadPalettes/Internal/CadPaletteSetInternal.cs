@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Galmeria.CadInterop.CadPalettes.Internal
 {
@@ -27,6 +28,20 @@ namespace Galmeria.CadInterop.CadPalettes.Internal
         }
 
         public PaletteSetId Id => m_paletteSetId;
+
+        /// <summary>
+        /// Has the host add a palette to the set and watches it through a state monitor.
+        /// </summary>
+        public ICadPalette AddPalette()
+        {
+            Native.ICadPalette* cadPalette = null;
+            Throw.IfFail(m_cadPaletteSet->vtbl->AddPalette(m_cadPaletteSet, &cadPalette));
+
+            var monitor = (CadPaletteStateMonitor*)NativeMemory.Alloc((nuint)sizeof(CadPaletteStateMonitor));
+            var palette = new CadPaletteInternal(cadPalette, new PaletteId((nint)cadPalette), monitor);
+            CadPaletteStateMonitor.Construct(monitor, palette, cadPalette);
+            return palette;
+        }
 
         public void Destroy()
         {

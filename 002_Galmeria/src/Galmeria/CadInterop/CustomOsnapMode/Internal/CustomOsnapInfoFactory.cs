@@ -43,5 +43,14 @@ namespace Galmeria.CadInterop.CustomOsnapMode.Internal
                 }
             }
         }
+
+        internal Native.ICustomOsnapInfo* Create()
+        {
+            ThrowIfDisposed();
+
+            Native.ICustomOsnapInfo* customOsnapInfo = null;
+            Throw.IfFail(m_customOsnapInfoFactory->vtbl->Create(m_customOsnapInfoFactory, &customOsnapInfo));
+            return customOsnapInfo;
+        }
     }
 }

@@ -30,5 +30,14 @@ namespace Galmeria.CadInterop.CustomOsnapMode.Internal
                 }
             }
         }
+
+        internal Native.ICustomOsnapMode* Create(Native.IGiGlyph* glyph, Native.ICustomOsnapInfo* customOsnapInfo)
+        {
+            ThrowIfDisposed();
+
+            Native.ICustomOsnapMode* customOsnapMode = null;
+            Throw.IfFail(m_customOsnapModeFactory->vtbl->Create(m_customOsnapModeFactory, glyph, customOsnapInfo, &customOsnapMode));
+            return customOsnapMode;
+        }
     }
 }

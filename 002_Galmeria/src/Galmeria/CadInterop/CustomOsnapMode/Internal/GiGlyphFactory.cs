@@ -43,5 +43,14 @@ namespace Galmeria.CadInterop.CustomOsnapMode.Internal
                 }
             }
         }
+
+        internal Native.IGiGlyph* Create()
+        {
+            ThrowIfDisposed();
+
+            Native.IGiGlyph* glyph = null;
+            Throw.IfFail(m_glyphFactory->vtbl->Create(m_glyphFactory, &glyph));
+            return glyph;
+        }
     }
 }

@@ -30,5 +30,14 @@ namespace Galmeria.CadInterop.Services.Internal
                 }
             }
         }
+
+        /// <summary>
+        /// The handle of the host's main window.
+        /// </summary>
+        public nint GetCadWindowHandler()
+        {
+            ThrowIfDisposed();
+            return m_cadWindowManager->vtbl->MainWindow(m_cadWindowManager);
+        }
     }
 }

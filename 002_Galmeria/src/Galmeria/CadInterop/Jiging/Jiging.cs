@@ -1,0 +1,10 @@
+namespace Galmeria.CadInterop.Jiging
+{
+    public interface IJigFactory
+    {
+    }
+
+    public interface IJigController
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galmeria.CadInterop.Meshes
+{
+    public interface IEntityToMeshConverter
+    {
+    }
+}
