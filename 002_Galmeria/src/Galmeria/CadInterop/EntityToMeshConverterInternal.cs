@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Meshes;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Services;
