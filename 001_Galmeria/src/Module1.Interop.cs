@@ -189,6 +189,146 @@ internal static partial class Module1
     /// Whether the host's palette that the monitor watches is still open.
     /// </summary>
     internal static unsafe bool IsPaletteStateMonitorAlive(CadPaletteStateMonitor* monitor) => CadPaletteStateMonitor.CheckIsAlive(monitor);
+    /// <summary>
+    /// Loads the add-in assembly from a path and creates one instance of the named type. The type,
+    /// the instance and the locale code page are kept in MainApplicationEntryPoint statics, so this
+    /// must run before CallMainApplicationInit or CallMainApplicationUninit. If the type name is
+    /// not found, GetType returns null and CreateInstance then throws, which leaves the type set to
+    /// null.
+    /// </summary>
+    internal static unsafe void LoadMainApplication(sbyte* assemblyPath, sbyte* typeName, int localeCodePage)
+    {
+        var assembly = Assembly.LoadFrom(new String(assemblyPath));
+
+        MainApplicationEntryPoint.type = assembly.GetType(new String(typeName));
+        MainApplicationEntryPoint.instance = Activator.CreateInstance(MainApplicationEntryPoint.type);
+        // The code page is only stored here. It reaches the add-in later through InitParameters.
+        MainApplicationEntryPoint.localeCodePage = localeCodePage;
+    }
+    /// <summary>
+    /// Starts the add-in. The init method is looked up by name on the loaded type and invoked with
+    /// a single InitParameters argument. If no method has that name, GetMethod returns null and the
+    /// call fails. An exception thrown inside the add-in arrives wrapped by reflection.
+    /// </summary>
+    internal static unsafe void CallMainApplicationInit(sbyte* initMethod)
+    {
+        var logger = MainApplicationEntryPoint.logger;
+        LoggerExtensions.Information(logger, "CallMainApplicationInit was called");
+        // Queue pumping starts before the add-in's init method runs, so work that init posts to
+        // the context executor can be processed.
+        MainApplicationEntryPoint.environmentProviderHolder.GetCadContextExecutor().RunQueuePumping();
+        var cadEnvProvider = MainApplicationEntryPoint.environmentProviderHolder.GetCadEnvironmentProvider();
+        // The CadEnvironment wrapper is disposed when this method returns, so the add-in must not
+        // keep it beyond the init call.
+        using var cadEnv = new Galmeria.CadInterop.CadEnvironment(cadEnvProvider.CadEnvironment, logger, needsOwning: true);
+        var cadMainWindowHandlePtr = cadEnvProvider.CadEnvironment.CadWindowManager.GetCadWindowHandler();
+        var parameters = new Galmeria.CadInterop.InitParameters(cadEnv, cadEnvProvider.CadEnvironment.CadContextExecutor, cadEnvProvider.CadEnvironment.CadCommandLineManager, cadMainWindowHandlePtr, MainApplicationEntryPoint.localeCodePage);
+        object[] args = { parameters };
+        MainApplicationEntryPoint.type.GetMethod(new String(initMethod)).Invoke(MainApplicationEntryPoint.instance, args);
+    }
+    /// <summary>
+    /// Mirror of CallMainApplicationInit. Pumping stops first, then the uninit method is invoked by
+    /// name with a single UninitParameters argument.
+    /// </summary>
+    internal static unsafe void CallMainApplicationUninit(sbyte* uninitMethod)
+    {
+        var logger = MainApplicationEntryPoint.logger;
+        LoggerExtensions.Information(logger, "CallMainApplicationUninit was called");
+        // Pumping stops before uninit runs, so the add-in's shutdown code no longer competes with
+        // queued work.
+        MainApplicationEntryPoint.environmentProviderHolder.GetCadContextExecutor().StopQueuePumping();
+        using var cadEnv = new Galmeria.CadInterop.CadEnvironment(MainApplicationEntryPoint.environmentProviderHolder.GetCadEnvironmentProvider().CadEnvironment, logger, needsOwning: true);
+        var parameters = new Galmeria.CadInterop.UninitParameters(cadEnv);
+        object[] args = { parameters };
+        MainApplicationEntryPoint.type.GetMethod(new String(uninitMethod)).Invoke(MainApplicationEntryPoint.instance, args);
+    }
+    /// <summary>
+    /// Releases the environment provider holder. Call it after CallMainApplicationUninit, because
+    /// both init calls read this holder. It throws if the holder is already null, so a second call
+    /// fails rather than doing nothing.
+    /// </summary>
+    internal static void UninitInterop()
+    {
+        LoggerExtensions.Information(MainApplicationEntryPoint.logger, "UninitInterop was called");
+        Guard.ThrowIf.Field.IsNull(MainApplicationEntryPoint.environmentProviderHolder, "MainApplicationEntryPoint::environmentProviderHolder");
+        (MainApplicationEntryPoint.environmentProviderHolder as IDisposable)?.Dispose();
+
+        // The field is cleared so that a later access fails the null guard instead of using a
+        // disposed holder.
+        MainApplicationEntryPoint.environmentProviderHolder = null;
+    }
+    /// <summary>
+    /// Maps log levels one to one. An unknown value throws with the numeric level as its message,
+    /// rather than falling back to a default.
+    /// </summary>
+    internal static unsafe Galmeria.Common.Logging.LogEventLevel ToLogEventLevel(NativeLogger* logger, CLI.ILogger.LogLevel level)
+    {
+        switch (level)
+        {
+            case CLI.ILogger.LogLevel.Verbose:
+                return Galmeria.Common.Logging.LogEventLevel.Verbose;
+            case CLI.ILogger.LogLevel.Debug:
+                return Galmeria.Common.Logging.LogEventLevel.Debug;
+            case CLI.ILogger.LogLevel.Information:
+                return Galmeria.Common.Logging.LogEventLevel.Information;
+            case CLI.ILogger.LogLevel.Warning:
+                return Galmeria.Common.Logging.LogEventLevel.Warning;
+            case CLI.ILogger.LogLevel.Error:
+                return Galmeria.Common.Logging.LogEventLevel.Error;
+            case CLI.ILogger.LogLevel.Fatal:
+                return Galmeria.Common.Logging.LogEventLevel.Fatal;
+        }
+
+        throw new IndexOutOfRangeException(Convert.ToString((int)level));
+    }
+    internal static unsafe pm* AllocDatabaseProviderHandle(pm* @h, Galmeria.CadInterop.Services.ICadDatabaseProviderInternal t) { 
+        *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
+        return (pm*)@h;
+    }
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void FreeDatabaseProviderHandle(pm* @h) { 
+        var ptr = new IntPtr(*(long*)@h);
+        var handle = (GCHandle)ptr;
+        handle.Free();
+        *(long*)@h = 0L;
+    }
+    /// <summary>
+    /// Starts the layer on the host's environment: the layer's logger for the host, the host's
+    /// exception info provider, and the holder of every service, which Module1's other members
+    /// read. The host's managed side has set MainApplicationEntryPoint.logger and .dispatcher.
+    /// </summary>
+    internal static unsafe void InitInterop(Native.NativeCadEnvironment* environment)
+    {
+        Guard.ThrowIf.Argument.IsNullPointer(environment, nameof(environment));
+        if (MainApplicationEntryPoint.nativeLogger == null)
+        {
+            MainApplicationEntryPoint.nativeLogger = NativeLogger.Create();
+        }
+        UnknownExceptionInfoProvider.SetNativeProvider(environment->UnknownExceptionInfoProvider);
+        MainApplicationEntryPoint.environmentProviderHolder = new CadEnvironmentProviderHolder(environment, MainApplicationEntryPoint.logger, MainApplicationEntryPoint.dispatcher);
+        LoggerExtensions.Information(MainApplicationEntryPoint.logger, "InitInterop was called");
+    }
+    /// <summary>
+    /// Releases what the holder's lifetime reactors hold: the database caching factory and the
+    /// database provider, or the object mapping.
+    /// </summary>
+    internal static unsafe void DestroyCadDatabaseLifetimeReactor(CadDatabaseLifetimeReactor* reactor)
+    {
+        FreeDatabaseCachingFactoryHandle((pl*)((long*)reactor + 1));
+        FreeDatabaseProviderHandle((pm*)((long*)reactor + 2));
+    }
+    internal static unsafe void DestroyDbObjectLifetimeReactor(DbObjectLifetimeReactor* reactor)
+    {
+        FreeObjectMappingHandle((pw*)((long*)reactor + 1));
+    }
+    /// <summary>
+    /// Frees a native object of the layer; the size is the one it was made with.
+    /// </summary>
+    internal static unsafe void delete(void* p, ulong size)
+    {
+        NativeMemory.Free(p);
+    }
 } // Module1
 
 /// <summary>
@@ -218,3 +358,5 @@ internal struct rg { }
 internal struct rh { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct qg { }
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct pm { }

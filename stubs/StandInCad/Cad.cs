@@ -112,6 +112,8 @@ internal sealed unsafe partial class Cad : IDisposable
         foreach (var hostObject in m_hostObjects)
             HostObject.Free((void*)hostObject);
         m_hostObjects.Clear();
+        NativeMemory.Free(m_environment);
+        m_environment = null;
     }
 
     private T* Keep<T>(T* hostObject) where T : unmanaged

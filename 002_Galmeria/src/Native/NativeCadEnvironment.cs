@@ -9,6 +9,38 @@ namespace Native
     internal unsafe struct NativeCadEnvironment
     {
         public ICadDbObjectInheritorRegister* InheritorRegister;
+        public IDocManager* DocManager;
+        public IOpenCadObjectService* OpenCadObjectService;
+        public ICadPrimitivesFactory* CadPrimitivesFactory;
+        public IDbMTextCookieFactory* MTextCookieFactory;
+        public ICadCommandManager* CadCommandManager;
+        public IDbObjectReactorListenerRegister* ListenerRegister;
+        public IOnIdleReactor* OnIdleReactor;
+        public IDocManagerReactor* DocManagerReactor;
+        public IEditorReactor* EditorReactor;
+        public IQuitReactor* QuitReactor;
+        public IViewReactorManager* ViewReactorManager;
+        public ICadPaletteSetFactory* PaletteSetFactory;
+        public IEditorUIContextMenuAttacher* ContextMenuAttacher;
+        public IEditorUIContextMenuFactory* ContextMenuFactory;
+        public ICustomOsnapManager* CustomOsnapManager;
+        public ICustomOsnapActivator* CustomOsnapActivator;
+        public ICustomOsnapInfoFactory* CustomOsnapInfoFactory;
+        public ICustomOsnapModeFactory* CustomOsnapModeFactory;
+        public IGiGlyphFactory* GlyphFactory;
+        public ICadWindowManager* CadWindowManager;
+        public IInputManager* InputManager;
+        public IJigFactory* JigFactory;
+        public IEntityToMeshConverter* EntityToMeshConverter;
+        public IEnvironmentVariablesManager* EnvironmentVariablesManager;
+        public IProtectionManager* ProtectionManager;
+        public IMc3DPartsManipulator* PartsManipulator;
+        public IMcFlattenService* FlattenService;
+        public IUnknownExceptionInfoProvider* UnknownExceptionInfoProvider;
+    }
+
+    internal struct IUnknownExceptionInfoProvider
+    {
     }
 
     /// <summary>

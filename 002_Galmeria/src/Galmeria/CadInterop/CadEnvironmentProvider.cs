@@ -1,14 +1,17 @@
 using System;
+using System.Runtime.InteropServices;
 using Galmeria.CadInterop.CadPalettes;
+using Galmeria.CadInterop.CadPalettes.Internal;
+using Galmeria.CadInterop.CLI.x64;
 using Galmeria.CadInterop.Commands;
 using Galmeria.CadInterop.Context;
-using Galmeria.CadInterop.Database;
-using Galmeria.CadInterop.Entities.Primitives;
-using Galmeria.CadInterop.Entities.Primitives.EntityReactors.Factories;
+using Galmeria.CadInterop.CustomOsnapMode.Internal;
+using Galmeria.CadInterop.EditorContextMenu.Internal;
+using Galmeria.CadInterop.InputPointManagers.Internal;
+using Galmeria.CadInterop.Internal;
+using Galmeria.CadInterop.Objects.CustomObjects.Internal;
+using Galmeria.CadInterop.Objects.Primitives.Internal;
 using Galmeria.CadInterop.Exceptions;
-using Galmeria.CadInterop.GraphicsInterface;
-using Galmeria.CadInterop.GraphicsInterface.Jigs;
-using Galmeria.CadInterop.GraphicsInterface.OsnapCallback;
 using Galmeria.CadInterop.Objects.Primitives.Entries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.Db3DPolylineEntries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries;
@@ -17,15 +20,12 @@ using Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbPolygonMeshEntries;
 using Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries;
-using Galmeria.CadInterop.Plotting;
 using Galmeria.CadInterop.Reactors;
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.CadInterop.Reactors.ViewReactor;
-using Galmeria.CadInterop.Ribbon;
-using Galmeria.CadInterop.Ribbon.RibbonItemAddInterface;
-using Galmeria.CadInterop.Ribbon.Services;
 using Galmeria.CadInterop.Services;
-using Galmeria.CadInterop.Windows;
+using Galmeria.CadInterop.Services.Internal;
+using Galmeria.Common.Logging;
 
 namespace Galmeria.CadInterop;
 
@@ -36,7 +36,7 @@ namespace Galmeria.CadInterop;
 /// </summary>
 internal sealed class CadEnvironmentProviderHolder : IDisposable
 {
-    private Galmeria.CadInterop.GraphicsInterface.MTextCreatorInternal m_mTextCreator;
+    private MTextCreatorInternal m_mTextCreator;
 
     private Galmeria.CadInterop.CadEnvironmentInternalProvider m_environmentProvider;
 
@@ -72,11 +72,11 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
 
     private DocManagerReactorRegistratorInternal m_docManagerReactorRegistrator;
 
-    private GiGlyphFactory m_giGlyphFactory;
+    private CustomOsnapMode.Internal.GiGlyphFactory m_giGlyphFactory;
 
-    private CustomOsnapInfoFactory m_customOsnapInfoFactory;
+    private CustomOsnapMode.Internal.CustomOsnapInfoFactory m_customOsnapInfoFactory;
 
-    private CustomOsnapModeFactory m_customOsnapModeFactory;
+    private CustomOsnapMode.Internal.CustomOsnapModeFactory m_customOsnapModeFactory;
 
     private Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries.DbDictionaryEntryFactoryProvider
         m_dbDictionaryEntryFactoryProvider;
@@ -137,7 +137,7 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
 
     private CustomOsnapManagerInternal m_customOsnapManager;
 
-    private CustomOsnapActivatorInternal m_customOsnapActivator;
+    private CustomOsnapMode.Internal.CustomOsnapActivatorInternal m_customOsnapActivator;
 
     private Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal m_viewReactorInternal;
 
@@ -178,6 +178,139 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
     private Galmeria.CadInterop.Services.WindowUpdater m_mainWindowUpdater;
 
     /// <summary>
+    /// Builds every service over the host's environment, each handed the collaborators it asks
+    /// for, then makes the links set after construction. A failure disposes what was built.
+    /// </summary>
+    internal unsafe CadEnvironmentProviderHolder(Native.NativeCadEnvironment* environment, ILogger logger, IGalmeriaDispatcher dispatcher)
+    {
+        try
+        {
+            Guard.ThrowIf.Argument.IsNullPointer(environment, nameof(environment));
+
+            m_environmentProvider = new CadEnvironmentInternalProvider();
+            m_mTextCreator = new MTextCreatorInternal(environment->CadPrimitivesFactory, environment->MTextCookieFactory);
+            m_cadObjectDescriptorKeeper = new CadObjectDescriptorKeeper();
+            m_deserializationReactorManager = new DbObjectDeserializationReactorManagerInternal();
+            m_inputPointManagerFactory = new InputPointManagerFactory(m_environmentProvider, logger);
+            m_inputPointManagerCachingFactory = new InputPointManagerCachingFactory(m_inputPointManagerFactory);
+            m_cadDatabaseFactory = new CadDatabaseFactory(m_environmentProvider, logger);
+            m_cadDatabaseCachingFactory = new CadDatabaseCachingFactory(m_cadDatabaseFactory);
+            m_selectionSetManagerFactory = new SelectionSetManagerFactory(m_environmentProvider, logger, m_cadDatabaseCachingFactory);
+            m_cadDocumentFactory = new CadDocumentFactory(m_inputPointManagerCachingFactory, m_cadDatabaseCachingFactory, m_selectionSetManagerFactory);
+            m_cadDocumentCachingFactory = new CadDocumentCachingFactory(m_cadDocumentFactory);
+            m_inputPointManagerFactory.SetCadDocumentCachingFactory(m_cadDocumentCachingFactory);
+            m_editorReactorInternal = new EditorReactorInternal();
+            m_editorReactorRegistrator = new EditorReactorRegistratorInternal(environment->EditorReactor, m_editorReactorInternal);
+            m_onIdleReactorInternal = new OnIdleReactorInternal();
+            m_onIdleReactorRegistrator = new OnIdleReactorRegistratorInternal(environment->OnIdleReactor, m_onIdleReactorInternal);
+            m_docManagerReactorControllerFactory = new DocManagerReactorControllerFactory(environment->DocManagerReactor);
+            m_docManagerReactorInternal = new DocManagerReactorInternal();
+            m_docManagerReactorRegistrator = new DocManagerReactorRegistratorInternal(environment->DocManagerReactor, m_docManagerReactorInternal);
+            m_giGlyphFactory = new CustomOsnapMode.Internal.GiGlyphFactory(environment->GlyphFactory, m_environmentProvider, logger);
+            m_customOsnapInfoFactory = new CustomOsnapMode.Internal.CustomOsnapInfoFactory(environment->CustomOsnapInfoFactory, m_environmentProvider, logger);
+            m_customOsnapModeFactory = new CustomOsnapMode.Internal.CustomOsnapModeFactory(environment->CustomOsnapModeFactory);
+            m_dbDictionaryEntryFactoryProvider = new DbDictionaryEntryFactoryProvider();
+            m_blockTableRecordEntryFactoryProvider = new DbBlockTableRecordEntryFactoryProvider();
+            m_symbolTableEntryFactoryProvider = new DbSymbolTableEntryFactoryProvider();
+            m_blockTableEntryFactoryProvider = new DbBlockTableEntryFactoryProvider();
+            m_db3DPolylineEntryFactoryProvider = new Db3DPolylineEntryFactoryProvider();
+            m_dbPolyFaceMeshEntryFactoryProvider = new DbPolyFaceMeshEntryFactoryProvider();
+            m_polygonMeshEntryFactoryProvider = new DbPolygonMeshEntryFactoryProvider();
+            m_objectMapping = new ObjectMapping(m_cadDatabaseCachingFactory, m_symbolTableEntryFactoryProvider,
+                m_blockTableEntryFactoryProvider, m_blockTableRecordEntryFactoryProvider, m_dbDictionaryEntryFactoryProvider,
+                m_db3DPolylineEntryFactoryProvider, m_dbPolyFaceMeshEntryFactoryProvider);
+            m_openCadObjectService = new OpenCadObjectServiceInternal(environment->OpenCadObjectService, m_objectMapping);
+            m_docManager = new DocManagerInternal(environment->DocManager, m_cadDocumentCachingFactory, m_cadDatabaseCachingFactory);
+            m_mc3DPartsManipulator = new Mc3DPartsManipulatorInternal(environment->PartsManipulator);
+            m_cadDatabaseProvider = new CadDatabaseProviderInternal();
+            m_cliMcFlattenService = new CliMcFlattenService(environment->FlattenService);
+            m_cadPrimitivesFactoryInternal = new CadPrimitivesFactoryInternal(environment->CadPrimitivesFactory,
+                m_cadObjectDescriptorKeeper, m_blockTableRecordEntryFactoryProvider, m_dbDictionaryEntryFactoryProvider,
+                m_cadDatabaseCachingFactory, m_deserializationReactorManager, m_symbolTableEntryFactoryProvider,
+                m_blockTableEntryFactoryProvider, m_db3DPolylineEntryFactoryProvider, m_dbPolyFaceMeshEntryFactoryProvider,
+                m_polygonMeshEntryFactoryProvider, m_mTextCreator, m_openCadObjectService, m_docManager,
+                m_mc3DPartsManipulator, m_cadDatabaseProvider, m_cliMcFlattenService);
+            m_objectMapping.SetCadPrimitivesFactory(m_cadPrimitivesFactoryInternal);
+            m_databaseReactorFactory = new DatabaseReactorFactory(m_cadDatabaseCachingFactory, m_objectMapping);
+            m_cadDatabaseFactory.SetDatabaseReactorFactory(m_databaseReactorFactory);
+            m_cadDbObjectInheritorRegister = new CadDbObjectInheritorRegisterInternal(environment->InheritorRegister, m_cadPrimitivesFactoryInternal, m_cadObjectDescriptorKeeper);
+            m_contextMenuFactory = new ContextMenuFactoryInternal();
+            m_inputManager = new InputManagerInternal(environment->InputManager);
+            m_commandExecutor = new Galmeria.CadInterop.Commands.CadCommandExecutor();
+            m_cadCommandManager = new CadCommandManagerInternal(environment->CadCommandManager, m_docManager, m_commandExecutor);
+            m_editorUIContextMenuManager = new EditorUIContextMenuManagerInternal(environment->ContextMenuAttacher, environment->ContextMenuFactory, m_environmentProvider, logger);
+            m_cadWindowManager = new CadWindowManagerInternal(environment->CadWindowManager);
+            m_jigFactory = new JigFactoryInternal(environment->JigFactory, m_cadPrimitivesFactoryInternal);
+            m_cadPaletteSetFactory = new CadPaletteSetFactoryInternal(environment->PaletteSetFactory);
+            m_cadPaletteManager = new CadPaletteManagerInternal();
+            m_customOsnapManager = new CustomOsnapManagerInternal(environment->CustomOsnapManager, m_giGlyphFactory, m_customOsnapInfoFactory, m_customOsnapModeFactory);
+            m_customOsnapActivator = new CustomOsnapMode.Internal.CustomOsnapActivatorInternal(environment->CustomOsnapActivator);
+            m_viewReactorInternal = new ViewReactorInternal();
+            m_viewReactorManager = new ViewReactorManagerInternal(environment->ViewReactorManager, m_viewReactorInternal);
+            m_currentDocumentSwitcher = new CurrentDocumentSwitcherInternal(m_docManager);
+            m_dispatcherCadContextExecutor = new DispatcherCadContextExecutor(dispatcher);
+            m_onIdleCadContextExecutor = new OnIdleCadContextExecutor(m_onIdleReactorRegistrator);
+            m_dbObjectLifetimeReactor = (DbObjectLifetimeReactor*)NativeMemory.AllocZeroed(8u * 4u);
+            Module1.AllocObjectMappingHandle((pw*)((long*)m_dbObjectLifetimeReactor + 1), m_objectMapping);
+            m_cadDatabaseLifetimeReactor = (CadDatabaseLifetimeReactor*)NativeMemory.AllocZeroed(8u * 5u);
+            Module1.AllocDatabaseCachingFactoryHandle((pl*)((long*)m_cadDatabaseLifetimeReactor + 1), m_cadDatabaseCachingFactory);
+            Module1.AllocDatabaseProviderHandle((pm*)((long*)m_cadDatabaseLifetimeReactor + 2), m_cadDatabaseProvider);
+            m_managedDbObjectReactorFactory = new ManagedDbObjectReactorFactory(m_environmentProvider, logger);
+            m_cliDbObjectReactorFactory = new CliDbObjectReactorFactory(m_environmentProvider, m_managedDbObjectReactorFactory, m_objectMapping);
+            m_dbObjectReactorRegister = new DbObjectReactorRegisterInternal(environment->ListenerRegister, m_cliDbObjectReactorFactory);
+            m_cadCommandLineManagerInternal = new CadCommandLineManagerInternal(environment->DocManager, dispatcher);
+            m_cadCommandLineManager = new Galmeria.CadInterop.Services.CadCommandLineManager(m_cadCommandLineManagerInternal);
+            m_quitReactorControllerFactory = new QuitReactorControllerFactory(environment->QuitReactor);
+            m_quitReactorInternal = new QuitReactorInternal();
+            m_quitReactorRegistrator = new QuitReactorRegistratorInternal(environment->QuitReactor, m_quitReactorInternal);
+            m_entityToMeshConverter = new EntityToMeshConverterInternal(m_environmentProvider, logger, environment->EntityToMeshConverter);
+            m_protectionManager = new ProtectionManagerInternal(environment->ProtectionManager);
+            m_environmentVariablesManager = new EnvironmentVariablesManagerInternal(environment->EnvironmentVariablesManager);
+            m_mainWindowUpdater = new Galmeria.CadInterop.Services.WindowUpdater();
+            m_environmentProvider.CadEnvironment = new CadEnvironment
+            {
+                DocManager = m_docManager,
+                CurrentDocumentSwitcher = m_currentDocumentSwitcher,
+                OpenCadObjectService = m_openCadObjectService,
+                CadPrimitivesFactory = m_cadPrimitivesFactoryInternal,
+                CadDbObjectInheritorRegister = m_cadDbObjectInheritorRegister,
+                DbObjectReactorRegister = m_dbObjectReactorRegister,
+                OnIdleReactorRegistrator = m_onIdleReactorRegistrator,
+                CadCommandManager = m_cadCommandManager,
+                CadCommandLineManager = m_cadCommandLineManager,
+                CadContextExecutor = GetCadContextExecutor(),
+                CadWindowManager = m_cadWindowManager,
+                CadPaletteSetFactory = m_cadPaletteSetFactory,
+                EditorUIContextMenuManager = m_editorUIContextMenuManager,
+                ContextMenuFactory = m_contextMenuFactory,
+                CustomOsnapManager = m_customOsnapManager,
+                InputManager = m_inputManager,
+                JigFactory = m_jigFactory,
+                MTextCreator = m_mTextCreator,
+                EntityToMeshConverter = m_entityToMeshConverter,
+                EnvironmentVariablesManager = m_environmentVariablesManager,
+                ProtectionManager = m_protectionManager,
+                Mc3DPartsManipulator = m_mc3DPartsManipulator,
+                McFlattenService = m_cliMcFlattenService,
+            };
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
+    }
+
+    /// <summary>
+    /// The executor whose queue Module1 starts and stops pumping: the one the host's idle reports
+    /// pump.
+    /// </summary>
+    internal Galmeria.CadInterop.Context.CadContextExecutor GetCadContextExecutor()
+    {
+        return m_onIdleCadContextExecutor;
+    }
+
+    /// <summary>
     /// Releases members roughly in reverse of their declaration order, so later services go before
     /// the earlier ones they were built on. A null field is skipped, so a partly built holder can
     /// still be torn down. A dispose that throws stops the sequence and leaves every later member
@@ -208,9 +341,9 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
         DocManagerReactorControllerFactory docManagerReactorControllerFactory;
         Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal docManagerReactorInternal;
         DocManagerReactorRegistratorInternal docManagerReactorRegistrator;
-        GiGlyphFactory giGlyphFactory;
-        CustomOsnapInfoFactory customOsnapInfoFactory;
-        CustomOsnapModeFactory customOsnapModeFactory;
+        CustomOsnapMode.Internal.GiGlyphFactory giGlyphFactory;
+        CustomOsnapMode.Internal.CustomOsnapInfoFactory customOsnapInfoFactory;
+        CustomOsnapMode.Internal.CustomOsnapModeFactory customOsnapModeFactory;
         Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries.DbDictionaryEntryFactoryProvider dbDictionaryEntryFactoryProvider;
         Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableRecordEntries.DbBlockTableRecordEntryFactoryProvider blockTableRecordEntryFactoryProvider;
         Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries.DbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider;
@@ -236,7 +369,7 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
         CadPaletteSetFactoryInternal cadPaletteSetFactory;
         Galmeria.CadInterop.CadPalettes.CadPaletteManagerInternal cadPaletteManager;
         CustomOsnapManagerInternal customOsnapManager;
-        CustomOsnapActivatorInternal customOsnapActivator;
+        CustomOsnapMode.Internal.CustomOsnapActivatorInternal customOsnapActivator;
         Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal viewReactorInternal;
         ViewReactorManagerInternal viewReactorManager;
         CurrentDocumentSwitcherInternal currentDocumentSwitcher;
