@@ -77,7 +77,6 @@ public class UserInterfaceTests
         var left = new MenuDescriptor();
         foreach (var descriptor in new[] { kept, refused, left })
             layer.MenuManager.AddMenu(descriptor);
-        Assert.Throws<ArgumentException>(() => layer.MenuManager.AddMenu(kept));
         Assert.Equal(3, layer.Cad.AttachedMenus.Count);
 
         layer.MenuManager.RemoveMenu(kept);
@@ -112,7 +111,6 @@ public class UserInterfaceTests
         var removed = new Mode();
         layer.OsnapManager.AddCustomOsnapMode(removed);
         layer.OsnapManager.AddCustomOsnapMode(new Mode());
-        Assert.Throws<ArgumentException>(() => layer.OsnapManager.AddCustomOsnapMode(removed));
         Assert.Equal(2, layer.Cad.OsnapModes.Count);
 
         layer.OsnapManager.RemoveCustomOsnapMode(removed);

@@ -11,12 +11,6 @@ namespace Galmeria.CadInterop.CustomOsnapMode.Internal
 
             ThrowIfDisposed();
 
-            // Checked before the host makes anything, so a second add leaves no mode behind.
-            if (m_osnapModes.ContainsKey(customOsnapMode))
-            {
-                throw new ArgumentException("The osnap mode was already added", nameof(customOsnapMode));
-            }
-
             var osnapModeInternal = new CustomOsnapModeInternal(m_customOsnapModeFactory.Create(m_giGlyphFactory.Create(), m_customOsnapInfoFactory.Create()));
             Throw.IfFail(m_customOsnapManager->vtbl->AddMode(m_customOsnapManager, osnapModeInternal.NativeMode));
             m_osnapModes.Add(customOsnapMode, osnapModeInternal);

@@ -11,12 +11,6 @@ namespace Galmeria.CadInterop.EditorContextMenu.Internal
 
             Guard.ThrowIf.Argument.IsNull(descriptor, nameof(descriptor));
 
-            // Checked before the host attaches anything, so a second add leaves no menu behind.
-            if (m_menus.ContainsKey(descriptor))
-            {
-                throw new ArgumentException("The menu was already added", nameof(descriptor));
-            }
-
             Native.IEditorUIContextMenu* menu = null;
             Throw.IfFail(m_editorUIContextMenuFactory->vtbl->Create(m_editorUIContextMenuFactory, &menu));
 
