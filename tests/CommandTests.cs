@@ -1,5 +1,6 @@
 using Galmeria.CadInterop;
 using Galmeria.CadInterop.Commands;
+using Galmeria.CadInterop.Context;
 using Xunit;
 
 // J4 commands, J5 the command line, J15 work in the CAD context.
@@ -9,13 +10,14 @@ public class CommandTests
     public void HostRunsRegisteredCommandsByName()
     {
         using var layer = new Layer();
+        var commands = layer.Environment.CadCommandManager;
         var document = layer.Cad.AddDocument();
         var ran = new List<object>();
         var modal = new ModalCadCommand("DRAW", cookie => ran.Add(cookie.Document));
         var session = new SessionCadCommand("SETUP", () => ran.Add("session"));
 
-        layer.CommandManager.AddCadCommand(modal);
-        layer.CommandManager.AddCadCommand(session);
+        commands.AddCadCommand(modal);
+        commands.AddCadCommand(session);
         layer.Cad.RunCommand("DRAW");
         layer.Cad.RunCommand("SETUP");
 
@@ -28,59 +30,62 @@ public class CommandTests
     public void ModalCommandNeedsACurrentDocumentAndKeepsOneCallback()
     {
         using var layer = new Layer();
+        var commands = layer.Environment.CadCommandManager;
         layer.Cad.AddDocument();
         var runs = 0;
         var modal = new ModalCadCommand("DRAW", _ => runs++, CadCommandType.Transparent);
-        layer.CommandManager.AddCadCommand(modal);
+        commands.AddCadCommand(modal);
         var callback = layer.Cad.Commands["DRAW"].Callback;
 
-        layer.CommandManager.AddCadCommand(modal);
+        commands.AddCadCommand(modal);
         layer.Cad.Current = null;
 
         Assert.Equal(callback, layer.Cad.Commands["DRAW"].Callback);
         Assert.Equal(Native.CommandType.Transparent, layer.Cad.Commands["DRAW"].Type);
         Assert.Throws<InvalidOperationException>(() => layer.Cad.RunCommand("DRAW"));
         Assert.Equal(0, runs);
-        Assert.Throws<ArgumentNullException>(() => layer.CommandManager.AddCadCommand((ModalCadCommand)null));
+        Assert.Throws<ArgumentNullException>(() => commands.AddCadCommand((ModalCadCommand)null));
     }
 
     [Fact]
     public async Task CommandLineExecutesThroughTheDispatcher()
     {
         using var layer = new Layer();
+        var commandLine = layer.Environment.CadCommandLineManager;
         layer.Cad.AddDocument();
 
-        var sent = layer.CommandLineManager.SendStringToExecuteAsync("LINE ", true, false, true);
+        var sent = commandLine.SendStringToExecuteAsync("LINE ", true, false, true);
         Assert.Empty(layer.Cad.ExecutedStrings);
         layer.Dispatcher.RunAll();
 
         Assert.True(await sent);
         Assert.Equal(new[] { "LINE " }, layer.Cad.ExecutedStrings);
         layer.Cad.Current = null;
-        var refused = layer.CommandLineManager.SendStringToExecuteAsync("CIRCLE ", true, false, true);
+        var refused = commandLine.SendStringToExecuteAsync("CIRCLE ", true, false, true);
         layer.Dispatcher.RunAll();
         Assert.False(await refused);
-        await Assert.ThrowsAsync<ArgumentNullException>(() => layer.CommandLineManager.SendStringToExecuteAsync(null, true, false, true));
+        await Assert.ThrowsAsync<ArgumentNullException>(() => commandLine.SendStringToExecuteAsync(null, true, false, true));
     }
 
     [Fact]
     public void QueuedWorkRunsOnlyWhilePumping()
     {
         using var layer = new Layer();
+        var executor = new DispatcherCadContextExecutor(layer.Dispatcher);
         var document = layer.Document(layer.Cad.AddDocument());
         var states = new List<ApplicationState>();
-        layer.ContextExecutor.ExecuteInApplicationContext(states.Add, document);
-        layer.ContextExecutor.ExecuteInApplicationContext(states.Add, null);
+        executor.ExecuteInApplicationContext(states.Add, document);
+        executor.ExecuteInApplicationContext(states.Add, null);
         layer.Dispatcher.RunAll();
         Assert.Empty(states);
 
-        layer.ContextExecutor.RunQueuePumping();
+        executor.RunQueuePumping();
         layer.Dispatcher.RunAll();
         Assert.Same(document, states[0].DocumentCookie.Document);
         Assert.Null(states[1].DocumentCookie);
 
-        layer.ContextExecutor.ExecuteInApplicationContext(states.Add, document);
-        layer.ContextExecutor.StopQueuePumping();
+        executor.ExecuteInApplicationContext(states.Add, document);
+        executor.StopQueuePumping();
         layer.Dispatcher.RunAll();
         Assert.Equal(2, states.Count);
     }
@@ -89,10 +94,11 @@ public class CommandTests
     public void OnIdleExecutorRunsQueuedWorkWhenTheHostIsIdle()
     {
         using var layer = new Layer();
+        var executor = layer.Environment.CadContextExecutor;
         var document = layer.Document(layer.Cad.AddDocument());
         var states = new List<ApplicationState>();
-        layer.OnIdleContextExecutor.RunQueuePumping();
-        layer.OnIdleContextExecutor.ExecuteInApplicationContext(states.Add, document);
+        executor.RunQueuePumping();
+        executor.ExecuteInApplicationContext(states.Add, document);
         Assert.Empty(states);
 
         layer.Cad.ReportIdle();

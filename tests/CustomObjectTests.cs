@@ -18,8 +18,8 @@ public class CustomObjectTests
     public void HostMakesRegisteredClassesThroughTheKeptCallback()
     {
         using var layer = new Layer();
-        layer.InheritorRegister.RegisterEntity<Wall>();
-        layer.InheritorRegister.RegisterObject<Note>();
+        layer.Environment.CadDbObjectInheritorRegister.RegisterEntity<Wall>();
+        layer.Environment.CadDbObjectInheritorRegister.RegisterObject<Note>();
         GC.Collect();
 
         var wall = layer.Cad.CreateInstance(typeof(Wall).FullName);
@@ -34,22 +34,23 @@ public class CustomObjectTests
     public unsafe void PrimitivesFactoryMakesObjectsWithTheirCounterparts()
     {
         using var layer = new Layer();
-        layer.InheritorRegister.RegisterEntity<Wall>();
-        layer.InheritorRegister.RegisterObject<Note>();
+        var factory = layer.Environment.CadPrimitivesFactory;
+        layer.Environment.CadDbObjectInheritorRegister.RegisterEntity<Wall>();
+        layer.Environment.CadDbObjectInheritorRegister.RegisterObject<Note>();
 
-        var byType = layer.PrimitivesFactory.CreateEntity(typeof(Wall));
-        var wall = layer.PrimitivesFactory.CreateEntity<Wall>();
-        var note = layer.PrimitivesFactory.CreateObject<Note>();
+        var byType = factory.CreateEntity(typeof(Wall));
+        var wall = factory.CreateEntity<Wall>();
+        var note = factory.CreateObject<Note>();
 
         Assert.IsType<Wall>(byType);
         Assert.NotEqual((nint)byType.ToCadDbObject(), (nint)wall.ToCadDbObject());
         Assert.Equal(typeof(Note).FullName, layer.Cad.Objects.Values.Single(o => o.Native == note.ToCadDbObject()).ClassName);
-        Assert.Throws<InvalidCastException>(() => layer.PrimitivesFactory.CreateEntity(typeof(Note)));
-        Assert.Throws<KeyNotFoundException>(() => layer.PrimitivesFactory.CreateObject<Unregistered>());
+        Assert.Throws<InvalidCastException>(() => factory.CreateEntity(typeof(Note)));
+        Assert.Throws<KeyNotFoundException>(() => factory.CreateObject<Unregistered>());
 
-        layer.PrimitivesFactory.Dispose();
-        Assert.Throws<ArgumentNullException>(() => layer.PrimitivesFactory.CreateEntity(null));
-        Assert.Throws<ObjectDisposedException>(() => layer.PrimitivesFactory.CreateEntity(typeof(Wall)));
+        ((IDisposable)factory).Dispose();
+        Assert.Throws<ArgumentNullException>(() => factory.CreateEntity(null));
+        Assert.Throws<ObjectDisposedException>(() => factory.CreateEntity(typeof(Wall)));
     }
 
     [Fact]
@@ -58,7 +59,7 @@ public class CustomObjectTests
         using var layer = new Layer();
         var document = layer.Cad.AddDocument();
         var providers = new Providers();
-        var f = layer.DatabaseCachingFactory;
+        var f = new NoDatabases();
         Native.ICadDbObject* Opened(string className)
         {
             var hostObject = layer.Cad.AddObject(document, className);

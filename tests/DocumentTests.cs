@@ -1,3 +1,4 @@
+using Galmeria.CadInterop.CLI.x64;
 using Galmeria.CadInterop.Exceptions;
 using Galmeria.CadInterop.Objects.Primitives;
 using Xunit;
@@ -45,35 +46,36 @@ public class DocumentTests
     public void WorkWithSwitchesAndRestores()
     {
         using var layer = new Layer();
+        var switcher = layer.Environment.CurrentDocumentSwitcher;
         var first = layer.Cad.AddDocument();
         var second = layer.Cad.AddDocument();
         var text = layer.Cad.AddObject(second, "DbText");
 
-        using (layer.Switcher.WorkWith(layer.Document(second)))
+        using (switcher.WorkWith(layer.Document(second)))
             Assert.Same(second, layer.Cad.Current);
         Assert.Same(first, layer.Cad.Current);
 
-        using (layer.Switcher.WorkWith(text.Id))
+        using (switcher.WorkWith(text.Id))
             Assert.Same(second, layer.Cad.Current);
         Assert.Same(first, layer.Cad.Current);
 
-        var cookie = layer.Switcher.WorkWith(layer.Document(first));
+        var cookie = switcher.WorkWith(layer.Document(first));
         layer.Cad.Current = second;
         cookie.Dispose();
         Assert.Same(second, layer.Cad.Current);
 
-        Assert.Throws<InvalidOperationException>(() => layer.Switcher.WorkWith(new ObjectId(999)));
+        Assert.Throws<InvalidOperationException>(() => switcher.WorkWith(new ObjectId(999)));
     }
 
     [Fact]
     public void GuardedConstructionAndDisposal()
     {
         using var layer = new Layer();
-        var nullManager = Assert.Throws<ArgumentNullException>(() =>
+        var nullMapping = Assert.Throws<ArgumentNullException>(() =>
         {
-            unsafe { new DocManagerInternal(null, layer.DocumentCachingFactory, layer.DatabaseCachingFactory); }
+            unsafe { new DbIdMapping(null, new NoDatabases()); }
         });
-        Assert.Equal("docManager", nullManager.ParamName);
+        Assert.Equal("idMapping", nullMapping.ParamName);
 
         layer.DocManager.Dispose();
         layer.DocManager.Dispose();

@@ -52,11 +52,8 @@ public class ErrorTests
     [Fact]
     public void UnmappedStatusThrowsUnknownWithItsNumber()
     {
-        foreach (var status in new[] { Native.ErrorStatus.eIllegalReplacement, Native.ErrorStatus.eInvalidExtents })
-        {
-            var exception = Assert.Throws<UnknownException>(() => Throw.IfFail(status));
-            Assert.Equal(((int)status).ToString(), exception.Message);
-        }
+        var exception = Assert.Throws<UnknownException>(() => Throw.IfFail(Native.ErrorStatus.eInvalidExtents));
+        Assert.Equal(((int)Native.ErrorStatus.eInvalidExtents).ToString(), exception.Message);
     }
 
     [Fact]

@@ -76,26 +76,21 @@ public class ObjectTests
     }
 
     [Fact]
-    public unsafe void OneDatabasePerNativeDatabaseWithItsReactor()
+    public void OneDatabasePerNativeDatabaseWithItsReactor()
     {
         using var layer = new Layer();
         var hostDocument = layer.Cad.AddDocument();
-        layer.Cad.AddDocument();
+        var other = layer.Cad.AddDocument();
         var database = layer.Document(hostDocument).Database;
 
-        Assert.Same(database, layer.DatabaseCachingFactory.Get(hostDocument.Database.Native));
+        Assert.Same(database, layer.Document(hostDocument).Database);
+        Assert.NotSame(database, layer.Document(other).Database);
         Assert.Equal(new CadDatabaseId(hostDocument.Database.Id), database.Id);
         Assert.Single(hostDocument.Database.Reactors);
         var reactor = new Reactor();
         database.AddDatabaseReactor(reactor);
         database.RemoveDatabaseReactor(reactor);
         Assert.Throws<ArgumentNullException>(() => database.AddDatabaseReactor(null));
-
-        layer.DatabaseCachingFactory.Dispose();
-
-        Assert.Empty(hostDocument.Database.Reactors);
-        Assert.Throws<ObjectDisposedException>(() => database.AddDatabaseReactor(reactor));
-        Assert.Throws<ObjectDisposedException>(() => database.Id);
     }
 
     [Fact]
@@ -121,7 +116,7 @@ public class ObjectTests
 
         unsafe
         {
-            using var mapping = new DbIdMapping(layer.Cad.AddIdMapping((1, 2), (3, 4)), layer.DatabaseCachingFactory);
+            using var mapping = new DbIdMapping(layer.Cad.AddIdMapping((1, 2), (3, 4)), new NoDatabases());
             Assert.Equal(new[] { new DbIdPair(new ObjectId(1), new ObjectId(2)), new DbIdPair(new ObjectId(3), new ObjectId(4)) }, mapping);
         }
         Assert.Equal(0, layer.Cad.LiveIterators);

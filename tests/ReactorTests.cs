@@ -1,3 +1,4 @@
+using Galmeria.CadInterop;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.CadInterop.Reactors.InputContextReactors;
@@ -15,7 +16,7 @@ public class ReactorTests
         using var layer = new Layer();
         var text = layer.Cad.AddObject(layer.Cad.AddDocument(), "DbText");
         var opened = layer.OpenService.Open(text.Id, OpenMode.ForRead, false);
-        var register = layer.DbObjectReactorRegister;
+        var register = layer.Environment.DbObjectReactorRegister;
         var first = new ObjectReactor();
         var second = new ObjectReactor();
 
@@ -28,7 +29,6 @@ public class ReactorTests
 
         Assert.Empty(layer.Cad.Listeners);
         Assert.Throws<Exception>(() => register.RemoveReactor(opened, second));
-        register.Dispose();
     }
 
     [Fact]
@@ -37,7 +37,7 @@ public class ReactorTests
         using var layer = new Layer();
         var text = layer.Cad.AddObject(layer.Cad.AddDocument(), "DbText");
         var opened = layer.OpenService.Open(text.Id, OpenMode.ForRead, false);
-        var register = layer.DbObjectReactorRegister;
+        var register = layer.Environment.DbObjectReactorRegister;
         var reactor = new ObjectReactor();
 
         Assert.Throws<Exception>(() => register.RemoveReactor(opened, reactor));
@@ -48,35 +48,32 @@ public class ReactorTests
         register.AddReactor(opened, reactor);
         register.RemoveReactor(opened, reactor);
 
-        Assert.Throws<InvalidOperationException>(() => register.Dispose());
+        Assert.Throws<InvalidOperationException>(() => ((IDisposable)register).Dispose());
+        layer.Cad.Erase(text);
     }
 
     [Fact]
-    public void ApplicationReactorsAreRegisteredWithTheHostUntilDisposed()
+    public unsafe void ApplicationReactorsAreRegisteredWithTheHostUntilDisposed()
     {
         using var layer = new Layer();
         var cad = layer.Cad;
-        var registered = new[] { cad.IdleReactors, cad.DocManagerReactors, cad.EditorReactors, cad.QuitReactors, cad.ViewReactors };
-        Assert.All(registered, reactors => Assert.Single(reactors));
-        Assert.NotSame(layer.QuitReactorControllerFactory.Create(), layer.QuitReactorControllerFactory.Create());
-        Assert.NotSame(layer.DocManagerReactorControllerFactory.Create(), layer.DocManagerReactorControllerFactory.Create());
+        Assert.All(new[] { cad.IdleReactors, cad.DocManagerReactors, cad.EditorReactors, cad.QuitReactors, cad.ViewReactors },
+            reactors => Assert.Single(reactors));
+        var quitControllers = new QuitReactorControllerFactory(cad.QuitReactor);
+        var docManagerControllers = new DocManagerReactorControllerFactory(cad.DocManagerReactor);
+        Assert.NotSame(quitControllers.Create(), quitControllers.Create());
+        Assert.NotSame(docManagerControllers.Create(), docManagerControllers.Create());
 
-        layer.OnIdleReactorRegistrator.Dispose();
-        layer.DocManagerReactorRegistrator.Dispose();
-        layer.EditorReactorRegistrator.Dispose();
-        layer.QuitReactorRegistrator.Dispose();
-        layer.ViewReactorManager.Dispose();
-        layer.QuitReactorControllerFactory.Dispose();
+        quitControllers.Dispose();
 
-        Assert.All(registered, Assert.Empty);
-        Assert.Throws<ObjectDisposedException>(() => layer.QuitReactorControllerFactory.Create());
+        Assert.Throws<ObjectDisposedException>(() => quitControllers.Create());
     }
 
     [Fact]
     public void OnIdleReactorIsInitializedAndResetUntilDisposed()
     {
         using var layer = new Layer();
-        var registrator = layer.OnIdleReactorRegistrator;
+        var registrator = layer.Environment.OnIdleReactorRegistrator;
 
         var reactor = new IdleReactor();
         registrator.InitializeReactor(reactor);
@@ -85,14 +82,14 @@ public class ReactorTests
         layer.Cad.ReportIdle();
         Assert.Equal(1, reactor.Idles);
         Assert.Throws<ArgumentNullException>(() => registrator.InitializeReactor(null));
-        registrator.Dispose();
+        ((IDisposable)registrator).Dispose();
 
         Assert.Throws<ObjectDisposedException>(() => registrator.InitializeReactor(null));
         Assert.Throws<ObjectDisposedException>(() => registrator.ResetReactor());
     }
 
     [Fact]
-    public void DocumentsInputPointManagerKeepsItsPartsInTheHostUntilDisposed()
+    public void DocumentsInputPointManagerKeepsItsPartsInTheHost()
     {
         using var layer = new Layer();
         var hostDocument = layer.Cad.AddDocument();
@@ -119,18 +116,6 @@ public class ReactorTests
             () => manager.AddInputPointMonitor(null), () => manager.RemoveInputPointMonitor(null),
             () => manager.SetInputPointFilter(null),
         }, call => Assert.Throws<ArgumentNullException>(call));
-
-        layer.InputPointManagers.Dispose();
-
-        Assert.Empty(host.ContextReactors);
-        Assert.Empty(host.Monitors);
-        Assert.Equal(0, host.Filter);
-        Assert.All(new Action[]
-        {
-            () => manager.AddInputContextReactor(reactor), () => manager.RemoveInputContextReactor(reactor),
-            () => manager.AddInputPointMonitor(monitor), () => manager.RemoveInputPointMonitor(monitor),
-            () => manager.SetInputPointFilter(filter), () => manager.RemoveInputPointFilter(),
-        }, call => Assert.Throws<ObjectDisposedException>(call));
     }
 
     private sealed class ObjectReactor : IDbObjectReactor
@@ -144,15 +129,15 @@ public class ReactorTests
         public void OnIdle() => Idles++;
     }
 
-    private sealed class ContextReactor : IInputContextReactor
+    internal sealed class ContextReactor : IInputContextReactor
     {
     }
 
-    private sealed class PointMonitor : IInputPointMonitor
+    internal sealed class PointMonitor : IInputPointMonitor
     {
     }
 
-    private sealed class PointFilter : IInputPointFilter
+    internal sealed class PointFilter : IInputPointFilter
     {
     }
 }

@@ -1,7 +1,7 @@
 using Galmeria.CadInterop;
 using Galmeria.CadInterop.Commands;
+using Galmeria.CadInterop.Reactors.DatabaseReactors;
 using Galmeria.Common.Logging;
-using StandInCad;
 using Xunit;
 
 // J1 the start and the add-in's life cycle, as the host runs them.
@@ -10,13 +10,10 @@ public class StartTests
     [Fact]
     public unsafe void HostStartsTheLayerAndRunsTheAddIn()
     {
-        using var cad = new Cad();
+        using var layer = new Layer();
+        var cad = layer.Cad;
         cad.AddDocument();
-        var logger = new TestLogger();
-        MainApplicationEntryPoint.logger = logger;
-        MainApplicationEntryPoint.dispatcher = new QueueDispatcher();
 
-        Module1.InitInterop(cad.Environment);
         cad.Log(CLI.ILogger.LogLevel.Warning, "host started");
         fixed (sbyte* path = Ansi(typeof(AddIn).Assembly.Location), type = Ansi(typeof(AddIn).FullName), init = Ansi("Init"), uninit = Ansi("Uninit"))
         {
@@ -27,13 +24,43 @@ public class StartTests
         }
         Module1.UninitInterop();
 
-        Assert.Contains((LogEventLevel.Warning, "host started"), logger.Lines);
+        Assert.Contains((LogEventLevel.Warning, "host started"), layer.Logger.Lines);
         var addIn = (AddIn)MainApplicationEntryPoint.instance;
         Assert.Equal(new[] { "Init 1 document, code page 1251", "ADDIN", "Uninit" }, addIn.Calls);
         Assert.Equal(cad.MainWindow, addIn.MainWindow);
         Assert.Null(MainApplicationEntryPoint.environmentProviderHolder);
         Assert.Throws<InvalidOperationException>(() => Module1.UninitInterop());
         Assert.Throws<ObjectDisposedException>(() => addIn.Environment.DocManager);
+    }
+
+    [Fact]
+    public void UninitInteropReleasesWhatTheHostHolds()
+    {
+        using var layer = new Layer();
+        var environment = layer.Environment;
+        var hostDocument = layer.Cad.AddDocument();
+        var document = layer.Document(hostDocument);
+        var database = document.Database;
+        var inputPoints = document.InputPointManager;
+        inputPoints.AddInputContextReactor(new ReactorTests.ContextReactor());
+        inputPoints.AddInputPointMonitor(new ReactorTests.PointMonitor());
+        var palettes = environment.CadPaletteSetFactory;
+        palettes.Create().AddPalette();
+        environment.EditorUIContextMenuManager.AddMenu(new Galmeria.CadInterop.EditorContextMenu.MenuDescriptor());
+        environment.CustomOsnapManager.AddCustomOsnapMode(new UserInterfaceTests.Mode());
+
+        Module1.UninitInterop();
+
+        var cad = layer.Cad;
+        var host = cad.InputPoints(hostDocument);
+        Assert.All(new[] { cad.IdleReactors, cad.DocManagerReactors, cad.EditorReactors, cad.QuitReactors, cad.ViewReactors,
+            cad.OsnapModes, hostDocument.Database.Reactors, host.ContextReactors, host.Monitors }, Assert.Empty);
+        Assert.Empty(cad.PaletteSets);
+        Assert.Empty(cad.AttachedMenus);
+        Assert.Equal(0, host.Filter);
+        Assert.Throws<ObjectDisposedException>(() => palettes.Create());
+        Assert.Throws<ObjectDisposedException>(() => database.AddDatabaseReactor(new DatabaseReactor()));
+        Assert.Throws<ObjectDisposedException>(() => inputPoints.AddInputPointMonitor(new ReactorTests.PointMonitor()));
     }
 
     [Fact]
@@ -44,6 +71,10 @@ public class StartTests
     }
 
     private static sbyte[] Ansi(string text) => (sbyte[])(Array)System.Text.Encoding.UTF8.GetBytes(text + "\0");
+
+    private sealed class DatabaseReactor : IDatabaseReactor
+    {
+    }
 
     public sealed class AddIn
     {

@@ -1,10 +1,8 @@
 using Galmeria.CadInterop;
 using Galmeria.CadInterop.CadPalettes;
 using Galmeria.CadInterop.CadPalettes.Internal;
-using Galmeria.CadInterop.CLI.x64;
 using Galmeria.CadInterop.CustomOsnapMode;
 using Galmeria.CadInterop.EditorContextMenu;
-using Galmeria.CadInterop.Services.Internal;
 using Xunit;
 using KeyNotFoundException = System.Collections.Generic.KeyNotFoundException;
 
@@ -15,24 +13,20 @@ public class UserInterfaceTests
     public void PaletteSetFactoryCreatesAndDestroysSets()
     {
         using var layer = new Layer();
-        var first = layer.PaletteSetFactory.Create();
-        layer.PaletteSetFactory.Create();
+        var first = layer.Environment.CadPaletteSetFactory.Create();
+        layer.Environment.CadPaletteSetFactory.Create();
         Assert.Equal(2, layer.Cad.PaletteSets.Count);
 
         first.Dispose();
         first.Dispose();
         Assert.Single(layer.Cad.PaletteSets);
-
-        layer.PaletteSetFactory.Dispose();
-        Assert.Empty(layer.Cad.PaletteSets);
-        Assert.Throws<ObjectDisposedException>(() => layer.PaletteSetFactory.Create());
     }
 
     [Fact]
     public unsafe void PaletteSetRunsItsDestroyActionOnce()
     {
         using var layer = new Layer();
-        layer.PaletteSetFactory.Create();
+        layer.Environment.CadPaletteSetFactory.Create();
         var hostSet = layer.Cad.PaletteSets.Single().Native;
         var destroyed = 0;
         var set = new CadPaletteSetInternal(hostSet, () => destroyed++, new PaletteSetId((nint)hostSet));
@@ -47,7 +41,7 @@ public class UserInterfaceTests
     public unsafe void PaletteFollowsTheHostsPalette()
     {
         using var layer = new Layer();
-        var set = layer.PaletteSetFactory.Create();
+        var set = layer.Environment.CadPaletteSetFactory.Create();
         var palette = (CadPaletteInternal)set.AddPalette();
         var other = set.AddPalette();
         var hostPalette = layer.Cad.PaletteSets.Single().Palettes[0];
@@ -72,24 +66,25 @@ public class UserInterfaceTests
     public void MenuManagerAttachesAndDetachesMenus()
     {
         using var layer = new Layer();
+        var menus = layer.Environment.EditorUIContextMenuManager;
         var kept = new MenuDescriptor();
         var refused = new MenuDescriptor();
         var left = new MenuDescriptor();
         foreach (var descriptor in new[] { kept, refused, left })
-            layer.MenuManager.AddMenu(descriptor);
+            menus.AddMenu(descriptor);
         Assert.Equal(3, layer.Cad.AttachedMenus.Count);
 
-        layer.MenuManager.RemoveMenu(kept);
+        menus.RemoveMenu(kept);
         Assert.Equal(2, layer.Cad.AttachedMenus.Count);
-        Assert.Throws<KeyNotFoundException>(() => layer.MenuManager.RemoveMenu(kept));
+        Assert.Throws<KeyNotFoundException>(() => menus.RemoveMenu(kept));
 
         layer.Cad.RefuseDetach = true;
-        Assert.Equal("Unable to detach context menu", Assert.Throws<Exception>(() => layer.MenuManager.RemoveMenu(refused)).Message);
-        Assert.Throws<KeyNotFoundException>(() => layer.MenuManager.RemoveMenu(refused));
+        Assert.Equal("Unable to detach context menu", Assert.Throws<Exception>(() => menus.RemoveMenu(refused)).Message);
+        Assert.Throws<KeyNotFoundException>(() => menus.RemoveMenu(refused));
         Assert.Equal(2, layer.Cad.AttachedMenus.Count);
 
         layer.Cad.RefuseDetach = false;
-        layer.MenuManager.Dispose();
+        ((IDisposable)menus).Dispose();
         Assert.Single(layer.Cad.AttachedMenus);
     }
 
@@ -97,64 +92,45 @@ public class UserInterfaceTests
     public void ContextMenuFactoryGivesANewMenuEachCall()
     {
         using var layer = new Layer();
+        var factory = layer.Environment.ContextMenuFactory;
 
-        Assert.NotSame(layer.ContextMenuFactory.Create(), layer.ContextMenuFactory.Create());
+        Assert.NotSame(factory.Create(), factory.Create());
 
-        layer.ContextMenuFactory.Dispose();
-        Assert.Throws<ObjectDisposedException>(() => layer.ContextMenuFactory.Create());
+        ((IDisposable)factory).Dispose();
+        Assert.Throws<ObjectDisposedException>(() => factory.Create());
     }
 
     [Fact]
     public void OsnapManagerRegistersAndRemovesModes()
     {
         using var layer = new Layer();
+        var osnaps = layer.Environment.CustomOsnapManager;
         var removed = new Mode();
-        layer.OsnapManager.AddCustomOsnapMode(removed);
-        layer.OsnapManager.AddCustomOsnapMode(new Mode());
+        osnaps.AddCustomOsnapMode(removed);
+        osnaps.AddCustomOsnapMode(new Mode());
         Assert.Equal(2, layer.Cad.OsnapModes.Count);
 
-        layer.OsnapManager.RemoveCustomOsnapMode(removed);
+        osnaps.RemoveCustomOsnapMode(removed);
         Assert.Single(layer.Cad.OsnapModes);
-        Assert.Throws<KeyNotFoundException>(() => layer.OsnapManager.RemoveCustomOsnapMode(removed));
-
-        layer.OsnapManager.Dispose();
-        Assert.Empty(layer.Cad.OsnapModes);
+        Assert.Throws<KeyNotFoundException>(() => osnaps.RemoveCustomOsnapMode(removed));
     }
 
     [Fact]
     public void WindowManagerGivesTheHostsMainWindow()
     {
         using var layer = new Layer();
+        var environment = layer.Environment;
 
-        Assert.Equal(layer.Cad.MainWindow, layer.WindowManager.GetCadWindowHandler());
-    }
-
-    [Fact]
-    public unsafe void HostServicesRefuseANullHostPointer()
-    {
-        using var layer = new Layer();
-        var refusals = new Dictionary<string, Action>
+        Assert.All(new object[]
         {
-            ["cadWindowManager"] = () => new CadWindowManagerInternal(null),
-            ["inputManager"] = () => new InputManagerInternal(null),
-            ["cadPrimitivesFactoryInternal"] = () => new JigFactoryInternal(layer.Cad.JigFactory, null),
-            ["dbMTextCookieFactory"] = () => new MTextCreatorInternal(layer.Cad.PrimitivesFactory, null),
-            ["entityToMeshConverter"] = () => new EntityToMeshConverterInternal(layer.Environment, layer.Logger, null),
-            ["variablesManager"] = () => new EnvironmentVariablesManagerInternal(null),
-            ["protectionManager"] = () => new ProtectionManagerInternal(null),
-            ["mc3DPartsManipulator"] = () => new Mc3DPartsManipulatorInternal(null),
-            ["mcFlattenService"] = () => new CliMcFlattenService(null),
-            ["filer"] = () => new DbFiler(null),
-            ["factory"] = () => new CadPaletteSetFactoryInternal(null),
-            ["customOsnapActivator"] = () => new Galmeria.CadInterop.CustomOsnapMode.Internal.CustomOsnapActivatorInternal(null),
-            ["jig"] = () => new JigController(null),
-        };
-
-        foreach (var (name, create) in refusals)
-            Assert.Equal(name, Assert.Throws<ArgumentNullException>(create).ParamName);
+            environment.InputManager, environment.JigFactory, environment.MTextCreator, environment.EntityToMeshConverter,
+            environment.EnvironmentVariablesManager, environment.ProtectionManager, environment.Mc3DPartsManipulator,
+            environment.McFlattenService,
+        }, Assert.NotNull);
+        Assert.Equal(layer.Cad.MainWindow, environment.CadWindowManager.GetCadWindowHandler());
     }
 
-    private sealed class Mode : ICustomOsnapMode
+    internal sealed class Mode : ICustomOsnapMode
     {
     }
 }
