@@ -71,7 +71,7 @@ public class CommandTests
     public void QueuedWorkRunsOnlyWhilePumping()
     {
         using var layer = new Layer();
-        var executor = new DispatcherCadContextExecutor(layer.Dispatcher);
+        var executor = layer.Environment.CadContextExecutor;
         var document = layer.Document(layer.Cad.AddDocument());
         var states = new List<ApplicationState>();
         executor.ExecuteInApplicationContext(states.Add, document);
@@ -94,7 +94,7 @@ public class CommandTests
     public void OnIdleExecutorRunsQueuedWorkWhenTheHostIsIdle()
     {
         using var layer = new Layer();
-        var executor = layer.Environment.CadContextExecutor;
+        var executor = new OnIdleCadContextExecutor(layer.Environment.OnIdleReactorRegistrator);
         var document = layer.Document(layer.Cad.AddDocument());
         var states = new List<ApplicationState>();
         executor.RunQueuePumping();
@@ -104,5 +104,27 @@ public class CommandTests
         layer.Cad.ReportIdle();
 
         Assert.Same(document, Assert.Single(states).DocumentCookie.Document);
+    }
+
+    [Fact]
+    public void AddInsIdleReactorLeavesQueuedWorkRunning()
+    {
+        using var layer = new Layer();
+        var executor = layer.Environment.CadContextExecutor;
+        var registrator = layer.Environment.OnIdleReactorRegistrator;
+        var document = layer.Document(layer.Cad.AddDocument());
+        var reactor = new ReactorTests.IdleReactor();
+        var states = new List<ApplicationState>();
+        executor.RunQueuePumping();
+        registrator.InitializeReactor(reactor);
+        layer.Cad.ReportIdle();
+        registrator.ResetReactor();
+        executor.ExecuteInApplicationContext(states.Add, document);
+
+        layer.Dispatcher.RunAll();
+        layer.Cad.ReportIdle();
+
+        Assert.Same(document, Assert.Single(states).DocumentCookie.Document);
+        Assert.Equal(1, reactor.Idles);
     }
 }

@@ -122,7 +122,7 @@ public class ReactorTests
     {
     }
 
-    private sealed class IdleReactor : IOnIdleReactor
+    internal sealed class IdleReactor : IOnIdleReactor
     {
         public int Idles;
 

@@ -302,12 +302,13 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
     }
 
     /// <summary>
-    /// The executor whose queue Module1 starts and stops pumping: the one the host's idle reports
-    /// pump.
+    /// The executor whose queue Module1 starts and stops pumping: the one the host's dispatcher
+    /// pumps. The on-idle one sits in the idle reactor slot that the add-in is given, so an
+    /// add-in's own idle reactor would take its place.
     /// </summary>
     internal Galmeria.CadInterop.Context.CadContextExecutor GetCadContextExecutor()
     {
-        return m_onIdleCadContextExecutor;
+        return m_dispatcherCadContextExecutor;
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ namespace Galmeria.CadInterop.Context
     }
 
     /// <summary>
-    /// Pumps the queue through the host's dispatcher.
+    /// Pumps the queue through the host's dispatcher; the holder hands it to the add-in.
     /// </summary>
     internal sealed class DispatcherCadContextExecutor : CadContextExecutor
     {
@@ -116,7 +116,8 @@ namespace Galmeria.CadInterop.Context
     }
 
     /// <summary>
-    /// Pumps the queue when the host reports idle: it is the on-idle reactor of the registrator.
+    /// Pumps the queue when the host reports idle: it is the on-idle reactor of the registrator
+    /// until another reactor is set there.
     /// </summary>
     internal sealed class OnIdleCadContextExecutor : CadContextExecutor, IOnIdleReactor
     {
