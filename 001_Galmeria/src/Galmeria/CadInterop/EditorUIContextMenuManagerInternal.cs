@@ -25,6 +25,9 @@ namespace Galmeria.CadInterop
             m_editorUIContextMenuFactory = editorUIContextMenuFactory;
             m_environmentProvider = environmentProvider;
             m_logger = logger;
+            // Created before the guards so that the dictionary exists when Dispose runs after a
+            // failed check.
+            m_menus = new();
             bool isSuccess = false;
             try
             {
@@ -32,9 +35,6 @@ namespace Galmeria.CadInterop
                 Guard.ThrowIf.Argument.IsNullPointer(editorUIContextMenuFactory, nameof(editorUIContextMenuFactory));
                 Guard.ThrowIf.Argument.IsNull(environmentProvider, nameof(environmentProvider));
                 Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
-                // The dictionary is created inside the try, after the guards, so it is null when a
-                // guard throws.
-                m_menus = new();
                 isSuccess = true;
             }
             finally

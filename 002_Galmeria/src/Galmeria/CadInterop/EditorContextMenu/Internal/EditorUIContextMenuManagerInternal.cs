@@ -35,6 +35,10 @@ namespace Galmeria.CadInterop.EditorContextMenu.Internal
             m_environmentProvider = environmentProvider;
             m_logger = logger;
 
+            // Created before the guards so that the dictionary exists when Dispose(true) runs
+            // after a failed check.
+            m_menus = new Dictionary<MenuDescriptor, CadObjectDescriptor>();
+
             bool isInitialized = false;
 
             try
@@ -43,9 +47,6 @@ namespace Galmeria.CadInterop.EditorContextMenu.Internal
                 Guard.ThrowIf.Argument.IsNullPointer(editorUIContextMenuFactory, nameof(editorUIContextMenuFactory));
                 Guard.ThrowIf.Argument.IsNull(environmentProvider, nameof(environmentProvider));
                 Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
-                // Created inside the try block, so a failed guard leaves it null when
-                // Dispose(true) runs; FreeUnmanagedResources then enumerates a null dictionary.
-                m_menus = new Dictionary<MenuDescriptor, CadObjectDescriptor>();
                 isInitialized = true;
             }
             finally
