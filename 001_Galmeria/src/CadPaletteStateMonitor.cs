@@ -18,7 +18,7 @@ internal unsafe partial struct CadPaletteStateMonitor
     {
         var slots = (nint*)monitor;
         slots[0] = (nint)s_vtbl;
-        Module1.AllocPaletteWatcherHandle((qg*)(slots + 1), watcher);
+        Module1.AllocPaletteWatcherHandle((PaletteWatcherHandle*)(slots + 1), watcher);
         slots[2] = (nint)palette;
         palette->vtbl->SetStateMonitor(palette, (CLI.ICadPaletteStateMonitor*)monitor);
     }
@@ -41,12 +41,12 @@ internal unsafe partial struct CadPaletteStateMonitor
     {
         var slots = (nint*)monitor;
         slots[2] = 0;
-        Module1.FreePaletteWatcherHandle((qg*)(slots + 1));
+        Module1.FreePaletteWatcherHandle((PaletteWatcherHandle*)(slots + 1));
     }
 
     [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })]
     private static void SizeChanged(CLI.ICadPaletteStateMonitor* monitor, int width, int height)
     {
-        Module1.GetPaletteWatcher((qg*)((nint*)monitor + 1)).OnSizeChanged(width, height);
+        Module1.GetPaletteWatcher((PaletteWatcherHandle*)((nint*)monitor + 1)).OnSizeChanged(width, height);
     }
 }

@@ -12,20 +12,20 @@ internal partial struct DbObjectReactor
     {
         var managedReactor = managedDbObjectReactorFactory.Create();
         *Slot<long>(0) = 0;
-        Module1.SetObjectReactor(Module1.AllocObjectReactorHandle(Slot<qu>(1)), managedReactor);
-        Module1.AllocObjectReactorFactoryHandle(Slot<qv>(2), managedDbObjectReactorFactory);
-        Module1.AllocObjectMappingHandle(Slot<pw>(3), objectMapping);
+        Module1.SetObjectReactor(Module1.AllocObjectReactorHandle(Slot<ObjectReactorHandle>(1)), managedReactor);
+        Module1.AllocObjectReactorFactoryHandle(Slot<ObjectReactorFactoryHandle>(2), managedDbObjectReactorFactory);
+        Module1.AllocObjectMappingHandle(Slot<ObjectMappingHandle>(3), objectMapping);
         return (DbObjectReactor*)Unsafe.AsPointer(ref this);
     }
 
     internal unsafe void AddManagedReactor(IDbObjectReactor reactor)
     {
-        Module1.GetObjectReactor(Slot<qu>(1)).AddDbObjectReactor(reactor);
+        Module1.GetObjectReactor(Slot<ObjectReactorHandle>(1)).AddDbObjectReactor(reactor);
     }
 
     internal unsafe void RemoveManagedReactor(IDbObjectReactor reactor)
     {
-        Module1.GetObjectReactor(Slot<qu>(1)).RemoveDbObjectReactor(reactor);
+        Module1.GetObjectReactor(Slot<ObjectReactorHandle>(1)).RemoveDbObjectReactor(reactor);
     }
 
     /// <summary>
@@ -34,10 +34,10 @@ internal partial struct DbObjectReactor
     /// </summary>
     internal unsafe void Dispose()
     {
-        Module1.GetObjectReactorFactory(Slot<qv>(2)).Delete(Module1.GetObjectReactor(Slot<qu>(1)));
-        Module1.FreeObjectReactorHandle(Slot<qu>(1));
-        Module1.FreeObjectReactorFactoryHandle(Slot<qv>(2));
-        Module1.FreeObjectMappingHandle(Slot<pw>(3));
+        Module1.GetObjectReactorFactory(Slot<ObjectReactorFactoryHandle>(2)).Delete(Module1.GetObjectReactor(Slot<ObjectReactorHandle>(1)));
+        Module1.FreeObjectReactorHandle(Slot<ObjectReactorHandle>(1));
+        Module1.FreeObjectReactorFactoryHandle(Slot<ObjectReactorFactoryHandle>(2));
+        Module1.FreeObjectMappingHandle(Slot<ObjectMappingHandle>(3));
     }
 
     private unsafe T* Slot<T>(int index) where T : unmanaged

@@ -17,7 +17,7 @@ internal sealed partial class DocManagerReactorRegistratorInternal
             Guard.ThrowIf.Argument.IsNull(managedDocManagerReactor, nameof(managedDocManagerReactor));
 
             var reactor = (long*)NativeMemory.AllocZeroed((nuint)sizeof(DocManagerReactor));
-            Module1.AllocDocManagerReactorHandle((qx*)(reactor + 1), managedDocManagerReactor);
+            Module1.AllocDocManagerReactorHandle((DocManagerReactorHandle*)(reactor + 1), managedDocManagerReactor);
             m_cliDocManagerReactor = (CLI.IDocManagerReactor*)reactor;
             Throw.IfFail(nativeDocManagerReactor->vtbl->AddReactor(nativeDocManagerReactor, m_cliDocManagerReactor));
         }
@@ -33,7 +33,7 @@ internal sealed partial class DocManagerReactorRegistratorInternal
         if (m_cliDocManagerReactor != null)
         {
             m_nativeDocManagerReactor->vtbl->RemoveReactor(m_nativeDocManagerReactor, m_cliDocManagerReactor);
-            Module1.FreeDocManagerReactorHandle((qx*)((long*)m_cliDocManagerReactor + 1));
+            Module1.FreeDocManagerReactorHandle((DocManagerReactorHandle*)((long*)m_cliDocManagerReactor + 1));
             NativeMemory.Free(m_cliDocManagerReactor);
             m_cliDocManagerReactor = null;
         }

@@ -17,7 +17,7 @@ internal sealed partial class EditorReactorRegistratorInternal
             Guard.ThrowIf.Argument.IsNull(managedEditorReactor, nameof(managedEditorReactor));
 
             var reactor = (long*)NativeMemory.AllocZeroed((nuint)sizeof(EditorReactor));
-            Module1.AllocEditorReactorHandle((qy*)(reactor + 1), managedEditorReactor);
+            Module1.AllocEditorReactorHandle((EditorReactorHandle*)(reactor + 1), managedEditorReactor);
             m_cliEditorReactor = (CLI.IEditorReactor*)reactor;
             Throw.IfFail(nativeEditorReactor->vtbl->AddReactor(nativeEditorReactor, m_cliEditorReactor));
         }
@@ -33,7 +33,7 @@ internal sealed partial class EditorReactorRegistratorInternal
         if (m_cliEditorReactor != null)
         {
             m_nativeEditorReactor->vtbl->RemoveReactor(m_nativeEditorReactor, m_cliEditorReactor);
-            Module1.FreeEditorReactorHandle((qy*)((long*)m_cliEditorReactor + 1));
+            Module1.FreeEditorReactorHandle((EditorReactorHandle*)((long*)m_cliEditorReactor + 1));
             NativeMemory.Free(m_cliEditorReactor);
             m_cliEditorReactor = null;
         }

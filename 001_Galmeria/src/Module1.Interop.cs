@@ -11,25 +11,25 @@ using Galmeria.Common.Logging;
 /// </summary>
 internal static partial class Module1
 {
-    internal static unsafe qq* AllocDatabaseReactorHandle(qq* @h, Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal t) { 
+    internal static unsafe DatabaseReactorHandle* AllocDatabaseReactorHandle(DatabaseReactorHandle* @h, Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qq*)@h;
+        return (DatabaseReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeDatabaseReactorHandle(qq* @h) {
+    internal static unsafe void FreeDatabaseReactorHandle(DatabaseReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe pl* AllocDatabaseCachingFactoryHandle(pl* @h, ICadDatabaseCachingFactory t) { 
+    internal static unsafe DatabaseCachingFactoryHandle* AllocDatabaseCachingFactoryHandle(DatabaseCachingFactoryHandle* @h, ICadDatabaseCachingFactory t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (pl*)@h;
+        return (DatabaseCachingFactoryHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeDatabaseCachingFactoryHandle(pl* @h) { 
+    internal static unsafe void FreeDatabaseCachingFactoryHandle(DatabaseCachingFactoryHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         // The slot is zeroed after Free. A stale copy of the integer would otherwise still look
@@ -37,35 +37,35 @@ internal static partial class Module1
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe pw* AllocObjectMappingHandle(pw* @h, IObjectMapping t) { 
+    internal static unsafe ObjectMappingHandle* AllocObjectMappingHandle(ObjectMappingHandle* @h, IObjectMapping t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (pw*)@h;
+        return (ObjectMappingHandle*)@h;
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeObjectMappingHandle(pw* @h) { 
+    internal static unsafe void FreeObjectMappingHandle(ObjectMappingHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal GetObjectReactor(qu* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal GetObjectReactor(ObjectReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal)handle.Target;
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe qu* SetObjectReactor(qu* @h, Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal t) {
+    internal static unsafe ObjectReactorHandle* SetObjectReactor(ObjectReactorHandle* @h, Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal t) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Target = t;
-        return (qu*)@h;
+        return (ObjectReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeObjectReactorHandle(qu* @h) { 
+    internal static unsafe void FreeObjectReactorHandle(ObjectReactorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
@@ -73,95 +73,95 @@ internal static partial class Module1
     }
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe qu* AllocObjectReactorHandle(qu* @h) { 
+    internal static unsafe ObjectReactorHandle* AllocObjectReactorHandle(ObjectReactorHandle* @h) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(null);
-        return (qu*)@h;
+        return (ObjectReactorHandle*)@h;
     }
     [SecuritySafeCritical]
-    internal static unsafe ManagedDbObjectReactorFactory GetObjectReactorFactory(qv* @h) {
+    internal static unsafe ManagedDbObjectReactorFactory GetObjectReactorFactory(ObjectReactorFactoryHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (ManagedDbObjectReactorFactory)handle.Target;
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeObjectReactorFactoryHandle(qv* @h) { 
+    internal static unsafe void FreeObjectReactorFactoryHandle(ObjectReactorFactoryHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe qv* AllocObjectReactorFactoryHandle(qv* @h, ManagedDbObjectReactorFactory t) { 
+    internal static unsafe ObjectReactorFactoryHandle* AllocObjectReactorFactoryHandle(ObjectReactorFactoryHandle* @h, ManagedDbObjectReactorFactory t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qv*)@h;
+        return (ObjectReactorFactoryHandle*)@h;
     }
-    internal static unsafe qx* AllocDocManagerReactorHandle(qx* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal t) { 
+    internal static unsafe DocManagerReactorHandle* AllocDocManagerReactorHandle(DocManagerReactorHandle* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qx*)@h;
+        return (DocManagerReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeDocManagerReactorHandle(qx* @h) { 
+    internal static unsafe void FreeDocManagerReactorHandle(DocManagerReactorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe qy* AllocEditorReactorHandle(qy* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal t) { 
+    internal static unsafe EditorReactorHandle* AllocEditorReactorHandle(EditorReactorHandle* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qy*)@h;
+        return (EditorReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeEditorReactorHandle(qy* @h) { 
+    internal static unsafe void FreeEditorReactorHandle(EditorReactorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe ri* AllocQuitReactorHandle(ri* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal t) { 
+    internal static unsafe QuitReactorHandle* AllocQuitReactorHandle(QuitReactorHandle* @h, Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (ri*)@h;
+        return (QuitReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeQuitReactorHandle(ri* @h) { 
+    internal static unsafe void FreeQuitReactorHandle(QuitReactorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe acy* AllocViewReactorHandle(acy* @h, Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal t) { 
+    internal static unsafe ViewReactorHandle* AllocViewReactorHandle(ViewReactorHandle* @h, Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (acy*)@h;
+        return (ViewReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeViewReactorHandle(acy* @h) { 
+    internal static unsafe void FreeViewReactorHandle(ViewReactorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe rg* AllocInputContextReactorHandle(rg* @h, Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal t) { 
+    internal static unsafe InputContextReactorHandle* AllocInputContextReactorHandle(InputContextReactorHandle* @h, Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (rg*)@h;
+        return (InputContextReactorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeInputContextReactorHandle(rg* @h) { 
+    internal static unsafe void FreeInputContextReactorHandle(InputContextReactorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe rh* AllocInputPointMonitorHandle(rh* @h, Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal t) { 
+    internal static unsafe InputPointMonitorHandle* AllocInputPointMonitorHandle(InputPointMonitorHandle* @h, Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (rh*)@h;
+        return (InputPointMonitorHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeInputPointMonitorHandle(rh* @h) { 
+    internal static unsafe void FreeInputPointMonitorHandle(InputPointMonitorHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
@@ -169,21 +169,21 @@ internal static partial class Module1
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreePaletteWatcherHandle(qg* @h) { 
+    internal static unsafe void FreePaletteWatcherHandle(PaletteWatcherHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
         *(long*)@h = 0L;
     }
     [SecuritySafeCritical]
-    internal static unsafe ICadPaletteStateMonitorWatcher GetPaletteWatcher(qg* @h) {
+    internal static unsafe ICadPaletteStateMonitorWatcher GetPaletteWatcher(PaletteWatcherHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (ICadPaletteStateMonitorWatcher)handle.Target;
     }
-    internal static unsafe qg* AllocPaletteWatcherHandle(qg* @h, ICadPaletteStateMonitorWatcher t) { 
+    internal static unsafe PaletteWatcherHandle* AllocPaletteWatcherHandle(PaletteWatcherHandle* @h, ICadPaletteStateMonitorWatcher t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (qg*)@h;
+        return (PaletteWatcherHandle*)@h;
     }
     /// <summary>
     /// Whether the host's palette that the monitor watches is still open.
@@ -281,13 +281,13 @@ internal static partial class Module1
 
         throw new IndexOutOfRangeException(Convert.ToString((int)level));
     }
-    internal static unsafe pm* AllocDatabaseProviderHandle(pm* @h, Galmeria.CadInterop.Services.ICadDatabaseProviderInternal t) { 
+    internal static unsafe DatabaseProviderHandle* AllocDatabaseProviderHandle(DatabaseProviderHandle* @h, Galmeria.CadInterop.Services.ICadDatabaseProviderInternal t) { 
         *(long*)@h = (long)(IntPtr)GCHandle.Alloc(t);
-        return (pm*)@h;
+        return (DatabaseProviderHandle*)@h;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeDatabaseProviderHandle(pm* @h) { 
+    internal static unsafe void FreeDatabaseProviderHandle(DatabaseProviderHandle* @h) { 
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         handle.Free();
@@ -315,12 +315,12 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe void DestroyCadDatabaseLifetimeReactor(CadDatabaseLifetimeReactor* reactor)
     {
-        FreeDatabaseCachingFactoryHandle((pl*)((long*)reactor + 1));
-        FreeDatabaseProviderHandle((pm*)((long*)reactor + 2));
+        FreeDatabaseCachingFactoryHandle((DatabaseCachingFactoryHandle*)((long*)reactor + 1));
+        FreeDatabaseProviderHandle((DatabaseProviderHandle*)((long*)reactor + 2));
     }
     internal static unsafe void DestroyDbObjectLifetimeReactor(DbObjectLifetimeReactor* reactor)
     {
-        FreeObjectMappingHandle((pw*)((long*)reactor + 1));
+        FreeObjectMappingHandle((ObjectMappingHandle*)((long*)reactor + 1));
     }
     /// <summary>
     /// Frees a native object of the layer; the size is the one it was made with.
@@ -335,28 +335,28 @@ internal static partial class Module1
 /// The 8-byte slots of the layer's native objects that hold a GCHandle (see the helpers above).
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct pl { }
+internal struct DatabaseCachingFactoryHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct pw { }
+internal struct ObjectMappingHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct qq { }
+internal struct DatabaseReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct qu { }
+internal struct ObjectReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct qv { }
+internal struct ObjectReactorFactoryHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct qx { }
+internal struct DocManagerReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct qy { }
+internal struct EditorReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct ri { }
+internal struct QuitReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct acy { }
+internal struct ViewReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct rg { }
+internal struct InputContextReactorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct rh { }
+internal struct InputPointMonitorHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct qg { }
+internal struct PaletteWatcherHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct pm { }
+internal struct DatabaseProviderHandle { }

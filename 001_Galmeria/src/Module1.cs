@@ -854,14 +854,14 @@ internal partial class Module1
     /// freed exactly once.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe ICadDatabaseCachingFactory GetDatabaseCachingFactory(pl* @h) {
+    internal static unsafe ICadDatabaseCachingFactory GetDatabaseCachingFactory(DatabaseCachingFactoryHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (ICadDatabaseCachingFactory)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Services.ICadDatabaseProviderInternal GetDatabaseProvider(pm* @h) {
+    internal static unsafe Galmeria.CadInterop.Services.ICadDatabaseProviderInternal GetDatabaseProvider(DatabaseProviderHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Services.ICadDatabaseProviderInternal)handle.Target;
@@ -1106,14 +1106,14 @@ internal partial class Module1
     internal static unsafe void* @new(ulong size, void* _Where, bw.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, am.__clr_placement_new_t tag) { return _Where; }
     [SecuritySafeCritical]
-    internal static unsafe IObjectMapping GetObjectMapping(pw* @h) {
+    internal static unsafe IObjectMapping GetObjectMapping(ObjectMappingHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (IObjectMapping)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal GetDatabaseReactor(qq* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal GetDatabaseReactor(DatabaseReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.DatabaseReactors.DatabaseReactorInternal)handle.Target;
@@ -1178,7 +1178,7 @@ internal partial class Module1
 
     internal static unsafe void ObjectReactorDatabaseToBeDestroyed(DbObjectLifetimeReactor* @h, Native.ICadDatabase* database) { }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal GetObjectReactorConst(qu* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal GetObjectReactorConst(ObjectReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ObjectReactors.DbObjectReactorInternal)handle.Target;
@@ -1224,7 +1224,7 @@ internal partial class Module1
         return (qw*)@h;
     }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal GetDocManagerReactor(qx* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal GetDocManagerReactor(DocManagerReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal)handle.Target;
@@ -1238,13 +1238,13 @@ internal partial class Module1
     internal static unsafe void* @new(ulong size, void* _Where, bi.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, cf.__clr_placement_new_t tag) { return _Where; }
     [SecuritySafeCritical]
-    internal static unsafe ICadDatabaseCachingFactory GetDatabaseCachingFactoryConst(pl* @h) {
+    internal static unsafe ICadDatabaseCachingFactory GetDatabaseCachingFactoryConst(DatabaseCachingFactoryHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (ICadDatabaseCachingFactory)handle.Target;
     }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal GetEditorReactor(qy* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal GetEditorReactor(EditorReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal)handle.Target;
@@ -1482,7 +1482,7 @@ internal partial class Module1
     }
     internal static unsafe void* @new(ulong size, void* _Where, dr.__clr_placement_new_t tag) { return _Where; }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal GetInputContextReactor(rg* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal GetInputContextReactor(InputContextReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.InputContextReactors.InputContextReactorInternal)handle.Target;
@@ -1495,7 +1495,7 @@ internal partial class Module1
     internal static unsafe void* @new(ulong size, void* _Where, ao.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe Native.IGiViewportDraw* GetViewportDraw(Native.InputPointMonitorParameters* @h) { return (Native.IGiViewportDraw*)*(long*)@h; }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal GetInputPointMonitor(rh* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal GetInputPointMonitor(InputPointMonitorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.InputPointMonitoring.InputPointMonitorInternal)handle.Target;
@@ -1529,7 +1529,7 @@ internal partial class Module1
     internal static unsafe void* @new(ulong size, void* _Where, ds.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, bs.__clr_placement_new_t tag) { return _Where; }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal GetQuitReactor(ri* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal GetQuitReactor(QuitReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal)handle.Target;
@@ -2170,7 +2170,7 @@ internal partial class Module1
     }
     internal static unsafe void* @new(ulong size, void* _Where, bj.__clr_placement_new_t tag) { return _Where; }
     [SecuritySafeCritical]
-    internal static unsafe Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal GetViewReactor(acy* @h) {
+    internal static unsafe Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal GetViewReactor(ViewReactorHandle* @h) {
         var ptr = new IntPtr(*(long*)@h);
         var handle = (GCHandle)ptr;
         return (Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal)handle.Target;

@@ -16,7 +16,7 @@ internal sealed partial class QuitReactorRegistratorInternal
             Guard.ThrowIf.Argument.IsNull(quitReactorInternal, nameof(quitReactorInternal));
 
             var reactor = (long*)NativeMemory.AllocZeroed(2 * sizeof(long));
-            Module1.AllocQuitReactorHandle((ri*)(reactor + 1), quitReactorInternal);
+            Module1.AllocQuitReactorHandle((QuitReactorHandle*)(reactor + 1), quitReactorInternal);
             m_cliQuitReactor = (Galmeria.CadInterop.CLI.IQuitReactor*)reactor;
             Throw.IfFail(nativeQuitReactor->vtbl->AddReactor(nativeQuitReactor, m_cliQuitReactor));
         }
@@ -32,7 +32,7 @@ internal sealed partial class QuitReactorRegistratorInternal
         if (m_cliQuitReactor != null)
         {
             m_nativeQuitReactor->vtbl->RemoveReactor(m_nativeQuitReactor, m_cliQuitReactor);
-            Module1.FreeQuitReactorHandle((ri*)((long*)m_cliQuitReactor + 1));
+            Module1.FreeQuitReactorHandle((QuitReactorHandle*)((long*)m_cliQuitReactor + 1));
             NativeMemory.Free(m_cliQuitReactor);
             m_cliQuitReactor = null;
         }

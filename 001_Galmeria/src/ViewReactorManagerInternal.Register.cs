@@ -17,7 +17,7 @@ internal sealed partial class ViewReactorManagerInternal
             Guard.ThrowIf.Argument.IsNull(managedViewReactor, nameof(managedViewReactor));
 
             var reactor = (long*)NativeMemory.AllocZeroed(2 * sizeof(long));
-            Module1.AllocViewReactorHandle((acy*)(reactor + 1), managedViewReactor);
+            Module1.AllocViewReactorHandle((ViewReactorHandle*)(reactor + 1), managedViewReactor);
             m_cliViewReactor = (Galmeria.CadInterop.CLI.IViewReactor*)reactor;
             Throw.IfFail(viewReactorManager->vtbl->AddReactor(viewReactorManager, m_cliViewReactor));
         }
@@ -33,7 +33,7 @@ internal sealed partial class ViewReactorManagerInternal
         if (m_cliViewReactor != null)
         {
             m_viewReactorManager->vtbl->RemoveReactor(m_viewReactorManager, m_cliViewReactor);
-            Module1.FreeViewReactorHandle((acy*)((long*)m_cliViewReactor + 1));
+            Module1.FreeViewReactorHandle((ViewReactorHandle*)((long*)m_cliViewReactor + 1));
             NativeMemory.Free(m_cliViewReactor);
             m_cliViewReactor = null;
         }

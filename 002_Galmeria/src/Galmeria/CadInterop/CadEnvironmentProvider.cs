@@ -251,10 +251,10 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
             m_dispatcherCadContextExecutor = new DispatcherCadContextExecutor(dispatcher);
             m_onIdleCadContextExecutor = new OnIdleCadContextExecutor(m_onIdleReactorRegistrator);
             m_dbObjectLifetimeReactor = (DbObjectLifetimeReactor*)NativeMemory.AllocZeroed(8u * 4u);
-            Module1.AllocObjectMappingHandle((pw*)((long*)m_dbObjectLifetimeReactor + 1), m_objectMapping);
+            Module1.AllocObjectMappingHandle((ObjectMappingHandle*)((long*)m_dbObjectLifetimeReactor + 1), m_objectMapping);
             m_cadDatabaseLifetimeReactor = (CadDatabaseLifetimeReactor*)NativeMemory.AllocZeroed(8u * 5u);
-            Module1.AllocDatabaseCachingFactoryHandle((pl*)((long*)m_cadDatabaseLifetimeReactor + 1), m_cadDatabaseCachingFactory);
-            Module1.AllocDatabaseProviderHandle((pm*)((long*)m_cadDatabaseLifetimeReactor + 2), m_cadDatabaseProvider);
+            Module1.AllocDatabaseCachingFactoryHandle((DatabaseCachingFactoryHandle*)((long*)m_cadDatabaseLifetimeReactor + 1), m_cadDatabaseCachingFactory);
+            Module1.AllocDatabaseProviderHandle((DatabaseProviderHandle*)((long*)m_cadDatabaseLifetimeReactor + 2), m_cadDatabaseProvider);
             m_managedDbObjectReactorFactory = new ManagedDbObjectReactorFactory(m_environmentProvider, logger);
             m_cliDbObjectReactorFactory = new CliDbObjectReactorFactory(m_environmentProvider, m_managedDbObjectReactorFactory, m_objectMapping);
             m_dbObjectReactorRegister = new DbObjectReactorRegisterInternal(environment->ListenerRegister, m_cliDbObjectReactorFactory);

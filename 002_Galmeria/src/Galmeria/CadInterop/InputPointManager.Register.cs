@@ -24,12 +24,12 @@ namespace Galmeria.CadInterop
 
                 m_managedInputContextReactor = new InputContextReactorInternal();
                 m_cliInputContextReactor = (InputContextReactor*)NativeMemory.AllocZeroed((nuint)sizeof(InputContextReactor));
-                Module1.AllocInputContextReactorHandle((rg*)((long*)m_cliInputContextReactor + 1), m_managedInputContextReactor);
+                Module1.AllocInputContextReactorHandle((InputContextReactorHandle*)((long*)m_cliInputContextReactor + 1), m_managedInputContextReactor);
                 Throw.IfFail(inputPointManager->vtbl->AddInputContextReactor(inputPointManager, m_cliInputContextReactor));
 
                 m_managedInputPointMonitor = new InputPointMonitorInternal();
                 m_cliInputPointMonitor = (InputPointMonitor*)NativeMemory.AllocZeroed((nuint)sizeof(InputPointMonitor));
-                Module1.AllocInputPointMonitorHandle((rh*)((long*)m_cliInputPointMonitor + 1), m_managedInputPointMonitor);
+                Module1.AllocInputPointMonitorHandle((InputPointMonitorHandle*)((long*)m_cliInputPointMonitor + 1), m_managedInputPointMonitor);
                 Throw.IfFail(inputPointManager->vtbl->AddInputPointMonitor(inputPointManager, m_cliInputPointMonitor));
 
                 m_managedInputPointFilter = new InputPointFilterInternal();
@@ -56,14 +56,14 @@ namespace Galmeria.CadInterop
             if (m_cliInputContextReactor != null)
             {
                 m_inputPointManager->vtbl->RemoveInputContextReactor(m_inputPointManager, m_cliInputContextReactor);
-                Module1.FreeInputContextReactorHandle((rg*)((long*)m_cliInputContextReactor + 1));
+                Module1.FreeInputContextReactorHandle((InputContextReactorHandle*)((long*)m_cliInputContextReactor + 1));
                 NativeMemory.Free(m_cliInputContextReactor);
                 m_cliInputContextReactor = null;
             }
             if (m_cliInputPointMonitor != null)
             {
                 m_inputPointManager->vtbl->RemoveInputPointMonitor(m_inputPointManager, m_cliInputPointMonitor);
-                Module1.FreeInputPointMonitorHandle((rh*)((long*)m_cliInputPointMonitor + 1));
+                Module1.FreeInputPointMonitorHandle((InputPointMonitorHandle*)((long*)m_cliInputPointMonitor + 1));
                 NativeMemory.Free(m_cliInputPointMonitor);
                 m_cliInputPointMonitor = null;
             }

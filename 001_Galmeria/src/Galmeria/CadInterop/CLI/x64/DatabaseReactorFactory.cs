@@ -99,9 +99,9 @@ namespace Galmeria.CadInterop.CLI.x64
             Guard.ThrowIf.Argument.IsNullPointer(databaseReactor, nameof(databaseReactor));
 
             var slots = (long*)databaseReactor;
-            Module1.FreeDatabaseReactorHandle((qq*)(slots + 1));
-            Module1.FreeDatabaseCachingFactoryHandle((pl*)(slots + 2));
-            Module1.FreeObjectMappingHandle((pw*)(slots + 3));
+            Module1.FreeDatabaseReactorHandle((DatabaseReactorHandle*)(slots + 1));
+            Module1.FreeDatabaseCachingFactoryHandle((DatabaseCachingFactoryHandle*)(slots + 2));
+            Module1.FreeObjectMappingHandle((ObjectMappingHandle*)(slots + 3));
             NativeMemory.Free(databaseReactor);
         }
 
@@ -113,9 +113,9 @@ namespace Galmeria.CadInterop.CLI.x64
         {
             var slots = (long*)databaseReactor;
             slots[0] = 0;
-            Module1.AllocDatabaseReactorHandle((qq*)(slots + 1), databaseReactorInternal);
-            Module1.AllocDatabaseCachingFactoryHandle((pl*)(slots + 2), cadDatabaseCachingFactory);
-            Module1.AllocObjectMappingHandle((pw*)(slots + 3), objectMapping);
+            Module1.AllocDatabaseReactorHandle((DatabaseReactorHandle*)(slots + 1), databaseReactorInternal);
+            Module1.AllocDatabaseCachingFactoryHandle((DatabaseCachingFactoryHandle*)(slots + 2), cadDatabaseCachingFactory);
+            Module1.AllocObjectMappingHandle((ObjectMappingHandle*)(slots + 3), objectMapping);
             return databaseReactor;
         }
     }
