@@ -1,13 +1,12 @@
 using System.Runtime.InteropServices;
 using Galmeria.CadInterop.Commands;
-using NativeAPI = Native;
 
 /// <summary>
 /// The call that registers a command with the host's command manager.
 /// </summary>
 internal sealed partial class CadCommandManagerInternal
 {
-    private unsafe void AddCadCommandInternal(ICadCommand command, NativeAPI.CommandType commandType, CommandDelegate commandDelegate)
+    private unsafe void AddCadCommandInternal(ICadCommand command, Native.CommandType commandType, CommandDelegate commandDelegate)
     {
         fixed (char* name = command.Name)
         {

@@ -5,7 +5,6 @@ using Galmeria.Scaffolding;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using NativeAPI = Native;
 
 internal sealed partial class CadCommandManagerInternal : Disposable, ICadCommandManager
 {
@@ -23,12 +22,12 @@ internal sealed partial class CadCommandManagerInternal : Disposable, ICadComman
 
     private CadCommandExecutor m_cadCommandExecutor;
 
-    private unsafe NativeAPI.ICadCommandManager* m_cadCommandManager;
+    private unsafe Native.ICadCommandManager* m_cadCommandManager;
 
     private DocManagerInternal m_docManager;
 
     internal unsafe CadCommandManagerInternal(
-        NativeAPI.ICadCommandManager* cadCommandManager,
+        Native.ICadCommandManager* cadCommandManager,
         DocManagerInternal docManager,
         CadCommandExecutor executor)
     {

@@ -2,7 +2,6 @@ using System;
 using Galmeria.CadInterop.Exceptions;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Scaffolding;
-using NativeAPI = Native;
 
 /// <summary>
 /// Wraps one native drawing. It holds the native pointer without owning it, and only the selection
@@ -16,7 +15,7 @@ internal sealed class CadDocument : Disposable, ICadDocument
     /// </summary>
     private bool m_wasClose;
 
-    private unsafe NativeAPI.ICadDocument* m_document;
+    private unsafe Native.ICadDocument* m_document;
 
     private IInputPointManagerCachingFactory m_inputPointManagerCachingFactory;
 
@@ -25,7 +24,7 @@ internal sealed class CadDocument : Disposable, ICadDocument
     private ISelectionSetManager m_selectionSetManager;
 
     internal unsafe CadDocument(
-        NativeAPI.ICadDocument* document,
+        Native.ICadDocument* document,
         IInputPointManagerCachingFactory inputPointManagerCachingFactory,
         ICadDatabaseCachingFactory cadDatabaseCachingFactory,
         ISelectionSetManagerFactory selectionSetManagerFactory)
@@ -111,7 +110,7 @@ internal sealed class CadDocument : Disposable, ICadDocument
     /// Every caller goes through the disposed and closed checks, so a stale pointer is never handed
     /// out.
     /// </summary>
-    internal unsafe NativeAPI.ICadDocument* NativeInstance()
+    internal unsafe Native.ICadDocument* NativeInstance()
     {
         ThrowIfDisposed();
 

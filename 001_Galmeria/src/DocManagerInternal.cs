@@ -3,21 +3,20 @@ using Galmeria.CadInterop;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
 using Galmeria.Scaffolding;
-using NativeAPI = Native;
 
 internal sealed partial class DocManagerInternal : Disposable, IDocManagerInternal
 {
     /// <summary>
     /// Borrowed native pointer, never freed by this class.
     /// </summary>
-    private unsafe NativeAPI.IDocManager* m_docManager;
+    private unsafe Native.IDocManager* m_docManager;
 
     private ICadDocumentCachingFactory m_cadDocumentCachingFactory;
 
     private ICadDatabaseCachingFactory m_databaseCachingFactory;
 
     internal unsafe DocManagerInternal(
-        NativeAPI.IDocManager* docManager,
+        Native.IDocManager* docManager,
         ICadDocumentCachingFactory cadDocumentCachingFactory,
         ICadDatabaseCachingFactory databaseCachingFactory)
     {

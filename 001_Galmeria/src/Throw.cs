@@ -1,5 +1,4 @@
 using Galmeria.CadInterop.Exceptions;
-using NativeAPI = Native;
 using KeyNotFoundException = Galmeria.CadInterop.Exceptions.KeyNotFoundException;
 
 internal static class Throw
@@ -8,128 +7,128 @@ internal static class Throw
     /// Maps a native status to a typed exception. eOk and eEndOfObject return normally.
     /// </summary>
     internal static void IfFail(
-        NativeAPI.ErrorStatus status) 
+        Native.ErrorStatus status) 
     {
         switch (status)
         {
-            case NativeAPI.ErrorStatus.eOk:
+            case Native.ErrorStatus.eOk:
             // End of object is treated as success so iteration can stop without throwing.
-            case NativeAPI.ErrorStatus.eEndOfObject:
+            case Native.ErrorStatus.eEndOfObject:
                 return;
 
-            case NativeAPI.ErrorStatus.eKeyNotFound:
+            case Native.ErrorStatus.eKeyNotFound:
                 throw new KeyNotFoundException();
 
-            case NativeAPI.ErrorStatus.eOutOfMemory:
+            case Native.ErrorStatus.eOutOfMemory:
                 throw new OutOfMemoryException();
 
-            case NativeAPI.ErrorStatus.eNotImplementedYet:
+            case Native.ErrorStatus.eNotImplementedYet:
                 throw new NotImplementedYetException();
 
-            case NativeAPI.ErrorStatus.eNotAnEntity:
+            case Native.ErrorStatus.eNotAnEntity:
                 throw new NotAnEntityException();
 
-            case NativeAPI.ErrorStatus.ePermanentlyErased:
+            case Native.ErrorStatus.ePermanentlyErased:
                 throw new PermanentlyErasedException();
 
-            case NativeAPI.ErrorStatus.eInvalidInput:
+            case Native.ErrorStatus.eInvalidInput:
                 throw new InvalidInputException();
 
-            case NativeAPI.ErrorStatus.eDuplicateKey:
+            case Native.ErrorStatus.eDuplicateKey:
                 throw new DuplicateKeyException();
 
-            case NativeAPI.ErrorStatus.eInvalidKey:
+            case Native.ErrorStatus.eInvalidKey:
                 throw new InvalidKeyException();
 
-            case NativeAPI.ErrorStatus.eDegenerateGeometry:
+            case Native.ErrorStatus.eDegenerateGeometry:
                 throw new DegenerateGeometryException();
 
-            case NativeAPI.ErrorStatus.eWasOpenForWrite:
+            case Native.ErrorStatus.eWasOpenForWrite:
                 throw new WasOpenForWriteException();
 
-            case NativeAPI.ErrorStatus.eWasOpenForRead:
+            case Native.ErrorStatus.eWasOpenForRead:
                 throw new WasOpenForReadException();
 
-            case NativeAPI.ErrorStatus.eIllegalEntityType:
+            case Native.ErrorStatus.eIllegalEntityType:
                 throw new IllegalEntityTypeException();
 
-            case NativeAPI.ErrorStatus.eLockChangeInProgress:
+            case Native.ErrorStatus.eLockChangeInProgress:
                 throw new LockChangeInProgressException();
 
-            case NativeAPI.ErrorStatus.eNoDocument:
+            case Native.ErrorStatus.eNoDocument:
                 throw new NoDocumentException();
 
-            case NativeAPI.ErrorStatus.eLockViolation:
+            case Native.ErrorStatus.eLockViolation:
                 throw new LockViolationException();
 
-            case NativeAPI.ErrorStatus.eNotApplicable:
+            case Native.ErrorStatus.eNotApplicable:
                 throw new NotApplicableException();
 
             // Cases that break out of the switch fall through to UnknownException, as does any
             // status not listed.
-            case NativeAPI.ErrorStatus.eIllegalReplacement:
+            case Native.ErrorStatus.eIllegalReplacement:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eDocumentSwitchDisabled:
+            case Native.ErrorStatus.eDocumentSwitchDisabled:
                 throw new DocumentSwitchDisabledException();
 
-            case NativeAPI.ErrorStatus.eWasErased:
+            case Native.ErrorStatus.eWasErased:
                 throw new WasErasedException();
 
-            case NativeAPI.ErrorStatus.eEntityInLayout:
+            case Native.ErrorStatus.eEntityInLayout:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eCannotScaleNonUniformly:
+            case Native.ErrorStatus.eCannotScaleNonUniformly:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eWasOpenForUndo:
+            case Native.ErrorStatus.eWasOpenForUndo:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eInvalidDrawing:
+            case Native.ErrorStatus.eInvalidDrawing:
                 throw new InvalidDrawingException();
 
-            case NativeAPI.ErrorStatus.eDuplicateRecordName:
+            case Native.ErrorStatus.eDuplicateRecordName:
                 throw new DuplicateRecordNameException();
 
-            case NativeAPI.ErrorStatus.eInvalidDXFName:
+            case Native.ErrorStatus.eInvalidDXFName:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eNotAllowedForThisProxy:
+            case Native.ErrorStatus.eNotAllowedForThisProxy:
                 throw new NotAllowedForThisProxyException();
 
-            case NativeAPI.ErrorStatus.eNotSupportedInDwgFile:
+            case Native.ErrorStatus.eNotSupportedInDwgFile:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eNoDatabase:
+            case Native.ErrorStatus.eNoDatabase:
                 throw new NoDatabaseException();
 
-            case NativeAPI.ErrorStatus.eNotOpenForWrite:
+            case Native.ErrorStatus.eNotOpenForWrite:
                 throw new NotOpenForWriteException();
 
-            case NativeAPI.ErrorStatus.eNotOpenForRead:
+            case Native.ErrorStatus.eNotOpenForRead:
                 throw new NotOpenForReadException();
 
-            case NativeAPI.ErrorStatus.eCannotModifyObjectId:
+            case Native.ErrorStatus.eCannotModifyObjectId:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eCreateFailed:
+            case Native.ErrorStatus.eCreateFailed:
                 throw new CreateFailedException();
 
-            case NativeAPI.ErrorStatus.eInvalidIndex:
+            case Native.ErrorStatus.eInvalidIndex:
                 throw new InvalidIndexException();
 
-            case NativeAPI.ErrorStatus.eAlreadyActive:
+            case Native.ErrorStatus.eAlreadyActive:
                 // Fallback to an exception with the error message.
                 break;
 
-            case NativeAPI.ErrorStatus.eInvalidExtents:
+            case Native.ErrorStatus.eInvalidExtents:
                 // Fallback to an exception with the error message.
                 break;
         }
