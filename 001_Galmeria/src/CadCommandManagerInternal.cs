@@ -37,7 +37,7 @@ internal sealed partial class CadCommandManagerInternal : Disposable, ICadComman
         m_cadCommandManager = cadCommandManager;
         m_docManager = docManager;
 
-        var needDispose = false;
+        var isSuccess = false;
 
         try
         {
@@ -45,11 +45,11 @@ internal sealed partial class CadCommandManagerInternal : Disposable, ICadComman
             Guard.ThrowIf.Argument.IsNull(docManager, nameof(docManager));
             // The parameter is named executor, but the reported name is "commandExecutor".
             Guard.ThrowIf.Argument.IsNull(executor, "commandExecutor");
-            needDispose = true;
+            isSuccess = true;
         }
         finally
         {
-            if (!needDispose)
+            if (!isSuccess)
             {
                 Dispose();
             }
@@ -59,7 +59,7 @@ internal sealed partial class CadCommandManagerInternal : Disposable, ICadComman
     public void AddCadCommand(
         ModalCadCommand command)
     {
-        CommandDelegate v_command = null;
+        CommandDelegate commandDelegate = null;
 
         ThrowIfDisposed();
 
@@ -70,26 +70,24 @@ internal sealed partial class CadCommandManagerInternal : Disposable, ICadComman
         // This runs on every call, even when a delegate for the command is already cached.
         m_cadCommandExecutor.MapCadCommand(commandDescription, command);
 
-        v_command = null;
-
         // An existing delegate is reused, so native registration never gets a second callback for
         // the same command.
-        if (!m_commandDelegates.TryGetValue(command, out v_command))
+        if (!m_commandDelegates.TryGetValue(command, out commandDelegate))
         {
             // Modal commands also receive the document manager, which session commands do not.
-            v_command =
+            commandDelegate =
                 new CommandDelegate(
                     new ModalCadCommandManagerHelper(
                         commandDescription,
                         m_docManager,
                         m_cadCommandExecutor).Invoke);
 
-            m_commandDelegates.Add(command, v_command);
+            m_commandDelegates.Add(command, commandDelegate);
         }
 
         var commandType = TypesConverter.ToCommandType(command.Type);
 
-        AddCadCommandInternal(command, commandType, v_command);
+        AddCadCommandInternal(command, commandType, commandDelegate);
     }
 
     public void AddCadCommand(
@@ -104,8 +102,6 @@ internal sealed partial class CadCommandManagerInternal : Disposable, ICadComman
         var commandDescription = new CadCommandDescription(command);
 
         m_cadCommandExecutor.MapCadCommand(commandDescription, command);
-
-        commandDelegate = null;
 
         if (!m_commandDelegates.TryGetValue(command, out commandDelegate))
         {

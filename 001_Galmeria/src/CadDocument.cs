@@ -13,7 +13,7 @@ internal sealed class CadDocument : Disposable, ICadDocument
     /// Set by WasClosed once the native document is gone; it is never cleared, so a closed wrapper
     /// stays unusable.
     /// </summary>
-    private bool m_wasClose;
+    private bool m_wasClosed;
 
     private unsafe Native.ICadDocument* m_document;
 
@@ -29,14 +29,14 @@ internal sealed class CadDocument : Disposable, ICadDocument
         ICadDatabaseCachingFactory cadDatabaseCachingFactory,
         ISelectionSetManagerFactory selectionSetManagerFactory)
     {
-        m_wasClose = false;
+        m_wasClosed = false;
         m_document = document;
         m_inputPointManagerCachingFactory = inputPointManagerCachingFactory;
         m_cadDatabaseCachingFactory = cadDatabaseCachingFactory;
 
-        // Named for the opposite of its meaning: it becomes true only after every guard passes,
-        // and a false value in finally means construction failed.
-        var needDispose = false;
+        // It becomes true only after every guard passes, and a false value in finally means
+        // construction failed.
+        var isSuccess = false;
 
         try
         {
@@ -60,13 +60,13 @@ internal sealed class CadDocument : Disposable, ICadDocument
             m_selectionSetManager = selectionSetManagerFactory.Get(
                 m_document);
 
-            needDispose = true;
+            isSuccess = true;
         }
         finally
         {
             // If a guard threw, the partly built object is disposed before the exception leaves
             // the constructor.
-            if (!needDispose)
+            if (!isSuccess)
             {
                 Dispose();
             }
@@ -103,7 +103,7 @@ internal sealed class CadDocument : Disposable, ICadDocument
     /// </summary>
     public void WasClosed()
     {
-        m_wasClose = true;
+        m_wasClosed = true;
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ internal sealed class CadDocument : Disposable, ICadDocument
 
     private void ThrowIfClosed()
     {
-        if (m_wasClose)
+        if (m_wasClosed)
             throw new DocumentWasClosedException();
     }
 }

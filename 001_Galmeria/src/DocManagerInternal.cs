@@ -24,7 +24,7 @@ internal sealed partial class DocManagerInternal : Disposable, IDocManagerIntern
         m_cadDocumentCachingFactory = cadDocumentCachingFactory;
         m_databaseCachingFactory = databaseCachingFactory;
 
-        var needDispose = false;
+        var isSuccess = false;
 
         // The fields are assigned before the guards, so Dispose can run on a half-checked
         // instance.
@@ -39,13 +39,13 @@ internal sealed partial class DocManagerInternal : Disposable, IDocManagerIntern
             Guard.ThrowIf.Argument.IsNull(
                 databaseCachingFactory, nameof(databaseCachingFactory));
 
-            needDispose = true;
+            isSuccess = true;
         }
         finally
         {
             // True only after all guards pass; otherwise the instance disposes itself before the
             // constructor throws.
-            if (!needDispose)
+            if (!isSuccess)
             {
                 Dispose();
             }
@@ -71,17 +71,11 @@ internal sealed partial class DocManagerInternal : Disposable, IDocManagerIntern
         {
             // The iterator callbacks are handed to the enumerable, which creates and deletes the
             // native iterator around enumeration.
-            NewDocumentIteratorDelegate newIterator =
-                CreateDocumentIterator;
-
-            DeleteDocumentIteratorDelegate deleteIterator =
-                DeleteDocumentIterator;
-
             return
                 new List<ICadDocument>(new DocumentEnumerable(
                     m_cadDocumentCachingFactory,
-                    newIterator,
-                    deleteIterator));
+                    CreateDocumentIterator,
+                    DeleteDocumentIterator));
         }
     }
 }

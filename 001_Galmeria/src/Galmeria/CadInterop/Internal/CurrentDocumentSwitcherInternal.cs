@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.Common;
 
 namespace Galmeria.CadInterop.Internal
 {
@@ -21,7 +20,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }
@@ -37,9 +36,9 @@ namespace Galmeria.CadInterop.Internal
 
             // The current document is read before the cookie is built so the cookie can return to
             // it later.
-            CadDocument nextDocument = this.m_docManager.CurrentDocument();
-            CadDocument previousDocument = ((CadDocument)document);
-            return new CurrentDocumentCookie(previousDocument, nextDocument);
+            CadDocument previousDocument = this.m_docManager.CurrentDocument();
+            CadDocument newDocument = (CadDocument)document;
+            return new CurrentDocumentCookie(newDocument, previousDocument);
         }
 
         public ICurrentDocumentCookie WorkWith(ObjectId id)
@@ -47,13 +46,12 @@ namespace Galmeria.CadInterop.Internal
             ThrowIfDisposed();
 
             // The current document is captured first; the lookup by id happens only after that.
-            CadDocument nextDocument = this.m_docManager.CurrentDocument();
-            CadDocument? previousDocument;
-            previousDocument = this.m_docManager.GetDocument(id);
+            CadDocument previousDocument = this.m_docManager.CurrentDocument();
+            CadDocument? newDocument = this.m_docManager.GetDocument(id);
             // An id that resolves to no document throws here, under the name "document", rather
             // than creating a cookie with a null side.
-            Guard.ThrowIf.Variable.IsNull(previousDocument, "document");
-            return new CurrentDocumentCookie(previousDocument, nextDocument);
+            Guard.ThrowIf.Variable.IsNull(newDocument, "document");
+            return new CurrentDocumentCookie(newDocument, previousDocument);
         }
 
         #endregion
