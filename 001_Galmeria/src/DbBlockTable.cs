@@ -31,10 +31,9 @@ sealed class DbBlockTable : DbSymbolTable, IDbBlockTableInternal
 	/// </summary>
 	public sealed override void Close()
 	{
-		DbBlockTableEntryFactory blockTableEntryFactory = m_blockTableEntryFactory;
-		if (blockTableEntryFactory != null)
+		if (m_blockTableEntryFactory != null)
 		{
-			((IDisposable)blockTableEntryFactory).Dispose();
+			m_blockTableEntryFactory.Dispose();
 			m_blockTableEntryFactory = null;
 		}
 		base.Close();

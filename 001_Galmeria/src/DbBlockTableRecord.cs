@@ -27,10 +27,9 @@ sealed partial class DbBlockTableRecord : DbSymbolTableRecord, IDbBlockTableReco
 		base.Close();
 		if (!IsOpen)
 		{
-			DbBlockTableRecordEntryFactory blockTableRecordEntryFactory = m_blockTableRecordEntryFactory;
-			if (blockTableRecordEntryFactory != null)
+			if (m_blockTableRecordEntryFactory != null)
 			{
-				((IDisposable)blockTableRecordEntryFactory).Dispose();
+				m_blockTableRecordEntryFactory.Dispose();
 				m_blockTableRecordEntryFactory = null;
 			}
 		}
@@ -40,8 +39,6 @@ sealed partial class DbBlockTableRecord : DbSymbolTableRecord, IDbBlockTableReco
 	{
 		// The enumerable keeps both delegates, so iterators are created and deleted through this
 		// record.
-		DeleteDbObjectIteratorDelegate dispose = new DeleteDbObjectIteratorDelegate(DeleteIterator);
-		DbObjectEnumerable result = new DbObjectEnumerable(new CreateDbObjectIteratorDelegate(CreateIterator), dispose);
-		return result;
+		return new DbObjectEnumerable(new CreateDbObjectIteratorDelegate(CreateIterator), new DeleteDbObjectIteratorDelegate(DeleteIterator));
 	}
 }

@@ -32,10 +32,9 @@ sealed class DbDictionary : DbObject, IDbDictionaryInternal
 	/// </summary>
 	public sealed override void Close()
 	{
-		DbDictionaryEntryFactory dbDictionaryEntryFactory = m_dbDictionaryEntryFactory;
-		if (dbDictionaryEntryFactory != null)
+		if (m_dbDictionaryEntryFactory != null)
 		{
-			((IDisposable)dbDictionaryEntryFactory).Dispose();
+			m_dbDictionaryEntryFactory.Dispose();
 			m_dbDictionaryEntryFactory = null;
 		}
 		base.Close();

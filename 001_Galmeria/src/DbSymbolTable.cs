@@ -30,10 +30,9 @@ class DbSymbolTable : DbObject, IDbSymbolTableInternal
 	{
 		// Disposing and then nulling the field lets a later NewSymbolTableEntry obtain a fresh
 		// factory, and a second Close does nothing.
-		DbSymbolTableEntryFactory symbolTableEntryFactory = m_symbolTableEntryFactory;
-		if (symbolTableEntryFactory != null)
+		if (m_symbolTableEntryFactory != null)
 		{
-			((IDisposable)symbolTableEntryFactory).Dispose();
+			m_symbolTableEntryFactory.Dispose();
 			m_symbolTableEntryFactory = null;
 		}
 		// The factory is released before the base close runs.

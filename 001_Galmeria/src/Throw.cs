@@ -134,7 +134,6 @@ internal static class Throw
         }
 
         // The message is the numeric status code, for example "42" when the status value is 42.
-        var exceptionMessage = ((int)status).ToString();
-        throw new UnknownException(exceptionMessage);
+        throw new UnknownException(((int)status).ToString());
     }
 }

@@ -24,8 +24,7 @@ namespace Galmeria.CadInterop
         /// </summary>
         public Native.ICadDbObject* CreateCadDbObject()
         {
-            var viewport = m_cadPrimitivesFactoryInternal.CreateObject<T>();
-            return viewport.ToCadDbObject();
+            return m_cadPrimitivesFactoryInternal.CreateObject<T>().ToCadDbObject();
         }
     }
 }

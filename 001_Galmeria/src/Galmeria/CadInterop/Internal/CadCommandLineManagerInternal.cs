@@ -1,4 +1,3 @@
-using Galmeria.Common;
 using static Galmeria.CLI.NativeImp.windows_x64;
 
 namespace Galmeria.CadInterop.Internal
@@ -22,7 +21,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

@@ -1,4 +1,3 @@
-using Galmeria.Common;
 using Galmeria.CLI.NativeImp;
 using static Galmeria.CLI.NativeImp.CliDbObjectReactorFactory;
 
@@ -23,7 +22,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

@@ -1,4 +1,3 @@
-using Galmeria.Common;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects;
@@ -38,7 +37,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

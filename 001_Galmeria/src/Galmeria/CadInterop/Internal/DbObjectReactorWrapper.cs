@@ -1,4 +1,3 @@
-using Galmeria.Common;
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.CadInterop.Services;
 using Galmeria.CadInterop.Objects;

@@ -1,5 +1,4 @@
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
-using Galmeria.Common;
 
 namespace Galmeria.CadInterop.Internal
 {
@@ -21,7 +20,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Meshes;
 using Galmeria.CadInterop.Services;
 using Galmeria.Common.Logging;
-using Galmeria.Common;
 
 #nullable disable
 
@@ -29,7 +28,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

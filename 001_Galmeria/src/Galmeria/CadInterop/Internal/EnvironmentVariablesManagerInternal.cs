@@ -1,4 +1,3 @@
-using Galmeria.Common;
 using Galmeria.Scaffolding;
 
 namespace Galmeria.CadInterop.Internal
@@ -18,7 +17,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

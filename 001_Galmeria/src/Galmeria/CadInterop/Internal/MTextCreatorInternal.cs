@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives.MText;
 using Galmeria.CadInterop.Objects.Primitives;
-using Galmeria.Common;
 
 #nullable disable
 
@@ -24,7 +23,7 @@ internal unsafe sealed class MTextCreatorInternal : Scaffolding.Disposable, IMTe
         }
         catch
         {
-            ((IDisposable)this).Dispose();
+            Dispose();
             throw;
         }
     }

@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.Common.Logging;
-using Galmeria.Common;
 
 namespace Galmeria.CadInterop.Internal
 {
@@ -21,7 +20,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }
@@ -41,7 +40,7 @@ namespace Galmeria.CadInterop.Internal
             ThrowIfDisposed();
 
             if (dbObjectReactorInternal is not null)
-                ((IDisposable)dbObjectReactorInternal).Dispose();
+                dbObjectReactorInternal.Dispose();
         }
 
         private CadEnvironmentInternalProvider m_environmentProvider;

@@ -1,5 +1,4 @@
 using Galmeria.CadInterop.ParametricModeling;
-using Galmeria.Common;
 
 #nullable disable
 
@@ -21,7 +20,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

@@ -1,6 +1,5 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects;
-using Galmeria.Common;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 

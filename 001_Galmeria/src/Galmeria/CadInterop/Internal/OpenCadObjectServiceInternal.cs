@@ -2,7 +2,6 @@ using Galmeria.CadInterop.Objects.Primitives;
 using System.Runtime.InteropServices;
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Services;
-using Galmeria.Common;
 
 #nullable disable
 
@@ -29,7 +28,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }
@@ -47,13 +46,11 @@ namespace Galmeria.CadInterop.Internal
         {
             ThrowIfDisposed();
 
-            T? mappedObject;
             Native.ICadDbObject* nativeOpenedObject = null;
             // A failing native result throws before any mapping, so no managed wrapper exists for
             // a failed open.
-            var res = OpenNative(id, mode, openErasedOne, ref nativeOpenedObject);
-            Throw.IfFail(res);
-            mappedObject = this.m_objectMapping.Map<T>(nativeOpenedObject);
+            Throw.IfFail(OpenNative(id, mode, openErasedOne, ref nativeOpenedObject));
+            T? mappedObject = this.m_objectMapping.Map<T>(nativeOpenedObject);
             // Every object returned from Open is marked as opened; this requires the mapped object
             // to implement ICadDbObjectInternal, or the cast throws.
             SetWasOpened(mappedObject);

@@ -1,5 +1,4 @@
 using Galmeria.CadInterop.Services;
-using Galmeria.Common;
 
 #nullable disable
 
@@ -20,7 +19,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             }
         }

@@ -1,7 +1,6 @@
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Services;
 using Galmeria.Common.Logging;
-using Galmeria.Common;
 
 #nullable disable
 
@@ -27,7 +26,7 @@ namespace Galmeria.CadInterop.Internal
             }
             catch
             {
-                ((IDisposable)this).Dispose();
+                Dispose();
                 throw;
             } 
         }

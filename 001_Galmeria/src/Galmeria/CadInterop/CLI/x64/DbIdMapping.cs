@@ -49,9 +49,7 @@ namespace Galmeria.CadInterop.CLI.x64
 
             // The enumerator receives callbacks rather than the pointer, so a native iterator is
             // only created when enumeration starts and the delete callback releases it.
-            CreateIteratorDelegate createIterator = CreateIterator;
-            DeleteIteratorDelegate deleteIterator = DeleteIterator;
-            return new DbIdMappingEnumerator(createIterator, deleteIterator);
+            return new DbIdMappingEnumerator(CreateIterator, DeleteIterator);
         }
 
         IEnumerator IEnumerable.GetEnumerator()
