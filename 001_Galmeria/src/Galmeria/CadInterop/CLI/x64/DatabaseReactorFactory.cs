@@ -59,9 +59,8 @@ namespace Galmeria.CadInterop.CLI.x64
             // factory.
             base.ThrowIfDisposed();
 
-            // The 32 bytes must match the native size of DatabaseReactor; the constructor call
-            // below initialises this raw block in place.
-            DatabaseReactor* databaseReactor = (DatabaseReactor*)NativeMemory.Alloc(32);
+            // The constructor call below initialises this raw block in place.
+            DatabaseReactor* databaseReactor = (DatabaseReactor*)NativeMemory.Alloc((nuint)sizeof(DatabaseReactor));
 
             Boolean success = false;
 
