@@ -613,20 +613,20 @@ internal partial class Module1
 
     internal static unsafe void StringDestroy(std.ku* @h) { }
 
-    internal static unsafe void StringValueDestroy(std.ky* @h) { }
+    internal static unsafe void StringValueDestroy(std.StringValue* @h) { }
 
     internal static unsafe sbyte* ForwardChars(sbyte* _Val) { return _Val; }
-    internal static unsafe std.lc* GetStringAllocator(std.jh* @h) { return (std.lc*)@h; }
-    internal static unsafe std.lc* GetStringAllocatorAlt(std.jh* @h) { return (std.lc*)@h; }
-    internal static unsafe void StringBufferDestroy(std.ky._Bxty* @h) { }
+    internal static unsafe std.CharAllocator* GetStringAllocator(std.String* @h) { return (std.CharAllocator*)@h; }
+    internal static unsafe std.CharAllocator* GetStringAllocatorAlt(std.String* @h) { return (std.CharAllocator*)@h; }
+    internal static unsafe void StringBufferDestroy(std.StringValue._Bxty* @h) { }
 
-    internal static unsafe std.lc* CharAllocatorCopy(std.lc* @h, std.lc* allocator) { return (std.lc*)@h; }
+    internal static unsafe std.CharAllocator* CharAllocatorCopy(std.CharAllocator* @h, std.CharAllocator* allocator) { return (std.CharAllocator*)@h; }
 
     /// <summary>
     /// Requests of 4096 bytes or more take the separate large-block allocator. A zero count returns
     /// null without allocating, so the matching deallocation must follow the same size rule.
     /// </summary>
-    internal static unsafe sbyte* CharAllocate(std.lc* allocator, ulong _Count) { 
+    internal static unsafe sbyte* CharAllocate(std.CharAllocator* allocator, ulong _Count) { 
         void* num;
         if (_Count >= 4096)
         {
@@ -703,11 +703,11 @@ internal partial class Module1
             num |= 16;
         return num;
     }
-    internal static unsafe std.lc* GetStreamAllocator(std.ku* @h) { return (std.lc*)@h; }
-    internal static unsafe std.lc* GetStreamAllocatorAlt(std.ku* @h) { return (std.lc*)@h; }
-    internal static unsafe void StringSwapProxy(std.jh* @h, std.jh* _Right) { }
-    internal static unsafe ulong StringMaxSize(std.jh* @h) { return long.MaxValue; }
-    internal static unsafe std.lc* CharAllocatorSelf(std.lc* @h) { return (std.lc*)@h; }
+    internal static unsafe std.CharAllocator* GetStreamAllocator(std.ku* @h) { return (std.CharAllocator*)@h; }
+    internal static unsafe std.CharAllocator* GetStreamAllocatorAlt(std.ku* @h) { return (std.CharAllocator*)@h; }
+    internal static unsafe void StringSwapProxy(std.String* @h, std.String* _Right) { }
+    internal static unsafe ulong StringMaxSize(std.String* @h) { return long.MaxValue; }
+    internal static unsafe std.CharAllocator* CharAllocatorSelf(std.CharAllocator* @h) { return (std.CharAllocator*)@h; }
 
     internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) { *_Left = *_Right; }
 
@@ -715,7 +715,7 @@ internal partial class Module1
         memmove((void*)_First1, (void*)_First2, _Count);
         return _First1;
     }
-    internal static unsafe ulong AllocatorMaxSize(std.lc* allocator) { return ulong.MaxValue; }
+    internal static unsafe ulong AllocatorMaxSize(std.CharAllocator* allocator) { return ulong.MaxValue; }
 
     internal static unsafe Native.ObjectId* CopyObjectIds(Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest) { return did(_First, _Last, _Dest); }
 
@@ -751,7 +751,7 @@ internal partial class Module1
             result = _Right;
         return result;
     }
-    internal static unsafe std.lc* ForwardCharAllocator(std.lc* _Arg) { return _Arg; }
+    internal static unsafe std.CharAllocator* ForwardCharAllocator(std.CharAllocator* _Arg) { return _Arg; }
     internal static unsafe sbyte* ForwardCharsMove(sbyte* _Val) { return _Val; }
 
     internal static unsafe void DestroyCharPointer(sbyte** _Obj) { }
@@ -773,24 +773,24 @@ internal partial class Module1
         
         return null;
     }
-    internal static unsafe std.ky* ForwardString(std.ky* _Val) { return _Val; }
-    internal static unsafe std.ky* ForwardStringMove(std.ky* _Val) { return _Val; }
+    internal static unsafe std.StringValue* ForwardString(std.StringValue* _Val) { return _Val; }
+    internal static unsafe std.StringValue* ForwardStringMove(std.StringValue* _Val) { return _Val; }
 
-    internal static unsafe std.ky._Bxty* StringBufferConstruct(std.ky._Bxty* @h) { 
+    internal static unsafe std.StringValue._Bxty* StringBufferConstruct(std.StringValue._Bxty* @h) { 
         *(long*)@h = 0L;
-        return (std.ky._Bxty*)@h;
+        return (std.StringValue._Bxty*)@h;
     }
 
     internal static unsafe void VerifyObjectIdRange(Native.ObjectId** _First, Native.ObjectId** _Last) { }
 
     internal static unsafe void SeekObjectIdIterator(Native.ObjectId** _It, Native.ObjectId** _UIt) { *(long*)_It = *(long*)_UIt; }
-    internal static unsafe std.lc* ForwardCharAllocatorMove(std.lc* _Arg) { return _Arg; }
+    internal static unsafe std.CharAllocator* ForwardCharAllocatorMove(std.CharAllocator* _Arg) { return _Arg; }
     internal static unsafe sbyte** ForwardCharPointer(sbyte** _Val) { return _Val; }
     internal static unsafe void* VoidifyCharPointer(sbyte** _It) { return _It; }
 
     internal static unsafe sbyte** ForwardCharPointerArg(sbyte** _Arg) { return _Arg; }
     internal static unsafe sbyte** ForwardCharPointerMove(sbyte** _Arg) { return _Arg; }
-    internal static unsafe std.lc* ForwardCharAllocatorArg(std.lc* _Arg) { return _Arg; }
+    internal static unsafe std.CharAllocator* ForwardCharAllocatorArg(std.CharAllocator* _Arg) { return _Arg; }
     internal static unsafe Native.ObjectId* GetObjectIdPointerValue(Native.ObjectId** _Val) { return (Native.ObjectId*)(*(long*)_Val); }
     internal static unsafe Native.ObjectId** ForwardObjectIdPointer(Native.ObjectId** _Arg) { return _Arg; }
 
@@ -812,17 +812,17 @@ internal partial class Module1
     /// There is no bounds check. The position is scaled by the 8-byte element size and added to the
     /// data pointer, so the caller must keep pos below the size.
     /// </summary>
-    internal static unsafe Native.ObjectId* ObjectIdVectorAt(std.pa* @h, ulong _Pos) { return (Native.ObjectId*)((long)(_Pos * 8) + *(long*)@h); }
+    internal static unsafe Native.ObjectId* ObjectIdVectorAt(std.ObjectIdVector* @h, ulong _Pos) { return (Native.ObjectId*)((long)(_Pos * 8) + *(long*)@h); }
 
-    internal static unsafe void ObjectIdVectorDestroy(std.pa* @h) { diw((std.pa*)@h); }
-    internal static unsafe std.pi* ObjectIdVectorAllocator(std.pa* @h) { return (std.pi*)@h; }
+    internal static unsafe void ObjectIdVectorDestroy(std.ObjectIdVector* @h) { diw((std.ObjectIdVector*)@h); }
+    internal static unsafe std.ObjectIdAllocator* ObjectIdVectorAllocator(std.ObjectIdVector* @h) { return (std.ObjectIdAllocator*)@h; }
 
-    internal static unsafe void ObjectIdVectorOrphanRange(std.pa* vector, Native.ObjectId* _First, Native.ObjectId* _Last) { }
+    internal static unsafe void ObjectIdVectorOrphanRange(std.ObjectIdVector* vector, Native.ObjectId* _First, Native.ObjectId* _Last) { }
 
-    internal static unsafe std.pi* ObjectIdVectorAllocatorFromPair(std.pj* @h) { return (std.pi*)@h; }
+    internal static unsafe std.ObjectIdAllocator* ObjectIdVectorAllocatorFromPair(std.ObjectIdVectorPair* @h) { return (std.ObjectIdAllocator*)@h; }
 
-    internal static unsafe void DestroyObjectIdRange(Native.ObjectId* _First, Native.ObjectId* _Last, std.pi* allocator) { }
-    internal static unsafe std.pi* ObjectIdAllocatorSelf(std.pi* @h) { return (std.pi*)@h; }
+    internal static unsafe void DestroyObjectIdRange(Native.ObjectId* _First, Native.ObjectId* _Last, std.ObjectIdAllocator* allocator) { }
+    internal static unsafe std.ObjectIdAllocator* ObjectIdAllocatorSelf(std.ObjectIdAllocator* @h) { return (std.ObjectIdAllocator*)@h; }
 
     internal static unsafe void* @new(ulong size, void* _Where, dg.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, cb.__clr_placement_new_t tag) { return _Where; }
@@ -972,17 +972,17 @@ internal partial class Module1
     /// Points are 24 bytes. Example: position 2 is 48 bytes past the start. There is no bounds
     /// check.
     /// </summary>
-    internal static unsafe Native.Point3D* Point3DVectorAt(std.pb* @h, ulong _Pos) { return (Native.Point3D*)((long)(_Pos * 24) + *(long*)@h); }
+    internal static unsafe Native.Point3D* Point3DVectorAt(std.Point3DVector* @h, ulong _Pos) { return (Native.Point3D*)((long)(_Pos * 24) + *(long*)@h); }
 
-    internal static unsafe void Point3DVectorDestroy(std.pb* @h) { doe((std.pb*)@h); }
-    internal static unsafe std.qh* Point3DVectorAllocator(std.pb* @h) { return (std.qh*)@h; }
+    internal static unsafe void Point3DVectorDestroy(std.Point3DVector* @h) { doe((std.Point3DVector*)@h); }
+    internal static unsafe std.Point3DAllocator* Point3DVectorAllocator(std.Point3DVector* @h) { return (std.Point3DAllocator*)@h; }
 
-    internal static unsafe void Point3DVectorOrphanRange(std.pb* vector, Native.Point3D* _First, Native.Point3D* _Last) { }
+    internal static unsafe void Point3DVectorOrphanRange(std.Point3DVector* vector, Native.Point3D* _First, Native.Point3D* _Last) { }
 
-    internal static unsafe std.qh* Point3DVectorAllocatorFromPair(std.qi* @h) { return (std.qh*)@h; }
+    internal static unsafe std.Point3DAllocator* Point3DVectorAllocatorFromPair(std.Point3DVectorPair* @h) { return (std.Point3DAllocator*)@h; }
 
-    internal static unsafe void DestroyPoint3DRange(Native.Point3D* _First, Native.Point3D* _Last, std.qh* allocator) { }
-    internal static unsafe std.qh* Point3DAllocatorSelf(std.qh* @h) { return (std.qh*)@h; }
+    internal static unsafe void DestroyPoint3DRange(Native.Point3D* _First, Native.Point3D* _Last, std.Point3DAllocator* allocator) { }
+    internal static unsafe std.Point3DAllocator* Point3DAllocatorSelf(std.Point3DAllocator* @h) { return (std.Point3DAllocator*)@h; }
     internal static unsafe void* @new(ulong size, void* _Where, eg.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* DbObjectReactorDelete(DbObjectReactor* @h, uint flags) { 
         dsu(@h);
@@ -1136,17 +1136,17 @@ internal partial class Module1
     /// <summary>
     /// Ints are 4 bytes each, so position 3 is at byte offset 12. There is no bounds check.
     /// </summary>
-    internal static unsafe int* IntVectorAt(std.pc* @h, ulong _Pos) { return (int*)((long)(_Pos * 4) + *(long*)@h); }
+    internal static unsafe int* IntVectorAt(std.IntVector* @h, ulong _Pos) { return (int*)((long)(_Pos * 4) + *(long*)@h); }
 
-    internal static unsafe void IntVectorDestroy(std.pc* @h) { drp((std.pc*)@h); }
-    internal static unsafe std.qr* IntVectorAllocator(std.pc* @h) { return (std.qr*)@h; }
+    internal static unsafe void IntVectorDestroy(std.IntVector* @h) { drp((std.IntVector*)@h); }
+    internal static unsafe std.IntAllocator* IntVectorAllocator(std.IntVector* @h) { return (std.IntAllocator*)@h; }
 
-    internal static unsafe void IntVectorOrphanRange(std.pc* vector, int* _First, int* _Last) { }
+    internal static unsafe void IntVectorOrphanRange(std.IntVector* vector, int* _First, int* _Last) { }
 
-    internal static unsafe std.qr* IntVectorAllocatorFromPair(std.qs* @h) { return (std.qr*)@h; }
+    internal static unsafe std.IntAllocator* IntVectorAllocatorFromPair(std.IntVectorPair* @h) { return (std.IntAllocator*)@h; }
 
-    internal static unsafe void DestroyIntRange(int* _First, int* _Last, std.qr* allocator) { }
-    internal static unsafe std.qr* IntAllocatorSelf(std.qr* @h) { return (std.qr*)@h; }
+    internal static unsafe void DestroyIntRange(int* _First, int* _Last, std.IntAllocator* allocator) { }
+    internal static unsafe std.IntAllocator* IntAllocatorSelf(std.IntAllocator* @h) { return (std.IntAllocator*)@h; }
 
     internal static unsafe void* @new(ulong size, void* _Where, k.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, au.__clr_placement_new_t tag) { return _Where; }
@@ -1537,28 +1537,28 @@ internal partial class Module1
 
     internal static unsafe void* @new(ulong size, void* _Where, be.__clr_placement_new_t tag) { return _Where; }
 
-    internal static unsafe void ObjectIdVectorPushBack(std.pa* @h, Native.ObjectId* _Val) { eam((std.pa*)@h, _Val); }
-    internal static unsafe std.rj* SubentPathVectorAllocator(std.pd* @h) { return (std.rj*)@h; }
+    internal static unsafe void ObjectIdVectorPushBack(std.ObjectIdVector* @h, Native.ObjectId* _Val) { eam((std.ObjectIdVector*)@h, _Val); }
+    internal static unsafe std.SubentPathAllocator* SubentPathVectorAllocator(std.SubentPathVector* @h) { return (std.SubentPathAllocator*)@h; }
 
-    internal static unsafe void SubentPathVectorOrphanRange(std.pd* vector, Native.FullSubentPath* first, Native.FullSubentPath* last) { }
+    internal static unsafe void SubentPathVectorOrphanRange(std.SubentPathVector* vector, Native.FullSubentPath* first, Native.FullSubentPath* last) { }
 
-    internal static unsafe ulong SubentPathVectorMaxSize(std.pd* vector) { return 576460752303423487uL; }
+    internal static unsafe ulong SubentPathVectorMaxSize(std.SubentPathVector* vector) { return 576460752303423487uL; }
 
-    internal static unsafe void ObjectIdVectorOrphanRangeAfter(std.pa* vector, Native.ObjectId* first, Native.ObjectId* last) { }
+    internal static unsafe void ObjectIdVectorOrphanRangeAfter(std.ObjectIdVector* vector, Native.ObjectId* first, Native.ObjectId* last) { }
 
-    internal static unsafe ulong ObjectIdVectorMaxSize(std.pa* vector) { return 2305843009213693951uL; }
-    internal static unsafe std.rj* SubentPathAllocatorFromPair(std.rk* @h) { return (std.rj*)@h; }
-    internal static unsafe std.rj* SubentPathVectorAllocatorAlt(std.pd* @h) { return (std.rj*)@h; }
+    internal static unsafe ulong ObjectIdVectorMaxSize(std.ObjectIdVector* vector) { return 2305843009213693951uL; }
+    internal static unsafe std.SubentPathAllocator* SubentPathAllocatorFromPair(std.SubentPathVectorPair* @h) { return (std.SubentPathAllocator*)@h; }
+    internal static unsafe std.SubentPathAllocator* SubentPathVectorAllocatorAlt(std.SubentPathVector* @h) { return (std.SubentPathAllocator*)@h; }
 
-    internal static unsafe void SubentPathVectorMoveRange(std.pd* @h, Native.FullSubentPath* _First, Native.FullSubentPath* _Last, Native.FullSubentPath* _Dest) { eby(_First, _Last, _Dest, (std.rj*)@h); }
+    internal static unsafe void SubentPathVectorMoveRange(std.SubentPathVector* @h, Native.FullSubentPath* _First, Native.FullSubentPath* _Last, Native.FullSubentPath* _Dest) { eby(_First, _Last, _Dest, (std.SubentPathAllocator*)@h); }
 
-    internal static unsafe ulong SubentPathAllocatorMaxSize(std.rj* allocator) { return 576460752303423487uL; }
+    internal static unsafe ulong SubentPathAllocatorMaxSize(std.SubentPathAllocator* allocator) { return 576460752303423487uL; }
 
     /// <summary>
     /// Counts above the maximum are rejected before multiplying by the 32-byte element size. The
     /// limit 2^59 − 1 keeps Count × 32 within 64 bits.
     /// </summary>
-    internal static unsafe Native.FullSubentPath* SubentPathAllocate(std.rj* allocator, ulong _Count)
+    internal static unsafe Native.FullSubentPath* SubentPathAllocate(std.SubentPathAllocator* allocator, ulong _Count)
     {
         if (_Count > 576460752303423487uL)
         {
@@ -1584,16 +1584,16 @@ internal partial class Module1
 
         return (Native.FullSubentPath*)result;
     }
-    internal static unsafe std.pi* ObjectIdVectorAllocatorAlt(std.pa* @h) { return (std.pi*)@h; }
+    internal static unsafe std.ObjectIdAllocator* ObjectIdVectorAllocatorAlt(std.ObjectIdVector* @h) { return (std.ObjectIdAllocator*)@h; }
 
-    internal static unsafe void ObjectIdVectorMoveRange(std.pa* @h, Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest) { eca(_First, _Last, _Dest, (std.pi*)@h); }
+    internal static unsafe void ObjectIdVectorMoveRange(std.ObjectIdVector* @h, Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest) { eca(_First, _Last, _Dest, (std.ObjectIdAllocator*)@h); }
 
-    internal static unsafe ulong ObjectIdAllocatorMaxSize(std.pi* allocator) { return 2305843009213693951uL; }
+    internal static unsafe ulong ObjectIdAllocatorMaxSize(std.ObjectIdAllocator* allocator) { return 2305843009213693951uL; }
 
     /// <summary>
     /// Elements are 8 bytes. The limit 2^61 − 1 keeps Count × 8 within 64 bits.
     /// </summary>
-    internal static unsafe Native.ObjectId* ObjectIdAllocate(std.pi* allocator, ulong _Count)
+    internal static unsafe Native.ObjectId* ObjectIdAllocate(std.ObjectIdAllocator* allocator, ulong _Count)
     {
         if (_Count > 2305843009213693951uL)
         {
@@ -1617,12 +1617,12 @@ internal partial class Module1
 
         return (Native.ObjectId*)result;
     }
-    internal static unsafe std.rj* SubentPathAllocatorFromPairAlt(std.rk* @h) { return (std.rj*)@h; }
+    internal static unsafe std.SubentPathAllocator* SubentPathAllocatorFromPairAlt(std.SubentPathVectorPair* @h) { return (std.SubentPathAllocator*)@h; }
 
-    internal static unsafe void SubentPathVectorMoveRangeTagged(std.pd* @h, Native.FullSubentPath* _First, Native.FullSubentPath* _Last, Native.FullSubentPath* _Dest, std.im tag) { eby(_First, _Last, _Dest, (std.rj*)@h); }
-    internal static unsafe std.pi* ObjectIdVectorAllocatorFromPairAlt(std.pj* @h) { return (std.pi*)@h; }
+    internal static unsafe void SubentPathVectorMoveRangeTagged(std.SubentPathVector* @h, Native.FullSubentPath* _First, Native.FullSubentPath* _Last, Native.FullSubentPath* _Dest, std.im tag) { eby(_First, _Last, _Dest, (std.SubentPathAllocator*)@h); }
+    internal static unsafe std.ObjectIdAllocator* ObjectIdVectorAllocatorFromPairAlt(std.ObjectIdVectorPair* @h) { return (std.ObjectIdAllocator*)@h; }
 
-    internal static unsafe void ObjectIdVectorMoveRangeTagged(std.pa* @h, Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest, std.im tag) { eca(_First, _Last, _Dest, (std.pi*)@h); }
+    internal static unsafe void ObjectIdVectorMoveRangeTagged(std.ObjectIdVector* @h, Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest, std.im tag) { eca(_First, _Last, _Dest, (std.ObjectIdAllocator*)@h); }
     internal static unsafe Native.GsMarker* ForwardGsMarker(Native.GsMarker* _Arg) { return _Arg; }
     internal static unsafe Native.FullSubentPath* ForwardSubentPath(Native.FullSubentPath* _Arg) { return _Arg; }
     internal static unsafe Native.FullSubentPath* UnfancySubentPath(Native.FullSubentPath* _Ptr) { return _Ptr; }
@@ -1659,13 +1659,13 @@ internal partial class Module1
 
     internal static unsafe void ReallocGuardDestroy(std.rn* guard) { }
 
-    internal static unsafe Native.FullSubentPath* SubentPathVectorUninitializedMove(std.pd* @h, Native.FullSubentPath* _First, Native.FullSubentPath* _Last, Native.FullSubentPath* _Dest) { return eby(_First, _Last, _Dest, (std.rj*)@h); }
+    internal static unsafe Native.FullSubentPath* SubentPathVectorUninitializedMove(std.SubentPathVector* @h, Native.FullSubentPath* _First, Native.FullSubentPath* _Last, Native.FullSubentPath* _Dest) { return eby(_First, _Last, _Dest, (std.SubentPathAllocator*)@h); }
 
-    internal static unsafe Native.ObjectId* ObjectIdVectorUninitializedMove(std.pa* @h, Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest) { return eca(_First, _Last, _Dest, (std.pi*)@h); }
+    internal static unsafe Native.ObjectId* ObjectIdVectorUninitializedMove(std.ObjectIdVector* @h, Native.ObjectId* _First, Native.ObjectId* _Last, Native.ObjectId* _Dest) { return eca(_First, _Last, _Dest, (std.ObjectIdAllocator*)@h); }
     internal static unsafe void* VoidifySubentPath(Native.FullSubentPath* _It) { return _It; }
     internal static unsafe void* VoidifyObjectId(Native.ObjectId* _It) { return _It; }
 
-    internal static unsafe void SubentPathAllocatorDestroy(std.rj* allocator, Native.FullSubentPath* _Ptr)
+    internal static unsafe void SubentPathAllocatorDestroy(std.SubentPathAllocator* allocator, Native.FullSubentPath* _Ptr)
     {
         var num = (ulong)*(long*)_Ptr;
         if (num != 0uL)
@@ -1700,7 +1700,7 @@ internal partial class Module1
     internal static unsafe Native.ObjectId* ForwardObjectIdArg(Native.ObjectId* _Arg) { return _Arg; }
     internal static unsafe void* @new(ulong size, void* _Where, ce.__clr_placement_new_t tag) { return _Where; }
 
-    internal static unsafe void SubentPathVectorDestroy(std.pd* @h) { edm((std.pd*)@h); }
+    internal static unsafe void SubentPathVectorDestroy(std.SubentPathVector* @h) { edm((std.SubentPathVector*)@h); }
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static unsafe void FreeSelectionSetReactorHandle(rq* @h) { 
@@ -1709,7 +1709,7 @@ internal partial class Module1
         handle.Free();
         *(long*)@h = 0L;
     }
-    internal static unsafe std.rj* SubentPathAllocatorSelf(std.rj* @h) { return (std.rj*)@h; }
+    internal static unsafe std.SubentPathAllocator* SubentPathAllocatorSelf(std.SubentPathAllocator* @h) { return (std.SubentPathAllocator*)@h; }
     internal static unsafe void* @new(ulong size, void* _Where, bb.__clr_placement_new_t tag) { return _Where; }
     internal static unsafe void* @new(ulong size, void* _Where, c.__clr_placement_new_t tag) { return _Where; }
     [SecuritySafeCritical]
@@ -2026,32 +2026,32 @@ internal partial class Module1
     /// <summary>
     /// Paths are 32 bytes each. Like the other At helpers, this does not check bounds.
     /// </summary>
-    internal static unsafe Native.FullSubentPath* SubentPathVectorAt(std.pd* @h, ulong _Pos) { return (Native.FullSubentPath*)((long)(_Pos * 32) + *(long*)@h); }
+    internal static unsafe Native.FullSubentPath* SubentPathVectorAt(std.SubentPathVector* @h, ulong _Pos) { return (Native.FullSubentPath*)((long)(_Pos * 32) + *(long*)@h); }
 
-    internal static unsafe void IntVectorPushBack(std.pc* @h, int* _Val) { eky((std.pc*)@h, _Val); }
+    internal static unsafe void IntVectorPushBack(std.IntVector* @h, int* _Val) { eky((std.IntVector*)@h, _Val); }
 
-    internal static unsafe void Point3DVectorPushBack(std.pb* @h, Native.Point3D* _Val) { elc((std.pb*)@h, _Val); }
-    internal static unsafe Native.ObjectId* ObjectIdVectorData(std.pa* @h) { return (Native.ObjectId*)*(long*)@h; }
+    internal static unsafe void Point3DVectorPushBack(std.Point3DVector* @h, Native.Point3D* _Val) { elc((std.Point3DVector*)@h, _Val); }
+    internal static unsafe Native.ObjectId* ObjectIdVectorData(std.ObjectIdVector* @h) { return (Native.ObjectId*)*(long*)@h; }
 
-    internal static unsafe void ObjectIdVectorEmplaceBack(std.pa* @h, Native.ObjectId* _Val) { elg((std.pa*)@h, _Val); }
+    internal static unsafe void ObjectIdVectorEmplaceBack(std.ObjectIdVector* @h, Native.ObjectId* _Val) { elg((std.ObjectIdVector*)@h, _Val); }
 
-    internal static unsafe void IntVectorOrphanRangeAfter(std.pc* vector, int* first, int* last) { }
+    internal static unsafe void IntVectorOrphanRangeAfter(std.IntVector* vector, int* first, int* last) { }
 
-    internal static unsafe ulong IntVectorMaxSize(std.pc* vector) { return 4611686018427387903uL; }
+    internal static unsafe ulong IntVectorMaxSize(std.IntVector* vector) { return 4611686018427387903uL; }
 
-    internal static unsafe void Point3DVectorOrphanRangeAfter(std.pb* vector, Native.Point3D* first, Native.Point3D* last) { }
+    internal static unsafe void Point3DVectorOrphanRangeAfter(std.Point3DVector* vector, Native.Point3D* first, Native.Point3D* last) { }
 
-    internal static unsafe ulong Point3DVectorMaxSize(std.pb* vector) { return 768614336404564650uL; }
-    internal static unsafe std.qr* IntVectorAllocatorAlt(std.pc* @h) { return (std.qr*)@h; }
+    internal static unsafe ulong Point3DVectorMaxSize(std.Point3DVector* vector) { return 768614336404564650uL; }
+    internal static unsafe std.IntAllocator* IntVectorAllocatorAlt(std.IntVector* @h) { return (std.IntAllocator*)@h; }
 
-    internal static unsafe void IntVectorMoveRange(std.pc* @h, int* _First, int* _Last, int* _Dest) { emo(_First, _Last, _Dest, (std.qr*)@h); }
+    internal static unsafe void IntVectorMoveRange(std.IntVector* @h, int* _First, int* _Last, int* _Dest) { emo(_First, _Last, _Dest, (std.IntAllocator*)@h); }
 
-    internal static unsafe ulong IntAllocatorMaxSize(std.qr* allocator) { return 4611686018427387903uL; }
+    internal static unsafe ulong IntAllocatorMaxSize(std.IntAllocator* allocator) { return 4611686018427387903uL; }
 
     /// <summary>
     /// Elements are 4 bytes. The limit 2^62 − 1 keeps Count × 4 within 64 bits.
     /// </summary>
-    internal static unsafe int* IntAllocate(std.qr* allocator, ulong _Count)
+    internal static unsafe int* IntAllocate(std.IntAllocator* allocator, ulong _Count)
     {
         if (_Count > 4611686018427387903uL)
         {
@@ -2075,17 +2075,17 @@ internal partial class Module1
 
         return (int*)result;
     }
-    internal static unsafe std.qh* Point3DVectorAllocatorAlt(std.pb* @h) { return (std.qh*)@h; }
+    internal static unsafe std.Point3DAllocator* Point3DVectorAllocatorAlt(std.Point3DVector* @h) { return (std.Point3DAllocator*)@h; }
 
-    internal static unsafe void Point3DVectorMoveRange(std.pb* @h, Native.Point3D* _First, Native.Point3D* _Last, Native.Point3D* _Dest) { emq(_First, _Last, _Dest, (std.qh*)@h); }
+    internal static unsafe void Point3DVectorMoveRange(std.Point3DVector* @h, Native.Point3D* _First, Native.Point3D* _Last, Native.Point3D* _Dest) { emq(_First, _Last, _Dest, (std.Point3DAllocator*)@h); }
 
-    internal static unsafe ulong Point3DAllocatorMaxSize(std.qh* allocator) { return 768614336404564650uL; }
+    internal static unsafe ulong Point3DAllocatorMaxSize(std.Point3DAllocator* allocator) { return 768614336404564650uL; }
 
     /// <summary>
     /// Elements are 24 bytes. The limit is the largest count whose × 24 product still fits in 64
     /// bits.
     /// </summary>
-    internal static unsafe Native.Point3D* Point3DAllocate(std.qh* allocator, ulong _Count)
+    internal static unsafe Native.Point3D* Point3DAllocate(std.Point3DAllocator* allocator, ulong _Count)
     {
         if (_Count > 768614336404564650uL)
         {
@@ -2109,16 +2109,16 @@ internal partial class Module1
 
         return (Native.Point3D*)result;
     }
-    internal static unsafe std.qr* IntVectorAllocatorFromPairAlt(std.qs* @h) { return (std.qr*)@h; }
+    internal static unsafe std.IntAllocator* IntVectorAllocatorFromPairAlt(std.IntVectorPair* @h) { return (std.IntAllocator*)@h; }
 
-    internal static unsafe void IntVectorMoveRangeTagged(std.pc* @h, int* _First, int* _Last, int* _Dest, std.im tag) { emo(_First, _Last, _Dest, (std.qr*)@h); }
-    internal static unsafe std.qh* Point3DVectorAllocatorFromPairAlt(std.qi* @h) { return (std.qh*)@h; }
+    internal static unsafe void IntVectorMoveRangeTagged(std.IntVector* @h, int* _First, int* _Last, int* _Dest, std.im tag) { emo(_First, _Last, _Dest, (std.IntAllocator*)@h); }
+    internal static unsafe std.Point3DAllocator* Point3DVectorAllocatorFromPairAlt(std.Point3DVectorPair* @h) { return (std.Point3DAllocator*)@h; }
 
-    internal static unsafe void Point3DVectorMoveRangeTagged(std.pb* @h, Native.Point3D* _First, Native.Point3D* _Last, Native.Point3D* _Dest, std.im tag) { emq(_First, _Last, _Dest, (std.qh*)@h); }
+    internal static unsafe void Point3DVectorMoveRangeTagged(std.Point3DVector* @h, Native.Point3D* _First, Native.Point3D* _Last, Native.Point3D* _Dest, std.im tag) { emq(_First, _Last, _Dest, (std.Point3DAllocator*)@h); }
     internal static unsafe int* ForwardInt(int* _Arg) { return _Arg; }
     internal static unsafe int* UnfancyInt(int* _Ptr) { return _Ptr; }
 
-    internal static unsafe void ConstructInt(std.qr* allocator, int* _Ptr, int* @h)
+    internal static unsafe void ConstructInt(std.IntAllocator* allocator, int* _Ptr, int* @h)
     {
         var pv = *(int*)@h;
         *(int*)_Ptr = pv;
@@ -2150,20 +2150,20 @@ internal partial class Module1
 
     internal static unsafe Native.Point3D* UnwrapPoint3DIterator(Native.Point3D** _It) { return (Native.Point3D*)(*(long*)_It); }
 
-    internal static unsafe void IntReallocGuardDestroy(std.acw* guard) { }
+    internal static unsafe void IntReallocGuardDestroy(std.IntReallocGuard* guard) { }
 
-    internal static unsafe void Point3DReallocGuardDestroy(std.acx* guard) { }
+    internal static unsafe void Point3DReallocGuardDestroy(std.Point3DReallocGuard* guard) { }
 
-    internal static unsafe int* IntVectorUninitializedMove(std.pc* @h, int* _First, int* _Last, int* _Dest) { return emo(_First, _Last, _Dest, (std.qr*)@h); }
+    internal static unsafe int* IntVectorUninitializedMove(std.IntVector* @h, int* _First, int* _Last, int* _Dest) { return emo(_First, _Last, _Dest, (std.IntAllocator*)@h); }
 
-    internal static unsafe Native.Point3D* Point3DVectorUninitializedMove(std.pb* @h, Native.Point3D* _First, Native.Point3D* _Last, Native.Point3D* _Dest) { return emq(_First, _Last, _Dest, (std.qh*)@h); }
+    internal static unsafe Native.Point3D* Point3DVectorUninitializedMove(std.Point3DVector* @h, Native.Point3D* _First, Native.Point3D* _Last, Native.Point3D* _Dest) { return emq(_First, _Last, _Dest, (std.Point3DAllocator*)@h); }
     internal static unsafe int* ForwardIntMove(int* _Arg) { return _Arg; }
     internal static unsafe void* VoidifyInt(int* _It) { return _It; }
     internal static unsafe void* VoidifyPoint3D(Native.Point3D* _It) { return _It; }
     internal static unsafe int* GetIntPointerValue(int** _Val) { return (int*)(*(long*)_Val); }
     internal static unsafe int* ForwardIntArg(int* _Arg) { return _Arg; }
 
-    internal static unsafe void ConstructIntMove(std.qr* allocator, int* _Ptr, int* @h)
+    internal static unsafe void ConstructIntMove(std.IntAllocator* allocator, int* _Ptr, int* @h)
     {
         var pv = *(int*)@h;
         *(int*)_Ptr = pv;
