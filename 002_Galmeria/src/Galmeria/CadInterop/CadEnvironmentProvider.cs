@@ -250,9 +250,9 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
             m_currentDocumentSwitcher = new CurrentDocumentSwitcherInternal(m_docManager);
             m_dispatcherCadContextExecutor = new DispatcherCadContextExecutor(dispatcher);
             m_onIdleCadContextExecutor = new OnIdleCadContextExecutor(m_onIdleReactorRegistrator);
-            m_dbObjectLifetimeReactor = (DbObjectLifetimeReactor*)NativeMemory.AllocZeroed(8u * 4u);
+            m_dbObjectLifetimeReactor = (DbObjectLifetimeReactor*)NativeMemory.AllocZeroed((nuint)sizeof(DbObjectLifetimeReactor));
             Module1.AllocObjectMappingHandle((ObjectMappingHandle*)((long*)m_dbObjectLifetimeReactor + 1), m_objectMapping);
-            m_cadDatabaseLifetimeReactor = (CadDatabaseLifetimeReactor*)NativeMemory.AllocZeroed(8u * 5u);
+            m_cadDatabaseLifetimeReactor = (CadDatabaseLifetimeReactor*)NativeMemory.AllocZeroed((nuint)sizeof(CadDatabaseLifetimeReactor));
             Module1.AllocDatabaseCachingFactoryHandle((DatabaseCachingFactoryHandle*)((long*)m_cadDatabaseLifetimeReactor + 1), m_cadDatabaseCachingFactory);
             Module1.AllocDatabaseProviderHandle((DatabaseProviderHandle*)((long*)m_cadDatabaseLifetimeReactor + 2), m_cadDatabaseProvider);
             m_managedDbObjectReactorFactory = new ManagedDbObjectReactorFactory(m_environmentProvider, logger);
@@ -319,495 +319,364 @@ internal sealed class CadEnvironmentProviderHolder : IDisposable
     /// </summary>
     private unsafe void ReleaseResources()
     {
-        DbObjectLifetimeReactor* dbObjectLifetimeReactor;
-        CadDatabaseLifetimeReactor* cadDatabaseLifetimeReactor;
-        CadWindowManagerInternal cadWindowManager;
-        MTextCreatorInternal mTextCreator;
-        Galmeria.CadInterop.CadEnvironmentInternalProvider environmentProvider;
-        Galmeria.CadInterop.CadObjectDescriptorKeeper cadObjectDescriptorKeeper;
-        Galmeria.CadInterop.Services.DbObjectDeserializationReactorManagerInternal deserializationReactorManager;
-        InputPointManagerFactory inputPointManagerFactory;
-        InputPointManagerCachingFactory inputPointManagerCachingFactory;
-        CadDatabaseFactory cadDatabaseFactory;
-        CadDatabaseCachingFactory cadDatabaseCachingFactory;
-        SelectionSetManagerFactory selectionSetManagerFactory;
-        CadDocumentFactory cadDocumentFactory;
-        CadDocumentCachingFactory cadDocumentCachingFactory;
-        Galmeria.CadInterop.Reactors.ApplicationReactors.EditorReactorInternal editorReactorInternal;
-        EditorReactorRegistratorInternal editorReactorRegistrator;
-        Galmeria.CadInterop.Context.DispatcherCadContextExecutor dispatcherCadContextExecutor;
-        Galmeria.CadInterop.Context.OnIdleCadContextExecutor onIdleCadContextExecutor;
-        Galmeria.CadInterop.Reactors.ApplicationReactors.OnIdleReactorInternal onIdleReactorInternal;
-        OnIdleReactorRegistratorInternal onIdleReactorRegistrator;
-        DocManagerReactorControllerFactory docManagerReactorControllerFactory;
-        Galmeria.CadInterop.Reactors.ApplicationReactors.DocManagerReactorInternal docManagerReactorInternal;
-        DocManagerReactorRegistratorInternal docManagerReactorRegistrator;
-        CustomOsnapMode.Internal.GiGlyphFactory giGlyphFactory;
-        CustomOsnapMode.Internal.CustomOsnapInfoFactory customOsnapInfoFactory;
-        CustomOsnapMode.Internal.CustomOsnapModeFactory customOsnapModeFactory;
-        Galmeria.CadInterop.Objects.Primitives.Entries.DbDictionaryEntries.DbDictionaryEntryFactoryProvider dbDictionaryEntryFactoryProvider;
-        Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableRecordEntries.DbBlockTableRecordEntryFactoryProvider blockTableRecordEntryFactoryProvider;
-        Galmeria.CadInterop.Objects.Primitives.Entries.DbSymbolTableEntries.DbSymbolTableEntryFactoryProvider symbolTableEntryFactoryProvider;
-        Galmeria.CadInterop.Objects.Primitives.Entries.DbBlockTableEntries.DbBlockTableEntryFactoryProvider blockTableEntryFactoryProvider;
-        Galmeria.CadInterop.Objects.Primitives.Entries.Db3DPolylineEntries.Db3DPolylineEntryFactoryProvider db3DPolylineEntryFactoryProvider;
-        Galmeria.CadInterop.Objects.Primitives.Entries.DbPolyFaceMeshEntries.DbPolyFaceMeshEntryFactoryProvider dbPolyFaceMeshEntryFactoryProvider;
-        Galmeria.CadInterop.Objects.Primitives.Entries.DbPolygonMeshEntries.DbPolygonMeshEntryFactoryProvider polygonMeshEntryFactoryProvider;
-        ObjectMapping objectMapping;
-        OpenCadObjectServiceInternal openCadObjectService;
-        DocManagerInternal docManager;
-        Mc3DPartsManipulatorInternal mc3DPartsManipulator;
-        Galmeria.CadInterop.Services.CadDatabaseProviderInternal cadDatabaseProvider;
-        CliMcFlattenService cliMcFlattenService;
-        CadPrimitivesFactoryInternal cadPrimitivesFactoryInternal;
-        DatabaseReactorFactory databaseReactorFactory;
-        CadDbObjectInheritorRegisterInternal cadDbObjectInheritorRegister;
-        ContextMenuFactoryInternal contextMenuFactory;
-        InputManagerInternal inputManager;
-        Galmeria.CadInterop.Commands.CadCommandExecutor commandExecutor;
-        CadCommandManagerInternal cadCommandManager;
-        EditorUIContextMenuManagerInternal editorUIContextMenuManager;
-        JigFactoryInternal jigFactory;
-        CadPaletteSetFactoryInternal cadPaletteSetFactory;
-        Galmeria.CadInterop.CadPalettes.CadPaletteManagerInternal cadPaletteManager;
-        CustomOsnapManagerInternal customOsnapManager;
-        CustomOsnapMode.Internal.CustomOsnapActivatorInternal customOsnapActivator;
-        Galmeria.CadInterop.Reactors.ViewReactor.ViewReactorInternal viewReactorInternal;
-        ViewReactorManagerInternal viewReactorManager;
-        CurrentDocumentSwitcherInternal currentDocumentSwitcher;
-        ManagedDbObjectReactorFactory managedDbObjectReactorFactory;
-        CliDbObjectReactorFactory cliDbObjectReactorFactory;
-        DbObjectReactorRegisterInternal dbObjectReactorRegister;
-        CadCommandLineManagerInternal cadCommandLineManagerInternal;
-        Galmeria.CadInterop.Services.CadCommandLineManager cadCommandLineManager;
-        QuitReactorControllerFactory quitReactorControllerFactory;
-        Galmeria.CadInterop.Reactors.ApplicationReactors.QuitReactorInternal quitReactorInternal;
-        QuitReactorRegistratorInternal quitReactorRegistrator;
-        EntityToMeshConverterInternal entityToMeshConverter;
-        ProtectionManagerInternal protectionManager;
         // The environment variables and protection managers come first, before the command,
         // reactor and database services they sit above.
-        EnvironmentVariablesManagerInternal environmentVariablesManager = m_environmentVariablesManager;
-        if ((object?)environmentVariablesManager != null)
+        if (m_environmentVariablesManager != null)
         {
-            ((IDisposable)environmentVariablesManager).Dispose();
+            m_environmentVariablesManager.Dispose();
         }
 
-        protectionManager = m_protectionManager;
-        if ((object?)protectionManager != null)
+        if (m_protectionManager != null)
         {
-            ((IDisposable)protectionManager).Dispose();
+            m_protectionManager.Dispose();
         }
 
-        entityToMeshConverter = m_entityToMeshConverter;
-        if ((object?)entityToMeshConverter != null)
+        if (m_entityToMeshConverter != null)
         {
-            ((IDisposable)entityToMeshConverter).Dispose();
+            m_entityToMeshConverter.Dispose();
         }
 
         // Each reactor family goes registrator first, then the reactor, then its controller
         // factory, so the host stops calling the reactor before the reactor is destroyed.
-        quitReactorRegistrator = m_quitReactorRegistrator;
-        if ((object?)quitReactorRegistrator != null)
+        if (m_quitReactorRegistrator != null)
         {
-            ((IDisposable)quitReactorRegistrator).Dispose();
+            m_quitReactorRegistrator.Dispose();
         }
 
-        quitReactorInternal = m_quitReactorInternal;
-        if ((object?)quitReactorInternal != null)
+        if (m_quitReactorInternal != null)
         {
-            ((IDisposable)quitReactorInternal).Dispose();
+            m_quitReactorInternal.Dispose();
         }
 
-        quitReactorControllerFactory = m_quitReactorControllerFactory;
-        if ((object?)quitReactorControllerFactory != null)
+        if (m_quitReactorControllerFactory != null)
         {
-            ((IDisposable)quitReactorControllerFactory).Dispose();
+            m_quitReactorControllerFactory.Dispose();
         }
 
         // The public command line manager is disposed before the internal one, which it appears to
         // build on.
-        cadCommandLineManager = m_cadCommandLineManager;
-        if ((object?)cadCommandLineManager != null)
+        if (m_cadCommandLineManager != null)
         {
-            ((IDisposable)cadCommandLineManager).Dispose();
+            m_cadCommandLineManager.Dispose();
         }
 
-        cadCommandLineManagerInternal = m_cadCommandLineManagerInternal;
-        if ((object?)cadCommandLineManagerInternal != null)
+        if (m_cadCommandLineManagerInternal != null)
         {
-            ((IDisposable)cadCommandLineManagerInternal).Dispose();
+            m_cadCommandLineManagerInternal.Dispose();
         }
 
         // The reactor register is released before the two reactor factories it draws from.
-        dbObjectReactorRegister = m_dbObjectReactorRegister;
-        if ((object?)dbObjectReactorRegister != null)
+        if (m_dbObjectReactorRegister != null)
         {
-            ((IDisposable)dbObjectReactorRegister).Dispose();
+            m_dbObjectReactorRegister.Dispose();
         }
 
-        cliDbObjectReactorFactory = m_cliDbObjectReactorFactory;
-        if ((object?)cliDbObjectReactorFactory != null)
+        if (m_cliDbObjectReactorFactory != null)
         {
-            ((IDisposable)cliDbObjectReactorFactory).Dispose();
+            m_cliDbObjectReactorFactory.Dispose();
         }
 
-        managedDbObjectReactorFactory = m_managedDbObjectReactorFactory;
-        if ((object?)managedDbObjectReactorFactory != null)
+        if (m_managedDbObjectReactorFactory != null)
         {
-            ((IDisposable)managedDbObjectReactorFactory).Dispose();
+            m_managedDbObjectReactorFactory.Dispose();
         }
 
         // These two lifetime reactors are native objects, not managed ones. Each is first detached
         // through its Destroy call and only then freed. The second argument is the byte size
-        // passed to the native delete, 40 bytes here (8 times 5) and 32 below (8 times 4). Neither
-        // pointer is cleared afterwards, so a second pass would free them again.
-        cadDatabaseLifetimeReactor = m_cadDatabaseLifetimeReactor;
-        if (cadDatabaseLifetimeReactor != null)
+        // passed to the native delete. Neither pointer is cleared afterwards, so a second pass
+        // would free them again.
+        if (m_cadDatabaseLifetimeReactor != null)
         {
-            Module1.DestroyCadDatabaseLifetimeReactor(cadDatabaseLifetimeReactor);
-            Module1.delete((void*)cadDatabaseLifetimeReactor, 8uL * 5uL);
+            Module1.DestroyCadDatabaseLifetimeReactor(m_cadDatabaseLifetimeReactor);
+            Module1.delete(m_cadDatabaseLifetimeReactor, (ulong)sizeof(CadDatabaseLifetimeReactor));
         }
 
         // The object lifetime reactor goes after the database lifetime reactor. Both go after the
         // managed reactor factories and before the document, view and database services they
         // watch.
-        dbObjectLifetimeReactor = m_dbObjectLifetimeReactor;
-        if (dbObjectLifetimeReactor != null)
+        if (m_dbObjectLifetimeReactor != null)
         {
-            Module1.DestroyDbObjectLifetimeReactor(dbObjectLifetimeReactor);
-            Module1.delete((void*)dbObjectLifetimeReactor, 8uL * 4uL);
+            Module1.DestroyDbObjectLifetimeReactor(m_dbObjectLifetimeReactor);
+            Module1.delete(m_dbObjectLifetimeReactor, (ulong)sizeof(DbObjectLifetimeReactor));
         }
 
-        currentDocumentSwitcher = m_currentDocumentSwitcher;
-        if ((object?)currentDocumentSwitcher != null)
+        if (m_currentDocumentSwitcher != null)
         {
-            ((IDisposable)currentDocumentSwitcher).Dispose();
+            m_currentDocumentSwitcher.Dispose();
         }
 
-        viewReactorManager = m_viewReactorManager;
-        if ((object?)viewReactorManager != null)
+        if (m_viewReactorManager != null)
         {
-            ((IDisposable)viewReactorManager).Dispose();
+            m_viewReactorManager.Dispose();
         }
 
-        viewReactorInternal = m_viewReactorInternal;
-        if ((object?)viewReactorInternal != null)
+        if (m_viewReactorInternal != null)
         {
-            ((IDisposable)viewReactorInternal).Dispose();
+            m_viewReactorInternal.Dispose();
         }
 
-        customOsnapActivator = m_customOsnapActivator;
-        if ((object?)customOsnapActivator != null)
+        if (m_customOsnapActivator != null)
         {
-            ((IDisposable)customOsnapActivator).Dispose();
+            m_customOsnapActivator.Dispose();
         }
 
-        customOsnapManager = m_customOsnapManager;
-        if ((object?)customOsnapManager != null)
+        if (m_customOsnapManager != null)
         {
-            ((IDisposable)customOsnapManager).Dispose();
+            m_customOsnapManager.Dispose();
         }
 
         // The palette manager is disposed before the palette set factory that creates the sets it
         // tracks.
-        cadPaletteManager = m_cadPaletteManager;
-        if ((object?)cadPaletteManager != null)
+        if (m_cadPaletteManager != null)
         {
-            ((IDisposable)cadPaletteManager).Dispose();
+            m_cadPaletteManager.Dispose();
         }
 
-        cadPaletteSetFactory = m_cadPaletteSetFactory;
-        if ((object?)cadPaletteSetFactory != null)
+        if (m_cadPaletteSetFactory != null)
         {
-            ((IDisposable)cadPaletteSetFactory).Dispose();
+            m_cadPaletteSetFactory.Dispose();
         }
 
-        jigFactory = m_jigFactory;
-        if ((object?)jigFactory != null)
+        if (m_jigFactory != null)
         {
-            ((IDisposable)jigFactory).Dispose();
+            m_jigFactory.Dispose();
         }
 
-        editorUIContextMenuManager = m_editorUIContextMenuManager;
-        if ((object?)editorUIContextMenuManager != null)
+        if (m_editorUIContextMenuManager != null)
         {
-            ((IDisposable)editorUIContextMenuManager).Dispose();
+            m_editorUIContextMenuManager.Dispose();
         }
 
         // The command manager is released before the executor that runs its commands.
-        cadCommandManager = m_cadCommandManager;
-        if ((object?)cadCommandManager != null)
+        if (m_cadCommandManager != null)
         {
-            ((IDisposable)cadCommandManager).Dispose();
+            m_cadCommandManager.Dispose();
         }
 
-        commandExecutor = m_commandExecutor;
-        if ((object?)commandExecutor != null)
+        if (m_commandExecutor != null)
         {
-            ((IDisposable)commandExecutor).Dispose();
+            m_commandExecutor.Dispose();
         }
 
-        inputManager = m_inputManager;
-        if ((object?)inputManager != null)
+        if (m_inputManager != null)
         {
-            ((IDisposable)inputManager).Dispose();
+            m_inputManager.Dispose();
         }
 
-        contextMenuFactory = m_contextMenuFactory;
-        if ((object?)contextMenuFactory != null)
+        if (m_contextMenuFactory != null)
         {
-            ((IDisposable)contextMenuFactory).Dispose();
+            m_contextMenuFactory.Dispose();
         }
 
-        cadDbObjectInheritorRegister = m_cadDbObjectInheritorRegister;
-        if ((object?)cadDbObjectInheritorRegister != null)
+        if (m_cadDbObjectInheritorRegister != null)
         {
-            ((IDisposable)cadDbObjectInheritorRegister).Dispose();
+            m_cadDbObjectInheritorRegister.Dispose();
         }
 
-        databaseReactorFactory = m_databaseReactorFactory;
-        if ((object?)databaseReactorFactory != null)
+        if (m_databaseReactorFactory != null)
         {
-            ((IDisposable)databaseReactorFactory).Dispose();
+            m_databaseReactorFactory.Dispose();
         }
 
-        cadPrimitivesFactoryInternal = m_cadPrimitivesFactoryInternal;
-        if ((object?)cadPrimitivesFactoryInternal != null)
+        if (m_cadPrimitivesFactoryInternal != null)
         {
-            ((IDisposable)cadPrimitivesFactoryInternal).Dispose();
+            m_cadPrimitivesFactoryInternal.Dispose();
         }
 
-        cliMcFlattenService = m_cliMcFlattenService;
-        if ((object?)cliMcFlattenService != null)
+        if (m_cliMcFlattenService != null)
         {
-            ((IDisposable)cliMcFlattenService).Dispose();
+            m_cliMcFlattenService.Dispose();
         }
 
-        cadDatabaseProvider = m_cadDatabaseProvider;
-        if ((object?)cadDatabaseProvider != null)
+        if (m_cadDatabaseProvider != null)
         {
-            ((IDisposable)cadDatabaseProvider).Dispose();
+            m_cadDatabaseProvider.Dispose();
         }
 
-        mc3DPartsManipulator = m_mc3DPartsManipulator;
-        if ((object?)mc3DPartsManipulator != null)
+        if (m_mc3DPartsManipulator != null)
         {
-            ((IDisposable)mc3DPartsManipulator).Dispose();
+            m_mc3DPartsManipulator.Dispose();
         }
 
-        docManager = m_docManager;
-        if ((object?)docManager != null)
+        if (m_docManager != null)
         {
-            ((IDisposable)docManager).Dispose();
+            m_docManager.Dispose();
         }
 
-        openCadObjectService = m_openCadObjectService;
-        if ((object?)openCadObjectService != null)
+        if (m_openCadObjectService != null)
         {
-            ((IDisposable)openCadObjectService).Dispose();
+            m_openCadObjectService.Dispose();
         }
 
         // The object mapping outlives every service above it that may still look objects up during
         // its own teardown.
-        objectMapping = m_objectMapping;
-        if ((object?)objectMapping != null)
+        if (m_objectMapping != null)
         {
-            ((IDisposable)objectMapping).Dispose();
+            m_objectMapping.Dispose();
         }
 
         // The entry factory providers are released in reverse of their declaration order, with the
         // dictionary provider last.
-        polygonMeshEntryFactoryProvider = m_polygonMeshEntryFactoryProvider;
-        if ((object?)polygonMeshEntryFactoryProvider != null)
+        if (m_polygonMeshEntryFactoryProvider != null)
         {
-            ((IDisposable)polygonMeshEntryFactoryProvider).Dispose();
+            m_polygonMeshEntryFactoryProvider.Dispose();
         }
 
-        dbPolyFaceMeshEntryFactoryProvider = m_dbPolyFaceMeshEntryFactoryProvider;
-        if ((object?)dbPolyFaceMeshEntryFactoryProvider != null)
+        if (m_dbPolyFaceMeshEntryFactoryProvider != null)
         {
-            ((IDisposable)dbPolyFaceMeshEntryFactoryProvider).Dispose();
+            m_dbPolyFaceMeshEntryFactoryProvider.Dispose();
         }
 
-        db3DPolylineEntryFactoryProvider = m_db3DPolylineEntryFactoryProvider;
-        if ((object?)db3DPolylineEntryFactoryProvider != null)
+        if (m_db3DPolylineEntryFactoryProvider != null)
         {
-            ((IDisposable)db3DPolylineEntryFactoryProvider).Dispose();
+            m_db3DPolylineEntryFactoryProvider.Dispose();
         }
 
-        blockTableEntryFactoryProvider = m_blockTableEntryFactoryProvider;
-        if ((object?)blockTableEntryFactoryProvider != null)
+        if (m_blockTableEntryFactoryProvider != null)
         {
-            ((IDisposable)blockTableEntryFactoryProvider).Dispose();
+            m_blockTableEntryFactoryProvider.Dispose();
         }
 
-        symbolTableEntryFactoryProvider = m_symbolTableEntryFactoryProvider;
-        if ((object?)symbolTableEntryFactoryProvider != null)
+        if (m_symbolTableEntryFactoryProvider != null)
         {
-            ((IDisposable)symbolTableEntryFactoryProvider).Dispose();
+            m_symbolTableEntryFactoryProvider.Dispose();
         }
 
-        blockTableRecordEntryFactoryProvider = m_blockTableRecordEntryFactoryProvider;
-        if ((object?)blockTableRecordEntryFactoryProvider != null)
+        if (m_blockTableRecordEntryFactoryProvider != null)
         {
-            ((IDisposable)blockTableRecordEntryFactoryProvider).Dispose();
+            m_blockTableRecordEntryFactoryProvider.Dispose();
         }
 
-        dbDictionaryEntryFactoryProvider = m_dbDictionaryEntryFactoryProvider;
-        if ((object?)dbDictionaryEntryFactoryProvider != null)
+        if (m_dbDictionaryEntryFactoryProvider != null)
         {
-            ((IDisposable)dbDictionaryEntryFactoryProvider).Dispose();
+            m_dbDictionaryEntryFactoryProvider.Dispose();
         }
 
-        customOsnapModeFactory = m_customOsnapModeFactory;
-        if ((object?)customOsnapModeFactory != null)
+        if (m_customOsnapModeFactory != null)
         {
-            ((IDisposable)customOsnapModeFactory).Dispose();
+            m_customOsnapModeFactory.Dispose();
         }
 
-        customOsnapInfoFactory = m_customOsnapInfoFactory;
-        if ((object?)customOsnapInfoFactory != null)
+        if (m_customOsnapInfoFactory != null)
         {
-            ((IDisposable)customOsnapInfoFactory).Dispose();
+            m_customOsnapInfoFactory.Dispose();
         }
 
-        giGlyphFactory = m_giGlyphFactory;
-        if ((object?)giGlyphFactory != null)
+        if (m_giGlyphFactory != null)
         {
-            ((IDisposable)giGlyphFactory).Dispose();
+            m_giGlyphFactory.Dispose();
         }
 
-        docManagerReactorRegistrator = m_docManagerReactorRegistrator;
-        if ((object?)docManagerReactorRegistrator != null)
+        if (m_docManagerReactorRegistrator != null)
         {
-            ((IDisposable)docManagerReactorRegistrator).Dispose();
+            m_docManagerReactorRegistrator.Dispose();
         }
 
-        docManagerReactorInternal = m_docManagerReactorInternal;
-        if ((object?)docManagerReactorInternal != null)
+        if (m_docManagerReactorInternal != null)
         {
-            ((IDisposable)docManagerReactorInternal).Dispose();
+            m_docManagerReactorInternal.Dispose();
         }
 
-        docManagerReactorControllerFactory = m_docManagerReactorControllerFactory;
-        if ((object?)docManagerReactorControllerFactory != null)
+        if (m_docManagerReactorControllerFactory != null)
         {
-            ((IDisposable)docManagerReactorControllerFactory).Dispose();
+            m_docManagerReactorControllerFactory.Dispose();
         }
 
-        onIdleReactorRegistrator = m_onIdleReactorRegistrator;
-        if ((object?)onIdleReactorRegistrator != null)
+        if (m_onIdleReactorRegistrator != null)
         {
-            ((IDisposable)onIdleReactorRegistrator).Dispose();
+            m_onIdleReactorRegistrator.Dispose();
         }
 
-        onIdleReactorInternal = m_onIdleReactorInternal;
-        if ((object?)onIdleReactorInternal != null)
+        if (m_onIdleReactorInternal != null)
         {
-            ((IDisposable)onIdleReactorInternal).Dispose();
+            m_onIdleReactorInternal.Dispose();
         }
 
         // The idle and dispatcher context executors are disposed before the editor reactor pair,
         // which is still live at that point.
-        onIdleCadContextExecutor = m_onIdleCadContextExecutor;
-        if ((object?)onIdleCadContextExecutor != null)
+        if (m_onIdleCadContextExecutor != null)
         {
-            ((IDisposable)onIdleCadContextExecutor).Dispose();
+            m_onIdleCadContextExecutor.Dispose();
         }
 
-        dispatcherCadContextExecutor = m_dispatcherCadContextExecutor;
-        if ((object?)dispatcherCadContextExecutor != null)
+        if (m_dispatcherCadContextExecutor != null)
         {
-            ((IDisposable)dispatcherCadContextExecutor).Dispose();
+            m_dispatcherCadContextExecutor.Dispose();
         }
 
-        editorReactorRegistrator = m_editorReactorRegistrator;
-        if ((object?)editorReactorRegistrator != null)
+        if (m_editorReactorRegistrator != null)
         {
-            ((IDisposable)editorReactorRegistrator).Dispose();
+            m_editorReactorRegistrator.Dispose();
         }
 
-        editorReactorInternal = m_editorReactorInternal;
-        if ((object?)editorReactorInternal != null)
+        if (m_editorReactorInternal != null)
         {
-            ((IDisposable)editorReactorInternal).Dispose();
+            m_editorReactorInternal.Dispose();
         }
 
         // Each caching factory is disposed before the plain factory it wraps.
-        cadDocumentCachingFactory = m_cadDocumentCachingFactory;
-        if ((object?)cadDocumentCachingFactory != null)
+        if (m_cadDocumentCachingFactory != null)
         {
-            ((IDisposable)cadDocumentCachingFactory).Dispose();
+            m_cadDocumentCachingFactory.Dispose();
         }
 
-        cadDocumentFactory = m_cadDocumentFactory;
-        if ((object?)cadDocumentFactory != null)
+        if (m_cadDocumentFactory != null)
         {
-            ((IDisposable)cadDocumentFactory).Dispose();
+            m_cadDocumentFactory.Dispose();
         }
 
-        selectionSetManagerFactory = m_selectionSetManagerFactory;
-        if ((object?)selectionSetManagerFactory != null)
+        if (m_selectionSetManagerFactory != null)
         {
-            ((IDisposable)selectionSetManagerFactory).Dispose();
+            m_selectionSetManagerFactory.Dispose();
         }
 
-        cadDatabaseCachingFactory = m_cadDatabaseCachingFactory;
-        if ((object?)cadDatabaseCachingFactory != null)
+        if (m_cadDatabaseCachingFactory != null)
         {
-            ((IDisposable)cadDatabaseCachingFactory).Dispose();
+            m_cadDatabaseCachingFactory.Dispose();
         }
 
-        cadDatabaseFactory = m_cadDatabaseFactory;
-        if ((object?)cadDatabaseFactory != null)
+        if (m_cadDatabaseFactory != null)
         {
-            ((IDisposable)cadDatabaseFactory).Dispose();
+            m_cadDatabaseFactory.Dispose();
         }
 
-        inputPointManagerCachingFactory = m_inputPointManagerCachingFactory;
-        if ((object?)inputPointManagerCachingFactory != null)
+        if (m_inputPointManagerCachingFactory != null)
         {
-            ((IDisposable)inputPointManagerCachingFactory).Dispose();
+            m_inputPointManagerCachingFactory.Dispose();
         }
 
-        inputPointManagerFactory = m_inputPointManagerFactory;
-        if ((object?)inputPointManagerFactory != null)
+        if (m_inputPointManagerFactory != null)
         {
-            ((IDisposable)inputPointManagerFactory).Dispose();
+            m_inputPointManagerFactory.Dispose();
         }
 
         // The deserialization manager, descriptor keeper and environment provider are among the
         // last to go. That is because nearly every service above may reach them while disposing.
-        deserializationReactorManager = m_deserializationReactorManager;
-        if ((object?)deserializationReactorManager != null)
+        if (m_deserializationReactorManager != null)
         {
-            ((IDisposable)deserializationReactorManager).Dispose();
+            m_deserializationReactorManager.Dispose();
         }
 
-        cadObjectDescriptorKeeper = m_cadObjectDescriptorKeeper;
-        if ((object?)cadObjectDescriptorKeeper != null)
+        if (m_cadObjectDescriptorKeeper != null)
         {
-            ((IDisposable)cadObjectDescriptorKeeper).Dispose();
+            m_cadObjectDescriptorKeeper.Dispose();
         }
 
-        environmentProvider = m_environmentProvider;
-        if ((object?)environmentProvider != null)
+        if (m_environmentProvider != null)
         {
-            ((IDisposable)environmentProvider).Dispose();
+            m_environmentProvider.Dispose();
         }
 
-        mTextCreator = m_mTextCreator;
-        if ((object?)mTextCreator != null)
+        if (m_mTextCreator != null)
         {
-            ((IDisposable)mTextCreator).Dispose();
+            m_mTextCreator.Dispose();
         }
 
         // The window manager is declared near the middle but released last of all, after
         // everything that may still touch host windows.
-        cadWindowManager = m_cadWindowManager;
-        if ((object?)cadWindowManager != null)
+        if (m_cadWindowManager != null)
         {
-            ((IDisposable)cadWindowManager).Dispose();
+            m_cadWindowManager.Dispose();
         }
 
         // Keeps this holder reachable until every field read above is finished, so a finalizer
