@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Services;
 using Galmeria.Scaffolding;
 

@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Reactors.ObjectReactors;
 using Galmeria.Scaffolding;
 using System.Runtime.InteropServices;

@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Reactors.ApplicationReactors;
 using Galmeria.Scaffolding;
 

@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Jiging;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.Scaffolding;

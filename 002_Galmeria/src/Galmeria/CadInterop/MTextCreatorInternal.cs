@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Objects.Primitives.MText;
 using Galmeria.Scaffolding;
 

@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.ParametricModeling;
 using Galmeria.Scaffolding;
 

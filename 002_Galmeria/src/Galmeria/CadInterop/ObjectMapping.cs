@@ -1,5 +1,3 @@
-using CLI;
-
 using Galmeria.CadInterop.Objects;
 using Galmeria.CadInterop.Objects.Primitives;
 using Galmeria.CadInterop.Objects.Primitives.Internal;
