@@ -39,9 +39,7 @@ namespace Galmeria.CadInterop
         {
             ThrowIfDisposed();
 
-            // The 32 bytes must cover the native DbObjectReactor layout; a larger type would
-            // overrun this block.
-            DbObjectReactor* cliDbObjectReactor = (DbObjectReactor*)NativeMemory.Alloc(32);
+            DbObjectReactor* cliDbObjectReactor = (DbObjectReactor*)NativeMemory.Alloc((nuint)sizeof(DbObjectReactor));
             try
             {
                 // A failed allocation yields null instead of constructing into it.
