@@ -48,7 +48,7 @@ namespace Galmeria.CadInterop.Objects.Primitives
 
         void RemoveInputPointMonitor(Reactors.InputPointMonitoring.IInputPointMonitor inputPointMonitor);
 
-        void SetInputPointFilter(Reactors.InputPointFiltering.IInputPointFilter inputPointFilter);
+        void SetInputPointFilter(Reactors.InputPointFiltering.IInputPointFilter inputPointfilter);
 
         void RemoveInputPointFilter();
     }
