@@ -153,7 +153,7 @@ internal sealed class CadDbEntityRegisterHelper<T> where T : Galmeria.CadInterop
     /// The entity counterpart of CreateCadDbObject: a new managed T, handed back as its native entity.
     /// </summary>
     public unsafe Native.ICadDbEntity* CreateCadDbEntity() {
-        return (Native.ICadDbEntity*)(m_cadPrimitivesFactoryInternal.CreateEntity<T>()).ToCadDbObject();
+        return (Native.ICadDbEntity*)m_cadPrimitivesFactoryInternal.CreateEntity<T>().ToCadDbObject();
     }
 }
 internal sealed class CadDbObjectRegisterHelper<T> where T : Galmeria.CadInterop.Objects.CustomObjects.CadDbObjectBase {
@@ -166,6 +166,6 @@ internal sealed class CadDbObjectRegisterHelper<T> where T : Galmeria.CadInterop
     /// its native object pointer.
     /// </summary>
     public unsafe Native.ICadDbObject* CreateCadDbObject() {
-        return (m_cadPrimitivesFactoryInternal.CreateObject<T>()).ToCadDbObject();
+        return m_cadPrimitivesFactoryInternal.CreateObject<T>().ToCadDbObject();
     }
 }

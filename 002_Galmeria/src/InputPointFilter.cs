@@ -8,5 +8,5 @@ using System.Runtime.InteropServices;
 [NativeCppClass]
 internal struct InputPointFilter
 {
-    private long fxd;
+    private long m_data;
 }

@@ -47,14 +47,14 @@ internal sealed class CadPaletteInternal : ICadPalette, ICadPaletteStateMonitorW
 
     [System.Runtime.CompilerServices.SpecialName]
     protected void raise_SizeChanged(
-        object? value0,
-        CadPaletteDimensionsEventArgs value1)
+        object? sender,
+        CadPaletteDimensionsEventArgs e)
     {
         // The handler is copied first, so an unsubscribe on another thread between the check and
         // the call cannot leave a null to invoke.
         var handler = this.SizeChanged;
         if (handler is not null)
-            handler(value0, value1);
+            handler(sender, e);
     }
 
     /// <summary>

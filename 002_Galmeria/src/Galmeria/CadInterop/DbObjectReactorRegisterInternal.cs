@@ -66,14 +66,13 @@ namespace Galmeria.CadInterop
         /// <see cref="IDbObjectReactorRegister.RemoveReactor(ICadDbObjectReadOnly, Reactors.ObjectReactors.IDbObjectReactor)" />
         public void RemoveReactor(ICadDbObjectReadOnly dbObject, Reactors.ObjectReactors.IDbObjectReactor reactor)
         {
-            DbObjectReactorWrapper cliReactorWrapper = null;
             Guard.ThrowIf.Argument.IsNull(dbObject, nameof(dbObject));
             Guard.ThrowIf.Argument.IsNull(reactor, nameof(reactor));
             ThrowIfDisposed();
 
             // Only the managed listener is detached; the native reactor and its dictionary entry
             // stay until RemoveWrapper runs.
-            if (m_registeredReactors.TryGetValue(dbObject, out cliReactorWrapper))
+            if (m_registeredReactors.TryGetValue(dbObject, out DbObjectReactorWrapper cliReactorWrapper))
             {
                 cliReactorWrapper.CliReactor()->RemoveManagedReactor(reactor);
                 // Keeps the register alive across the native call made through the raw pointer.

@@ -94,41 +94,39 @@ namespace Galmeria.CadInterop
             return mappedObject;
         }
 
-        private ICadDbObject Wrap(Native.ICadDbObject* o, string className)
+        private ICadDbObject Wrap(Native.ICadDbObject* nativeObject, string className)
         {
-            var f = m_cadDatabaseCachingFactory;
-            var entity = (Native.ICadDbEntity*)o;
             switch (className)
             {
-                case "DbText": return new DbText((Native.IDbText*)o, f);
-                case "DbAttribute": return new DbAttribute((Native.IDbText*)o, f);
-                case "DbPolyline": return new DbPolyline((Native.IDbPolyline*)o, f);
-                case "Db2DPolyline": return new Db2DPolyline((Native.IDb2DPolyline*)o, f);
-                case "Db3DPolyline": return new Db3DPolyline((Native.IDb3DPolyline*)o, f, m_polylineEntryFactoryProvider);
-                case "Db3DSolid": return new Db3DSolid((Native.IDb3DSolid*)o, f);
-                case "DbPolyFaceMesh": return new DbPolyFaceMesh((Native.IDbPolyFaceMesh*)o, f, m_polyFaceMeshEntryFactoryProvider);
-                case "DbFace": return new DbFace(entity, f);
-                case "DbSubDMesh": return new DbSubDMesh(entity, f);
-                case "DbSurface": return new DbSurface((Native.IDbSurface*)o, f);
-                case "DbImage": return new DbImage((Native.IDbImage*)o, f);
-                case "DbRasterImage": return new DbRasterImage((Native.IDbRasterImage*)o, f);
-                case "DbWipeout": return new DbWipeout((Native.IDbWipeout*)o, f);
-                case "DbVertex": return new DbVertex((Native.IDbVertex*)o, f);
-                case "DbPolyFaceMeshVertex": return new DbPolyFaceMeshVertex((Native.IDbPolyFaceMeshVertex*)o, f);
-                case "DbPolygonMeshVertex": return new DbPolygonMeshVertex((Native.IDbPolygonMeshVertex*)o, f);
-                case "DbFaceRecord": return new DbFaceRecord((Native.IDbFaceRecord*)o, f);
-                case "DbSymbolTable": return new DbSymbolTable(o, f, m_symbolTableEntryFactoryProvider);
-                case "DbBlockTable": return new DbBlockTable(o, f, m_symbolTableEntryFactoryProvider, m_blockTableEntryFactoryProvider);
-                case "DbLayerTable": return new DbLayerTable((Native.IDbLayerTable*)o, f, m_symbolTableEntryFactoryProvider);
-                case "DbLineTypeTable": return new DbLineTypeTable((Native.IDbLineTypeTable*)o, f, m_symbolTableEntryFactoryProvider);
-                case "DbTextStyleTable": return new DbTextStyleTable((Native.IDbTextStyleTable*)o, f, m_symbolTableEntryFactoryProvider);
-                case "DbSymbolTableRecord": return new DbSymbolTableRecord(o, f);
-                case "DbBlockTableRecord": return new DbBlockTableRecord((Native.IDbBlockTableRecord*)o, f, m_blockTableRecordEntryFactoryProvider);
-                case "DbAbstractViewTableRecord": return new DbAbstractViewTableRecord((Native.IDbAbstractViewTableRecord*)o, f);
-                case "DbViewportTableRecord": return new DbViewportTableRecord((Native.IDbViewportTableRecord*)o, f);
-                case "DbDictionary": return new DbDictionary(o, f, m_dbDictionaryEntryFactoryProvider);
-                case "DummyDbEntity": return new DummyDbEntity((Native.IDummyDbEntity*)o, f);
-                case "DummyDbObject": return new DummyDbObject((Native.IDummyDbObject*)o, f);
+                case "DbText": return new DbText((Native.IDbText*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbAttribute": return new DbAttribute((Native.IDbText*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbPolyline": return new DbPolyline((Native.IDbPolyline*)nativeObject, m_cadDatabaseCachingFactory);
+                case "Db2DPolyline": return new Db2DPolyline((Native.IDb2DPolyline*)nativeObject, m_cadDatabaseCachingFactory);
+                case "Db3DPolyline": return new Db3DPolyline((Native.IDb3DPolyline*)nativeObject, m_cadDatabaseCachingFactory, m_polylineEntryFactoryProvider);
+                case "Db3DSolid": return new Db3DSolid((Native.IDb3DSolid*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbPolyFaceMesh": return new DbPolyFaceMesh((Native.IDbPolyFaceMesh*)nativeObject, m_cadDatabaseCachingFactory, m_polyFaceMeshEntryFactoryProvider);
+                case "DbFace": return new DbFace((Native.ICadDbEntity*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbSubDMesh": return new DbSubDMesh((Native.ICadDbEntity*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbSurface": return new DbSurface((Native.IDbSurface*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbImage": return new DbImage((Native.IDbImage*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbRasterImage": return new DbRasterImage((Native.IDbRasterImage*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbWipeout": return new DbWipeout((Native.IDbWipeout*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbVertex": return new DbVertex((Native.IDbVertex*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbPolyFaceMeshVertex": return new DbPolyFaceMeshVertex((Native.IDbPolyFaceMeshVertex*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbPolygonMeshVertex": return new DbPolygonMeshVertex((Native.IDbPolygonMeshVertex*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbFaceRecord": return new DbFaceRecord((Native.IDbFaceRecord*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbSymbolTable": return new DbSymbolTable(nativeObject, m_cadDatabaseCachingFactory, m_symbolTableEntryFactoryProvider);
+                case "DbBlockTable": return new DbBlockTable(nativeObject, m_cadDatabaseCachingFactory, m_symbolTableEntryFactoryProvider, m_blockTableEntryFactoryProvider);
+                case "DbLayerTable": return new DbLayerTable((Native.IDbLayerTable*)nativeObject, m_cadDatabaseCachingFactory, m_symbolTableEntryFactoryProvider);
+                case "DbLineTypeTable": return new DbLineTypeTable((Native.IDbLineTypeTable*)nativeObject, m_cadDatabaseCachingFactory, m_symbolTableEntryFactoryProvider);
+                case "DbTextStyleTable": return new DbTextStyleTable((Native.IDbTextStyleTable*)nativeObject, m_cadDatabaseCachingFactory, m_symbolTableEntryFactoryProvider);
+                case "DbSymbolTableRecord": return new DbSymbolTableRecord(nativeObject, m_cadDatabaseCachingFactory);
+                case "DbBlockTableRecord": return new DbBlockTableRecord((Native.IDbBlockTableRecord*)nativeObject, m_cadDatabaseCachingFactory, m_blockTableRecordEntryFactoryProvider);
+                case "DbAbstractViewTableRecord": return new DbAbstractViewTableRecord((Native.IDbAbstractViewTableRecord*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbViewportTableRecord": return new DbViewportTableRecord((Native.IDbViewportTableRecord*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DbDictionary": return new DbDictionary(nativeObject, m_cadDatabaseCachingFactory, m_dbDictionaryEntryFactoryProvider);
+                case "DummyDbEntity": return new DummyDbEntity((Native.IDummyDbEntity*)nativeObject, m_cadDatabaseCachingFactory);
+                case "DummyDbObject": return new DummyDbObject((Native.IDummyDbObject*)nativeObject, m_cadDatabaseCachingFactory);
                 default: return null;
             }
         }

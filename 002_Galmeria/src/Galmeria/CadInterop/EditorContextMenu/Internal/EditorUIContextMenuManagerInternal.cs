@@ -67,12 +67,10 @@ namespace Galmeria.CadInterop.EditorContextMenu.Internal
 
             Guard.ThrowIf.Argument.IsNull(descriptor, nameof(descriptor));
 
-            bool result;
-
             // Throws KeyNotFoundException for a descriptor that was never added.
             CadObjectDescriptor nativeDescriptor = m_menus[descriptor];
 
-            result = RemoveMenu(descriptor, nativeDescriptor);
+            bool result = RemoveMenu(descriptor, nativeDescriptor);
 
             // The entry is dropped even when the native detach fails, so the failure is reported
             // once and the descriptor cannot be retried.
