@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace Native
@@ -5,8 +6,8 @@ namespace Native
     /// <summary>
     /// Size fixes the struct at 16 bytes so it matches the native layout.
     /// </summary>
-    [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 0x00000010)]
-    [global::System.Runtime.CompilerServices.NativeCppClassAttribute()]
+    [StructLayout(LayoutKind.Sequential, Size = 16)]
+    [NativeCppClass]
     internal struct CadDbEntityDelegates
     {
         /// <summary>

@@ -17,8 +17,8 @@ internal class PaletteSetDeleteHelper
     {
         // All three are checked up front, so a helper never holds a null pointer or map. The map
         // is shared, not copied, so changes made through it are seen by its owner.
-        Guard.ThrowIf.Argument.IsNullPointer((void*)paletteSet, nameof(paletteSet));
-        Guard.ThrowIf.Argument.IsNullPointer((void*)factory, nameof(factory));
+        Guard.ThrowIf.Argument.IsNullPointer(paletteSet, nameof(paletteSet));
+        Guard.ThrowIf.Argument.IsNullPointer(factory, nameof(factory));
         Guard.ThrowIf.Argument.IsNull(paletteSets, nameof(paletteSets));
 
         m_paletteSet = paletteSet;

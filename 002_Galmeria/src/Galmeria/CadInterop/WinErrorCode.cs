@@ -11,21 +11,16 @@ internal static partial class WinErrorCode
     /// </summary>
     internal static string ToStringLastError()
     {
-        var result = Module1.GetLastError();
-
-        return ToString(result);
+        return ToString(Module1.GetLastError());
     }
 
     internal static void ThrowError(uint error)
     {
-        var err = ToString(error);
-        throw new WinAPIException(err);
+        throw new WinAPIException(ToString(error));
     }
 
     internal static void ThrowLastError()
     {
-        var err = ToStringLastError();
-
-        throw new WinAPIException(err);
+        throw new WinAPIException(ToStringLastError());
     }
 }
