@@ -33,10 +33,9 @@ namespace Galmeria.CadInterop
         unsafe void DisposeUnmanagedResources()
         {
             // Clearing m_iterator after the delete makes a second Dispose do nothing.
-            var documentIterator = m_iterator;
-            if (documentIterator != null)
+            if (m_iterator != null)
             {
-                m_deleteDelegate(documentIterator);
+                m_deleteDelegate(m_iterator);
                 m_iterator = null;
             }
         }
